@@ -19,6 +19,7 @@ public class ItemLoadXMLMarketing : MonoBehaviour
         {
             reader = new XmlTextReader(url);
             reader.XmlResolver = null;
+            reader.Read();
             loadExtern = true;
         }
         catch (Exception)

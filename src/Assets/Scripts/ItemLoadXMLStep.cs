@@ -26,6 +26,7 @@ public class ItemLoadXMLStep : MonoBehaviour
         {
             reader = new XmlTextReader(url);
             reader.XmlResolver = null;
+            reader.Read();
             loadExtern = true;
         }
         catch (Exception)

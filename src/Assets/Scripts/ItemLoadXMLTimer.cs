@@ -24,6 +24,7 @@ public class ItemLoadXMLTimer : MonoBehaviour
         {
             reader = new XmlTextReader(url);
             reader.XmlResolver = null;
+            reader.Read();
             loadExtern = true;
         }
         catch (Exception)

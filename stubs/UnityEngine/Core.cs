@@ -1,0 +1,254 @@
+// Stand-in for Unity's engine (UnityEngine): object model (Object, GameObject, Component, Behaviour,
+// MonoBehaviour), written from the game's callers; no rendering.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        internal int instanceId = ++nextId;
+        internal bool destroyed;
+        string _name = "";
+
+        public virtual string name { get => _name; set => _name = value ?? ""; }
+        public int GetInstanceID() => instanceId;
+
+        internal Object CloneShallow()
+        {
+            var c = (Object)MemberwiseClone();
+            c.instanceId = ++nextId;
+            c.destroyed = false;
+            return c;
+        }
+
+        // Unity's "fake null": a destroyed object compares equal to null.
+        static bool IsNull(Object o) => o is null || o.destroyed;
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !IsNull(o);
+        public override bool Equals(object other) => other is null ? destroyed : ReferenceEquals(this, other);
+        public override int GetHashCode() => instanceId;
+        public override string ToString() => name + " (" + GetType().FullName + ")";
+
+        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, false, default, default, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Instantiate(original, parent, false, default, default, true);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
+            (T)Engine.Instantiate(original, parent, false, default, default, !worldPositionStays);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (T)Engine.Instantiate(original, null, true, position, rotation, false);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
+            (T)Engine.Instantiate(original, parent, true, position, rotation, false);
+        public static Object Instantiate(Object original) => Engine.Instantiate(original, null, false, default, default, false);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
+            Engine.Instantiate(original, null, true, position, rotation, false);
+
+        /// <summary>Destroys at the end of the current frame (or after t scaled seconds).</summary>
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
+        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.RequestDestroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            var go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go == null) return;
+            var root = go.transform.root.gameObject;
+            if (!root.asset) root.sceneName = SceneManagement.SceneManager.DontDestroyScene;
+        }
+
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (var o in Engine.ActiveObjectsOfType(type)) return o;
+            return null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var list = new List<T>();
+            foreach (var o in Engine.ActiveObjectsOfType(typeof(T))) list.Add((T)o);
+            return list.ToArray();
+        }
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal List<Component> components = new List<Component>();
+        internal Transform _transform;
+        internal bool active = true;
+        internal bool asset;          // a prefab kept by the host: not in any scene, no messages
+        internal string sceneName;    // meaningful on roots
+
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name)
+        {
+            this.name = name;
+            sceneName = Engine.ActiveScene;
+            _transform = new Transform();
+            _transform._go = this;
+            components.Add(_transform);
+            Engine.Register(this);
+        }
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+
+        public Transform transform => _transform;
+        public GameObject gameObject => this;
+        public bool activeSelf => active;
+        public bool activeInHierarchy => active && (_transform._parent == null || _transform._parent._go.activeInHierarchy);
+        public bool isStatic { get; set; }
+        public SceneManagement.Scene scene => new SceneManagement.Scene(asset ? null : _transform.root.gameObject.sceneName);
+
+        public void SetActive(bool value)
+        {
+            if (active == value) return;
+            bool was = activeInHierarchy;
+            active = value;
+            if (!asset && was != activeInHierarchy) Engine.ActivationChanged(this, !was);
+        }
+
+        public bool CompareTag(string t) => tag == t;
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                    if (req != null && GetComponent(req) == null) AddComponent(req);
+            var c = (Component)Activator.CreateInstance(type, true);
+            c._go = this;
+            components.Add(c);
+            Engine.Attached(c);
+            return c;
+        }
+
+        public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default; }
+        public Component GetComponent(Type type) { foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
+        public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t); return l.ToArray(); }
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) return default;
+            var own = GetComponent<T>();
+            if (own != null) return own;
+            foreach (var child in _transform.children)
+            {
+                var r = child._go.GetComponentInChildren<T>(includeInactive);
+                if (r != null) return r;
+            }
+            return default;
+        }
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var l = new List<T>();
+            Collect(this, includeInactive, l);
+            return l.ToArray();
+        }
+        static void Collect<T>(GameObject g, bool includeInactive, List<T> into)
+        {
+            if (!includeInactive && !g.activeInHierarchy) return;
+            into.AddRange(g.GetComponents<T>());
+            foreach (var child in g._transform.children) Collect(child._go, includeInactive, into);
+        }
+        public T GetComponentInParent<T>()
+        {
+            for (var t = _transform; t != null; t = t._parent)
+                if (t._go.activeInHierarchy) { var c = t._go.GetComponent<T>(); if (c != null) return c; }
+            return default;
+        }
+
+        /// <summary>The first active GameObject with that name (or a "root/child" path).</summary>
+        public static GameObject Find(string name)
+        {
+            if (name == null) return null;
+            if (name.Contains('/'))
+            {
+                var path = name.TrimStart('/');
+                int cut = path.IndexOf('/');
+                string first = cut < 0 ? path : path.Substring(0, cut), rest = cut < 0 ? null : path.Substring(cut + 1);
+                foreach (var g in Engine.Objects)
+                    if (g._transform._parent == null && g.name == first && g.activeInHierarchy)
+                    {
+                        var t = rest == null ? g._transform : g._transform.Find(rest);
+                        if (t != null && t._go.activeInHierarchy) return t._go;
+                    }
+                return null;
+            }
+            foreach (var g in Engine.Objects) if (g.name == name && g.activeInHierarchy) return g;
+            return null;
+        }
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (var g in Engine.Objects) if (g.tag == tag && g.activeInHierarchy) return g;
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            var l = new List<GameObject>();
+            foreach (var g in Engine.Objects) if (g.tag == tag && g.activeInHierarchy) l.Add(g);
+            return l.ToArray();
+        }
+    }
+
+    public class Component : Object
+    {
+        internal GameObject _go;
+
+        public GameObject gameObject => _go;
+        public Transform transform => _go?._transform;
+        public override string name { get => _go != null ? _go.name : base.name; set { if (_go != null) _go.name = value; else base.name = value; } }
+        public string tag { get => _go.tag; set => _go.tag = value; }
+        public bool CompareTag(string t) => _go.tag == t;
+
+        public T GetComponent<T>() => _go.GetComponent<T>();
+        public Component GetComponent(Type type) => _go.GetComponent(type);
+        public T[] GetComponents<T>() => _go.GetComponents<T>();
+        public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) => _go.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => _go.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
+    }
+
+    public class Behaviour : Component
+    {
+        bool _enabled = true;
+        public virtual bool enabled
+        {
+            get => _enabled;
+            set { if (_enabled == value) return; _enabled = value; Engine.EnabledChanged(this, value); }
+        }
+        public bool isActiveAndEnabled => enabled && _go != null && _go.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started;
+
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, routine, null);
+        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, null, routine);
+        public void StopAllCoroutines() => Engine.StopCoroutine(this, null, null);
+
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
+        public void CancelInvoke() => Engine.CancelInvoke(this, null);
+        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
+        public bool IsInvoking() => Engine.IsInvoking(this, null);
+        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
+
+        public static void print(object message) => Debug.Log(message);
+    }
+}
