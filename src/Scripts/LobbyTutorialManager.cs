@@ -1,6 +1,102 @@
 using UnityEngine;
+using UnityEngine.UI;
 
-// SKELETON (compile-level only) - to be replaced by its owner.
+// The lobby's part of the first-run tutorial (VarManager.bolTutorial, pasTutorial):
+// step 1 types the welcome text, then step 2 points at the first level (LoadLevel moves on to step 3 and sets
+// bolFinalPas4: the text closes); the arrow bobs while bolAnimArrow; back from a tutorial level (steps 6, 11, 17)
+// the next text pop-up (LobbyManager.popUp[9], TutorialTextManager) opens; at step 22 the tutorial is over.
 public class LobbyTutorialManager : MonoBehaviour {
+
+	public Text txtTutorial;		// the welcome text
+	public Transform pers;			// the chef (Image; AnimZoomTutorial sets animText when it has popped in)
+
 	public static bool bolAnimArrow, animText, bolFinalPas4;
+
+	static Canvas popCanvas;
+	static string texte = "Hi chef! Welcome to your first food truck. Tap the first level and let's start cooking!";
+	int litera;
+	float timpArrow;
+	Vector3 posArrow;
+	Transform arrowAnim;
+
+	void Start () {
+
+		popCanvas = transform.parent.GetComponent<Canvas>();
+		animText = false;
+		bolFinalPas4 = false;
+		bolAnimArrow = false;
+		litera = 0;
+
+		if (VarManager.bolTutorial && VarManager.pasTutorial <= 2) {
+			popCanvas.enabled = true;
+			pers.GetComponent<Image>().enabled = true;
+			txtTutorial.text = string.Empty;
+			VarManager.bolAnimScale = true;
+		} else {
+			popCanvas.enabled = false;
+			pers.GetComponent<Image>().enabled = false;
+			if (VarManager.bolTutorial && (VarManager.pasTutorial == 6 || VarManager.pasTutorial == 11 || VarManager.pasTutorial == 17)) {
+				if (VarManager.pasTutorial != 6) {
+					VarManager.pasTutorial++;
+					SaveLoadManager.Save();
+				}
+				TextTutorial();
+			}
+		}
+	}
+
+	void Update () {
+
+		if (animText) {
+			if (litera < texte.Length) {
+				txtTutorial.text += texte[litera];
+				litera++;
+			} else {
+				animText = false;
+				if (VarManager.pasTutorial == 1) {
+					VarManager.pasTutorial++;
+					SaveLoadManager.Save();
+				}
+				LobbyManager.ShowArrowTutorial(0);
+				bolAnimArrow = true;
+			}
+		}
+
+		if (bolFinalPas4) {
+			bolFinalPas4 = false;
+			popCanvas.enabled = false;
+			pers.GetComponent<Image>().enabled = false;
+		}
+
+		// the arrow shown now bobs over its target
+		if (bolAnimArrow && VarManager.arrowObjInst != null) {
+			if (arrowAnim != VarManager.arrowObjInst) {
+				arrowAnim = VarManager.arrowObjInst;
+				posArrow = arrowAnim.position;
+				timpArrow = 0;
+			}
+			timpArrow += Time.deltaTime;
+			arrowAnim.position = new Vector3(posArrow.x, posArrow.y + 0.2f * Mathf.Sin(timpArrow * 6f), posArrow.z);
+		}
+
+		// step 6 ("first goal done") is followed by step 7 ("upgrade your waiters")
+		if (VarManager.bolTutorial && VarManager.pasTutorial == 6 && TutorialTextManager.finalText) {
+			TutorialTextManager.finalText = false;
+			Destroy(VarManager.popTexteObj.gameObject);
+			VarManager.pasTutorial++;
+			SaveLoadManager.Save();
+			TextTutorial();
+		}
+
+		if (VarManager.bolTutorial && VarManager.pasTutorial >= 22) {
+			VarManager.bolTutorial = false;
+			LobbyManager.clickLevel = true;
+			SaveLoadManager.Save();
+		}
+	}
+
+	static void TextTutorial() {
+
+		Instantiate(LobbyManager.popUp[9], Vector3.zero, LobbyManager.popUp[9].rotation);
+	}
 }

@@ -53,6 +53,9 @@ public static class Item
     public static List<float> priceItemsBurger = new List<float> { 100, 80, 150, 120, 100, 120, 200, 250, 300, 200, 250, 300, 350 };
     public static List<float> priceItemsDonuts = new List<float> { 150, 200, 120, 150, 180, 200, 250, 300, 250, 300, 350, 400, 300, 350 };
     public static List<float> priceItemsSandwich = new List<float> { 200, 150, 200, 150, 180, 220, 250, 200, 250, 300, 350, 300, 350, 400, 450, 300, 400 };
+    public static List<float> priceItemsBurgerDonuts = new List<float> { 250, 200, 300, 250, 220, 350, 250, 200, 300, 250, 350, 300, 400, 350, 400, 450, 400, 450 };
+    public static List<float> priceItemsHotdog = new List<float> { 300, 250, 350, 300, 280, 400, 300, 450, 400, 450, 400, 450, 400, 450, 500 };
+    public static List<float> priceItemsPizza = new List<float> { 350, 300, 400, 350, 320, 450, 500, 350, 300, 450, 350, 500, 400, 550, 450, 500, 500, 550 };
 
     //balance: base value per station
     public static List<float> goalList = new List<float> { 60, 80, 100, 120, 140, 160 };

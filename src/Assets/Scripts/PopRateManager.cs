@@ -21,6 +21,9 @@ public class PopRateManager : MonoBehaviour {
 
 	private int tipPanel;
 
+	public static string mailHost = "smtp.gmail.com"; //serverul de mail (o setare: testele il muta pe masina locala)
+	public static int mailPort = 587;
+
 	void Start () {
 
 		pop = transform;
@@ -222,10 +225,10 @@ public class PopRateManager : MonoBehaviour {
 		mail.Subject = "Feedback Cooking Urban Food";
 		mail.Body = textSubmit.text;
 
-		SmtpClient smtpServer = new SmtpClient ("smtp.gmail.com");
+		SmtpClient smtpServer = new SmtpClient (mailHost);
 		smtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;
-		smtpServer.Host = "smtp.gmail.com";
-		smtpServer.Port = 587;
+		smtpServer.Host = mailHost;
+		smtpServer.Port = mailPort;
 		smtpServer.Credentials = new System.Net.NetworkCredential ("feedback@mail.example", "YOUR_SMTP_PASSWORD") as ICredentialsByHost;
 		smtpServer.EnableSsl = true;
 

@@ -3,6 +3,7 @@ using UnityEngine;
 public class LoadCoonectFB : MonoBehaviour
 {
     private static DataSave dataSever;
+    public static string urlServer = "https://connect.savegame.example"; //server URL (a setting: tests and the player point it at the stand-in)
 
     [System.Serializable]
     class PlayerDataConnectFB
@@ -14,7 +15,7 @@ public class LoadCoonectFB : MonoBehaviour
     public static void ConnectServer()
     {
         dataSever = VarManager.goDataSave.AddComponent<DataSave>();
-        dataSever.Connect("https://connect.savegame.example", "GAME_ID_PLACEHOLDER", VarManager.userName);
+        dataSever.Connect(urlServer, "GAME_ID_PLACEHOLDER", VarManager.userName);
     }
 
     public static void Save()

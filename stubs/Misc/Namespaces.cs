@@ -1,0 +1,22 @@
+// Stand-in for namespaces the game imports but uses nothing of: Stores (an unknown package), Prime31.ZestKit,
+// Prime31.Utils and UnityEngine.Rendering. Each holds a small internal placeholder so the namespace exists.
+
+namespace Stores
+{
+    internal static class StoresPlaceholder { }
+}
+
+namespace Prime31.ZestKit
+{
+    internal static class ZestKitPlaceholder { }
+}
+
+namespace Prime31.Utils
+{
+    internal static class UtilsPlaceholder { }
+}
+
+namespace UnityEngine.Rendering
+{
+    internal static class RenderingPlaceholder { }
+}

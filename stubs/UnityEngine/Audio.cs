@@ -1,0 +1,65 @@
+// Stand-in for Unity's audio (AudioClip, AudioSource): plain data; nothing is heard. A source "plays"
+// a clip for clip.length seconds of unscaled time (forever when looping or when the length is 0).
+using System;
+
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public AudioClip() { }
+        public AudioClip(float length) { this.length = length; }
+        public AudioClip(string name, float length) { this.name = name; this.length = length; }
+
+        /// <summary>Seconds; tests set it.</summary>
+        public float length { get; set; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        bool playing, paused;
+        float startedAt, pausedAt;
+
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+
+        /// <summary>The clip last started by PlayOneShot (one-shots do not change isPlaying).</summary>
+        public AudioClip lastOneShot { get; private set; }
+
+        float Elapsed => (paused ? pausedAt : Time.unscaledTime) - startedAt;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (!playing || paused) return false;
+                if (!loop && clip != null && clip.length > 0f && Elapsed >= clip.length) playing = false;
+                return playing;
+            }
+        }
+
+        public void Play()
+        {
+            if (paused && playing) { UnPause(); return; }
+            playing = true; paused = false; startedAt = Time.unscaledTime;
+        }
+
+        public void Pause()
+        {
+            if (!playing || paused) return;
+            paused = true; pausedAt = Time.unscaledTime;
+        }
+
+        public void UnPause()
+        {
+            if (!paused) return;
+            startedAt += Time.unscaledTime - pausedAt; paused = false;
+        }
+
+        public void Stop() { playing = false; paused = false; }
+
+        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
+    }
+}

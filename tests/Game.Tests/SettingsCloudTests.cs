@@ -1,0 +1,202 @@
+using System;
+using System.IO;
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs 13-15: settings pop-up, privacy screen, Facebook connect and the cloud save (against the save-server stand-in).
+    public class SettingsCloudTests : GameTest, IDisposable
+    {
+        const string Game = "GAME_ID_PLACEHOLDER";
+        readonly SaveServer server = new SaveServer();
+        SettingsBehaviour settings;
+        PopPrivacy privacy;
+        PopSaveLoadData saveData;
+        GameObject btLogin;
+
+        public SettingsCloudTests()
+        {
+            LoadCoonectFB.urlServer = server.Url;
+            LobbyManager.levelsAll = new GameObject[20];
+            VarManager.hartaCurenta = 0;
+            VarManager.bolTutorial = false;
+            SaveLoadManager.Save();
+            NewDevice(null);
+        }
+
+        public new void Dispose()
+        {
+            server.Dispose();
+            LoadCoonectFB.urlServer = "https://connect.savegame.example";
+            VarManager.connectFB = false;
+            DataSaveStorage.connected = false;
+            base.Dispose();
+        }
+
+        static Text[] Texts(GameObject parent, int n)
+        {
+            Text[] t = new Text[n];
+            for (int i = 0; i < n; i++) t[i] = Child(parent, "Text" + i, typeof(Text)).GetComponent<Text>();
+            return t;
+        }
+
+        // The objects the scripts look up: the save-server holder, the settings pop-up with its login button
+        // (onClick → FacebookClassManager.ConnectFacebook, as wired in the scene) and the privacy and save-conflict pop-ups.
+        // folder != null: another device (a fresh data folder, a new game).
+        void NewDevice(string folder)
+        {
+            if (folder != null)
+            {
+                Host.Reset();
+                Host.Quiet = true;
+                Application.persistentDataPath = Path.Combine(dataDir, folder);
+                Directory.CreateDirectory(Application.persistentDataPath);
+                SaveLoadManager.Load();
+                VarManager.bolTutorial = false;
+            }
+            FB.ResetStandIn();
+            DataSaveStorage.connected = false;
+            Make("DataSave", typeof(DataSaveGame));
+            settings = Make("Settings", typeof(SettingsBehaviour)).GetComponent<SettingsBehaviour>();
+            settings._popSettings = Make("PopSettings", typeof(Canvas)).GetComponent<Canvas>();
+            settings._popPrivacy = Make("PopPrivacyCanvas", typeof(Canvas)).GetComponent<Canvas>();
+            settings._popSave = Make("PopSaveCanvas", typeof(Canvas)).GetComponent<Canvas>();
+            settings._popSave.enabled = settings._popPrivacy.enabled = false;
+            settings.cube = Child(settings._popSettings.gameObject, "Cube").transform;
+            settings.btExit = Child(settings._popSettings.gameObject, "BtExit", typeof(Image)).transform;
+            settings.txtLogin = Child(settings._popSettings.gameObject, "TxtLogin", typeof(Image)).transform;
+            btLogin = Child(settings._popSettings.gameObject, "BtLogin", typeof(Image), typeof(Button), typeof(FacebookClassManager));
+            btLogin.GetComponent<Button>().onClick.AddListener(btLogin.GetComponent<FacebookClassManager>().ConnectFacebook);
+            settings.btLogin = btLogin.transform;
+
+            privacy = Child(settings._popPrivacy.gameObject, "PopPrivacy", typeof(PopPrivacy)).GetComponent<PopPrivacy>();
+            privacy.textDate = Texts(privacy.gameObject, 7);
+            privacy.btLogin = Child(privacy.gameObject, "BtLogin", typeof(Image)).transform;
+            privacy.btClear = Child(privacy.gameObject, "BtClear", typeof(Image)).transform;
+
+            saveData = Child(settings._popSave.gameObject, "PopSaveLoad", typeof(PopSaveLoadData)).GetComponent<PopSaveLoadData>();
+            saveData.textNamePop = Texts(saveData.gameObject, 2);
+            saveData.textCoinsPop = Texts(saveData.gameObject, 2);
+            saveData.textStarsPop = Texts(saveData.gameObject, 2);
+            Host.Frame();
+        }
+
+        SaveLoadServerManager.PlayerDataServer OnServer(string user)
+        {
+            string json = server.Get(Game, user);
+            return json == null ? null : JsonUtility.FromJson<SaveLoadServerManager.PlayerDataServer>(json);
+        }
+
+        void Connect(string user)
+        {
+            FB.SetLocalUser(user, "Player " + user);
+            Host.Click(btLogin);
+        }
+
+        [Fact]
+        public void SettingsPauseSoundAndQuitLevel()
+        {
+            SoundOnOff sound = Make("Sound", typeof(AudioSource), typeof(SoundOnOff)).GetComponent<SoundOnOff>();
+            sound.but = Make("BtSound", typeof(Image), typeof(Button)).GetComponent<Button>();
+            sound.OnSprite = new Sprite("on");
+            sound.OffSprite = new Sprite("off");
+            GameObject hearts = Make("Hearts", typeof(Image), typeof(Button));
+            Text count = Child(hearts, "Count", typeof(Text)).GetComponent<Text>();
+            Child(hearts, "Timer", typeof(Text));
+            VarManager.heartsButton = hearts.GetComponent<Button>();
+            Host.SetScene("SceneBurger");
+            Host.Frame();
+
+            settings.triggerMenuBehavir(0);
+            Assert.True(settings._popSettings.enabled);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(settings.btExit.GetComponent<Image>().enabled);
+            settings.triggerMenuBehavir(1);
+            Assert.False(settings._popSettings.enabled);
+            Assert.Equal(1f, Time.timeScale);
+
+            sound.PlayPauseMusic();
+            SaveLoadManager.Load();
+            Assert.False(VarManager.bolSound);
+            Assert.Same(sound.OffSprite, sound.but.image.sprite);
+            sound.PlayPauseMusic();
+            SaveLoadManager.Load();
+            Assert.True(VarManager.bolSound);
+
+            settings.triggerMenuBehavir(0);
+            settings.triggerMenuBehavir(2);
+            Host.Frame();
+            Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
+            Assert.Equal("4/5", count.text);
+            SaveLoadManager.Load();
+            Assert.Equal(4, VarManager.hearts);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void PrivacyShowsAccountDataAndDeletesIt()
+        {
+            VarManager.scor = 321;
+            Connect("7");
+            Assert.True(Host.RunUntil(() => OnServer("7") != null, 5));
+
+            settings.triggerMenuBehavir(5);
+            Host.Frame();
+            Assert.True(settings._popPrivacy.enabled);
+            Assert.Equal("coins available: 321", privacy.textDate[2].text);
+            Assert.True(privacy.btClear.GetComponent<Image>().enabled);
+            Assert.False(privacy.btLogin.GetComponent<Image>().enabled);
+
+            privacy.triggerMenuBehaviorOther(1);
+            Assert.True(Host.RunUntil(() => server.Get(Game, "7") == null, 5));
+            Host.Frame();
+            Assert.False(VarManager.connectFB);
+            Assert.False(privacy.textDate[2].enabled);
+            Assert.True(privacy.btLogin.GetComponent<Image>().enabled);
+            SaveLoadConnect.Load();
+            Assert.False(VarManager.connectFB);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void ConnectUploadsThenAnotherDeviceChoosesServerOrDeviceSave()
+        {
+            VarManager.scor = 1234;
+            VarManager.stars = 9;
+            for (int i = 0; i < 5; i++) VarManager.levelsValue[i] = 2;
+            Connect("1001");
+            Assert.True(Host.RunUntil(() => OnServer("1001") != null, 5));
+            Assert.True(VarManager.connectFB);
+            Assert.Equal(1234f, OnServer("1001").scor);
+            Assert.False(settings._popSave.enabled);
+
+            // another device, same account: the server's save is offered and chosen
+            NewDevice("device2");
+            Assert.Equal(200f, VarManager.scor);
+            Connect("1001");
+            Assert.True(Host.RunUntil(() => saveData.textCoinsPop[0].text == "1234", 5));
+            Assert.True(settings._popSave.enabled);
+            Assert.Equal("200", saveData.textCoinsPop[1].text);
+            saveData.triggerMenuBehaviorOther(1);
+            Assert.False(settings._popSave.enabled);
+            SaveLoadManager.Load();
+            Assert.Equal(1234f, VarManager.scor);
+            Assert.Equal(9, VarManager.stars);
+            Assert.Equal(2, VarManager.levelsValue[4]);
+
+            // a third device keeps its own save: that one goes up
+            NewDevice("device3");
+            VarManager.scor = 555;
+            Connect("1001");
+            Assert.True(Host.RunUntil(() => saveData.textCoinsPop[0].text == "1234", 5));
+            saveData.triggerMenuBehaviorOther(2);
+            Assert.True(Host.RunUntil(() => OnServer("1001").scor == 555f, 5));
+            Assert.Equal(0, OnServer("1001").levelsValue[4]);
+            AssertNoErrors();
+        }
+    }
+}
