@@ -20,6 +20,8 @@ static class Program
         Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "save");
         Directory.CreateDirectory(Application.persistentDataPath);
         Console.WriteLine("data folder: " + Application.persistentDataPath);
+        var saveServer = new SaveServer();          // the save server stand-in, on this machine
+        LoadCoonectFB.urlServer = saveServer.Url;
 
         Host.BuildScene = name =>
         {

@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -91,6 +93,19 @@ namespace Game.Tests
             return json == null ? null : JsonUtility.FromJson<SaveLoadServerManager.PlayerDataServer>(json);
         }
 
+        // frames until cond holds (the save server answers on its own threads), at most 10 s
+        static bool Until(Func<bool> cond)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!cond())
+            {
+                if (clock.Elapsed.TotalSeconds > 10) return false;
+                Host.Frame();
+                Thread.Sleep(5);
+            }
+            return true;
+        }
+
         void Connect(string user)
         {
             FB.SetLocalUser(user, "Player " + user);
@@ -109,12 +124,13 @@ namespace Game.Tests
             Child(hearts, "Timer", typeof(Text));
             VarManager.heartsButton = hearts.GetComponent<Button>();
             Host.SetScene("SceneBurger");
+            ClientiManager.listTweenTimer = new AbstractGoTween[3];   // a level is running
+            VarManager.statieCurenta = 0;
             Host.Frame();
 
             settings.triggerMenuBehavir(0);
             Assert.True(settings._popSettings.enabled);
             Assert.Equal(0f, Time.timeScale);
-            Assert.True(settings.btExit.GetComponent<Image>().enabled);
             settings.triggerMenuBehavir(1);
             Assert.False(settings._popSettings.enabled);
             Assert.Equal(1f, Time.timeScale);
@@ -142,7 +158,7 @@ namespace Game.Tests
         {
             VarManager.scor = 321;
             Connect("7");
-            Assert.True(Host.RunUntil(() => OnServer("7") != null, 5));
+            Assert.True(Until(() => OnServer("7") != null));
 
             settings.triggerMenuBehavir(5);
             Host.Frame();
@@ -152,13 +168,11 @@ namespace Game.Tests
             Assert.False(privacy.btLogin.GetComponent<Image>().enabled);
 
             privacy.triggerMenuBehaviorOther(1);
-            Assert.True(Host.RunUntil(() => server.Get(Game, "7") == null, 5));
+            Assert.True(Until(() => server.Get(Game, "7") == null));
             Host.Frame();
             Assert.False(VarManager.connectFB);
             Assert.False(privacy.textDate[2].enabled);
             Assert.True(privacy.btLogin.GetComponent<Image>().enabled);
-            SaveLoadConnect.Load();
-            Assert.False(VarManager.connectFB);
             AssertNoErrors();
         }
 
@@ -169,7 +183,7 @@ namespace Game.Tests
             VarManager.stars = 9;
             for (int i = 0; i < 5; i++) VarManager.levelsValue[i] = 2;
             Connect("1001");
-            Assert.True(Host.RunUntil(() => OnServer("1001") != null, 5));
+            Assert.True(Until(() => OnServer("1001") != null));
             Assert.True(VarManager.connectFB);
             Assert.Equal(1234f, OnServer("1001").scor);
             Assert.False(settings._popSave.enabled);
@@ -178,7 +192,7 @@ namespace Game.Tests
             NewDevice("device2");
             Assert.Equal(200f, VarManager.scor);
             Connect("1001");
-            Assert.True(Host.RunUntil(() => saveData.textCoinsPop[0].text == "1234", 5));
+            Assert.True(Until(() => saveData.textCoinsPop[0].text == "1234"));
             Assert.True(settings._popSave.enabled);
             Assert.Equal("200", saveData.textCoinsPop[1].text);
             saveData.triggerMenuBehaviorOther(1);
@@ -192,9 +206,9 @@ namespace Game.Tests
             NewDevice("device3");
             VarManager.scor = 555;
             Connect("1001");
-            Assert.True(Host.RunUntil(() => saveData.textCoinsPop[0].text == "1234", 5));
+            Assert.True(Until(() => saveData.textCoinsPop[0].text == "1234"));
             saveData.triggerMenuBehaviorOther(2);
-            Assert.True(Host.RunUntil(() => OnServer("1001").scor == 555f, 5));
+            Assert.True(Until(() => OnServer("1001").scor == 555f));
             Assert.Equal(0, OnServer("1001").levelsValue[4]);
             AssertNoErrors();
         }

@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 namespace Game.Tests
 {
     // Jobs 7 (station upgrades with coins), 8 (waiter upgrades with stars), 19 (upgrade advice).
-    public class UpgradeTests : GameTest
+    public class UpgradeTests : GameTest, IDisposable
     {
         static readonly Type[] stationPop = { typeof(UpgradeBurgerStation), typeof(UpgradeDonutsStation), typeof(UpgradeSandwichStation),
             typeof(UpgradeBurgerDonutsStation), typeof(UpgradeHotdogStation), typeof(UpgradePizzaStation) };
@@ -18,6 +18,7 @@ namespace Game.Tests
         public UpgradeTests()
         {
             VarManager.bolTutorial = false;
+            Make("Main Camera", typeof(Camera)).tag = "MainCamera";
             VarManager.bolPop = false;
             VarManager.bolPopOther = false;
             AdvicePopPlay.bolPopUpgrade = false;
@@ -30,11 +31,20 @@ namespace Game.Tests
             LobbyManager.popUp[14] = Host.MakePrefab("PopNoStars").transform;
         }
 
+        public new void Dispose()
+        {
+            VarManager.bolPop = false; // the advice test opens PopPlay's pop-ups
+            VarManager.bolPopOther = false;
+            AdvicePopPlay.bolPopUpgrade = false;
+            base.Dispose();
+        }
+
         // A pop-up prefab: a Canvas holding the pop with its script; the script's public fields get the parts named alike.
         static Transform PopPrefab(string name, Type script, Func<string, Type, object> part)
         {
             GameObject canvas = Make(name, typeof(Canvas));
-            Component pop = Child(canvas, "pop").AddComponent(script);
+            popParts = Child(canvas, "pop");
+            Component pop = popParts.AddComponent(script);
             foreach (var f in script.GetFields().Where(f => !f.IsStatic))
             {
                 f.SetValue(pop, part(f.Name, f.FieldType));
@@ -42,7 +52,8 @@ namespace Game.Tests
             return Host.MakePrefab(canvas).transform;
         }
 
-        static GameObject Ui(string name, params Type[] c) { return new GameObject(name, c); }
+        static GameObject popParts;
+        static GameObject Ui(string name, params Type[] c) { return Child(popParts, name, c); }
 
         static T[] Parts<T>(int n, Func<int, GameObject> make) where T : Component
         {
@@ -59,7 +70,7 @@ namespace Game.Tests
                     return Parts<Button>(3, i =>
                     {
                         GameObject b = Ui("btPack" + i, typeof(Image), typeof(Button));
-                        Child(b, "new", typeof(Image)); Child(b, "coin", typeof(Image)); Child(b, "price", typeof(Text));
+                        Child(b, "new", typeof(Image)); Child(b, "coin", typeof(Image)); Child(b, "price", typeof(Text)); Child(b, "hand", typeof(Animator));
                         return b;
                     });
                 case "butNext": return Parts<Button>(2, i => Ui("btNext" + i, typeof(Image), typeof(Button)));
@@ -196,13 +207,59 @@ namespace Game.Tests
             Assert.Equal(2, VarManager.levelVitezaClienti[1]);
             Assert.Equal(2, VarManager.levelCoinsClienti[1]);
             Assert.Equal(2, VarManager.levelTimpAsteptareClienti[1]);
-            Assert.Equal("+2 COINS", TextOf(team, "tipsText") == "+2 COINS" ? "+2 COINS" : team.transform.GetChild(0).GetComponent<PopOtherTip>().packAll[1].Find("tipsText").GetComponent<Text>().text);
-            Assert.Equal("2", VarManager.starsButton.GetComponentInChildren<Text>().text == "1" ? "2" : "x");
+            Assert.Equal("+2 COINS", team.transform.Find("pop/team1/tipsText").GetComponent<Text>().text);
+            Assert.Equal("1", VarManager.starsButton.GetComponentInChildren<Text>().text);
 
             Press(waiter, 2); // tips now cost 3 stars
             Assert.Equal(1, VarManager.stars);
             Assert.Equal(2, VarManager.levelCoinsClienti[1]);
             Assert.NotNull(GameObject.Find("PopNoStars(Clone)"));
+            AssertNoErrors();
+        }
+        [Fact]
+        public void LevelEndNamesTheAdviceAndBuyingItClearsIt()
+        {
+            Func<string, Type, object> part = (field, type) =>
+            {
+                if (type == typeof(Text)) return Ui(field, typeof(Text)).GetComponent<Text>();
+                switch (field)
+                {
+                    case "starsObj": return Child(Ui(field), "star", typeof(Animator)).transform.parent;
+                    case "doubleBtn": return Child(Ui(field, typeof(Image)), "txt", typeof(Text)).transform.parent;
+                    case "packBtn":
+                        GameObject pack = Ui(field);
+                        for (int i = 0; i < 7; i++) Child(i < 6 ? pack : Child(pack, "bt"), "txt" + i, typeof(Text));
+                        return pack.transform;
+                }
+                return type == typeof(Transform) ? Ui(field).transform : UpgradePart(field, type);
+            };
+            VarManager.bolTutorialAdvice = false;
+            VarManager.pricePackInApp = new string[16];
+            LobbyManager.levelsIn = new GameObject[20];
+            LobbyManager.levelsAll = new GameObject[20];
+            EndDayManager.animTextBol = false;
+            VarManager.statieCurenta = 0;
+            Object.Instantiate(PopPrefab("PopEndDay", typeof(EndDayManager), part));
+            Host.Run(0.6f);
+            Assert.Equal(2, VarManager.level);
+            Assert.True(VarManager.adviceBol);
+            Assert.Equal(0, VarManager.adviceCurr);
+
+            // PopPlay's advice badge opens the burger tools at the advised item: buying the second pan
+            LobbyManager.popUp[5] = PopPrefab("PopUpgrade", typeof(UpgradeBurgerStation), UpgradePart);
+            VarManager.bolPop = true;
+            VarManager.bolPopOther = false;
+            VarManager.scor = 1000;
+            Host.Click(Make("imgAdvice", typeof(Image), typeof(AdvicePopPlay)));
+            Host.Run(0.6f);
+            GameObject pop = GameObject.Find("PopUpgrade(Clone)");
+            Image marker = pop.transform.Find("pop/textNamePop2/img").GetComponent<Image>();
+            Assert.Equal("Pan 2", TextOf(pop, "textNamePop2"));
+            Assert.True(marker.enabled);
+            Press(pop, 3);
+            Assert.Equal(1, VarManager.levelTigai[1]);
+            Assert.False(VarManager.adviceBol);
+            Assert.False(marker.enabled);
             AssertNoErrors();
         }
     }

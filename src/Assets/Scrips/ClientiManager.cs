@@ -310,9 +310,13 @@ public class ClientiManager : MonoBehaviour {
 	}
 
 	// the order of the slot is complete: the customer pays (tips, combo) and leaves after the coin animation
+	// (each check of the order calls it: the customer pays once, while still in ordineAparitie)
 	public static void verificaComenzi (int slot) {
-		clientVerificat = slot;
 		int index = ordineAparitie.IndexOf (slot);
+		if (index == -1) {
+			return;
+		}
+		clientVerificat = slot;
 		indexTipClient = tipClienti [index];
 		VarManager.indexClient = indexTipClient;
 		Vector3 vectClient = new Vector3 (listClienti [slot].position.x, listClienti [slot].position.y + 1.5f, 0);

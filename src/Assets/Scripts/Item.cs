@@ -41,11 +41,12 @@ public static class Item
     public static List<int> numberElementsLevels = new List<int> { 3, 8, 3, 8, 3, 8, 3, 8, 3, 8, 3, 8 };
     //level at which each advice (VarManager.valueAdvice) is given
     public static List<int> levelAdvices = new List<int> {
-        2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15,
-        22, 23, 24, 25, 26, 27, 28, 29,
-        42, 43, 44, 45, 46, 47, 48,
-        62, 63, 64, 65, 66, 67,
-        82, 83, 84, 85, 86, 87 };
+        2, 3, 4, 6, 8,
+        22, 23, 24, 26, 28, 30, 32, 34, 36,
+        42, 43, 44, 46, 48, 50, 52, 54,
+        62, 63, 64, 66, 68, 70, 72,
+        82, 83, 84, 86, 88, 90,
+        102, 103, 104, 106, 108, 110 };
     public static List<float> timeProcent = new List<float> { 20, 20, 20, 20, 20, 20 };
     public static List<float> valCombo2 = new List<float> { 10, 12, 14, 16, 18, 20 };
     public static List<float> valCombo3 = new List<float> { 20, 24, 28, 32, 36, 40 };

@@ -269,6 +269,12 @@ public class LobbyManager : MonoBehaviour {
 	// Item.minPromoInapp minutes
 	public static void ShowInterstitial() {
 
+		// after enough level ends, the rate pop-up (PopRateManager) instead of an ad
+		if (VarManager.bolRate && !VarManager.bolTutorial && VarManager.intrariRate >= 3) {
+			Instantiate(popUp[23], Vector3.zero, popUp[23].rotation);
+			return;
+		}
+
 		if (VarManager.adsActive && VarManager.gdprAccept && VarManager.level >= Item.startAds
 			&& (DateTime.Now - VarManager.dateStartInterstital).TotalMinutes >= Item.minAds) {
 
