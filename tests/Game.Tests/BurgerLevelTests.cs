@@ -19,6 +19,8 @@ namespace Game.Tests
             VarManager.bolTutorial = false;
             VarManager.pasTutorial = 30;
             VarManager.gdprAccept = true;
+            VarManager.bolPopVideo = VarManager.bolRate = false;          // no video-limit pop open, no rate pop due
+            VarManager.nrVideoday = 0;
             VarManager.statieCurenta = 0;
             VarManager.level = 1;
             BalanceGameBehaviour.Start();                       // level 1: goal 60, 6 customers, 90 s, 12 coins + 2 tips each

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +19,13 @@ namespace Game.Tests
         {
             Host.Reset();
             Host.Quiet = true;
+            ResetGameStatics();
+            Social.ResetStandIn();
+            Facebook.Unity.FB.ResetStandIn();
+            Firebase.Analytics.FirebaseAnalytics.events.Clear();
+            Assets.SimpleAndroidNotifications.NotificationManager.scheduled.Clear();
+            Assets.SimpleAndroidNotifications.NotificationManager.cancelled.Clear();
+            UnityEngine.Purchasing.StandardPurchasingModule.approveNextPurchase = false;
             dataDir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDir);
             Application.persistentDataPath = dataDir;
@@ -23,6 +33,33 @@ namespace Game.Tests
             ItemLoadXMLStep.Load("stepIngredients");
             ItemLoadXMLMarketing.Load("marketingVars");
             SaveLoadManager.Load();
+        }
+
+        // The game keeps its state in statics (VarManager and the managers): each test starts from their first values,
+        // as a fresh process would (arrays and lists are copied, so a test's changes don't reach the next one).
+        static readonly List<(FieldInfo field, object value)> firstValues = new List<(FieldInfo, object)>();
+
+        static GameTest()
+        {
+            foreach (Type t in typeof(VarManager).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsLiteral && !f.IsInitOnly) firstValues.Add((f, f.GetValue(null)));
+                }
+            }
+        }
+
+        static void ResetGameStatics()
+        {
+            foreach (var (field, value) in firstValues)
+            {
+                object copy = value;
+                if (value is Array a) copy = a.Clone();
+                else if (value is IList && value.GetType().IsGenericType) copy = Activator.CreateInstance(value.GetType(), value);
+                field.SetValue(null, copy);
+            }
         }
 
         public void Dispose()

@@ -219,6 +219,7 @@ namespace Game.Tests
         public void LosingAHeartSchedulesTheLivesNotificationAndAFullSetCancelsIt()
         {
             Host.SetScene("SceneBurger");
+            ClientiManager.listTweenTimer = new AbstractGoTween[3];   // a level is running
             SettingsBehaviour settings = Make("Settings", typeof(SettingsBehaviour)).GetComponent<SettingsBehaviour>();
             settings._popSettings = Make("PopSettings", typeof(Canvas)).GetComponent<Canvas>();
             settings._popPrivacy = Make("PopPrivacy", typeof(Canvas)).GetComponent<Canvas>();

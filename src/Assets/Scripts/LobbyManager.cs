@@ -17,12 +17,15 @@ public class LobbyManager : MonoBehaviour {
 	public Transform[] fireworks;		// fireworks prefabs (AnimManager)
 	public Transform popDailyBonus;		// daily bonus pop-up prefab (DailyBonusManager)
 	public GameObject audioS;			// lobby sounds (PlaySounds)
+	public Transform popAvionAll;		// plane canvas prefab (PopLoadMaps tipPop 0, the plane AnimNorAvion tipAnim 1)
+	public Transform popUnlockStationAll;	// new food truck pop-up prefab (a Canvas, a child with PopUnlockStation)
 
 	public static Transform[] popUp;
 	public static GameObject[] levelsAll;
 	public static GameObject[] levelsIn;
 	public static List<LineRenderer> lineRenderer;
 	public static GameObject _audioS;
+	public static Transform popAvion, popUnlockStation;
 	public static bool bolShowArrow, clickLevel, bolPlayBtn, bolSetLevels;
 	public static bool initLine = true;
 	public static int ordineJoystick = 1, ordineSemafor = 1, levelCurent = 1;
@@ -43,6 +46,8 @@ public class LobbyManager : MonoBehaviour {
 		_audioS = audioS;
 		arrowPrefab = arrow;
 		fireworksAll = fireworks;
+		popAvion = popAvionAll;
+		popUnlockStation = popUnlockStationAll;
 		VarManager.popDaily = popDailyBonus;
 
 		VarManager.playButton = btPlay;
@@ -130,6 +135,15 @@ public class LobbyManager : MonoBehaviour {
 
 		if (levelNou) {
 			DrawLine.StartDrawLine(levelsIn[nrDeschise - 2].transform, levelsIn[nrDeschise - 1].transform);
+		}
+
+		// the map was built and the win pop-up closed on it (EndDayManager): the island's last level won → the plane
+		// flies to the islands map (Harta), a station's last level won → its next food truck is unlocked
+		if (bolSetLevels && VarManager.animAvionBol) {
+			VarManager.animAvionPistaBol = true;
+			Instantiate(popAvion, Vector3.zero, popAvion.rotation);
+		} else if (bolSetLevels && VarManager.statieCurenta < 5 && VarManager.level == (int)Item.numberLevelsNext[VarManager.statieCurenta + 1]) {
+			Instantiate(popUnlockStation, Vector3.zero, popUnlockStation.rotation);
 		}
 
 		bolSetLevels = true;
