@@ -34,7 +34,7 @@ public class ClientiManager : MonoBehaviour {
 	public static DateTime[] timeServire;
 	public static float[] pozX;
 	public static Transform[] listTimer, listTimerCook, listTimerCookCuptor, listTimerCookDonuts, listTimerDozator, listClienti;
-	public static AbstractGoTween[] listTweenTimer;
+	public static AbstractGoTween[] listTweenTimer = new AbstractGoTween[3];
 	public static List<int> ordineAparitie, ordineClientiScena, tipClienti, ordineAparitieClienti;
 	public static GameObject _audioS, _audioTigaie, _audioFriteuza;
 	public static Transform popHeartsP, popGetPower, manaTutorial;
