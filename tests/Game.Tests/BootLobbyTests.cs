@@ -111,6 +111,22 @@ namespace Game.Tests
             AssertNoErrors();
         }
 
+        [Fact]
+        public void Lobby_AfterTheTutorial_OpensTheFirstStartGift_ThenTheTornadoGiftWhenItsHoursHavePassed()
+        {
+            VarManager.giftBol = true;
+            BuildLobby(1);
+            Assert.NotNull(Host.Find("PopGiftLives(Clone)"));
+
+            Host.Reset();
+            VarManager.giftBol = false;
+            VarManager.dataStartCadouTornada = DateTime.Now.AddHours(-Item.oreTornada);
+            BuildLobby(1);
+            Assert.Null(Host.Find("PopGiftLives(Clone)"));
+            Assert.NotNull(Host.Find("PopGiftTornada(Clone)"));
+            AssertNoErrors();
+        }
+
         // The Lobby's start objects: LobbyManager, its HUD, `levels` level nodes and the pop-up prefabs the jobs open.
         LobbyManager BuildLobby(int levels)
         {
@@ -144,6 +160,8 @@ namespace Game.Tests
             lm.popUpAll = new Transform[31];
             lm.popUpAll[3] = Host.MakePrefab("PopHearts").transform;
             lm.popUpAll[11] = PopPlayPrefab();
+            lm.popUpAll[6] = Host.MakePrefab("PopGiftLives").transform;
+            lm.popUpAll[7] = Host.MakePrefab("PopGiftTornada").transform;
             lm.popDailyBonus = DailyPrefab();
             VarManager.popLoad = Get<Canvas>(Make("CanvasLoad", typeof(Canvas)));
             VarManager.bolTutorial = false;

@@ -22,9 +22,16 @@ public class ClientiManager : MonoBehaviour {
 	public Transform animDozator;		// juice dispenser (AnimDozator)
 	public Transform[] tigai, farfurii, pahare, farfuriiCartofi;	// the station's pans, plates, glasses and fries plates
 	public Transform friteuza;			// fryer
+	public Transform[] cuptoare, friteuze, farfuriiDonuts;	// sandwich ovens; burger-donuts fryers and donut plates
+	public Transform toaster;			// sandwich toaster
 	public GameObject audioS, audioTigaie, audioFriteuza;	// PlaySounds
 	public Text txtCoins, txtGoal;		// coins earned in the level, goal
 	public Transform timeObj;			// level clock (TimerLevelManager)
+	public Transform tornada;			// tornado power prefab (AnimTornade)
+	public Transform btPower;			// the level's power button (PowerFillManager on its fill; its onClick: ClickPower)
+	public Transform arrowTutorial;		// tutorial arrow prefab (AnimCercTutorial)
+	public Transform popTutorial;		// tutorial text pop-up prefab (Canvas, a child with TutorialTextManager)
+	public Transform txtAsteptare;		// "wait for the customers" text (AnimScaleTxt), shown in the tutorials until they come
 
 	public static string[] stareSlot;
 	public static List<string>[] numeComenzi;
@@ -52,6 +59,8 @@ public class ClientiManager : MonoBehaviour {
 	private static int nrClienti;
 	private static int farfurieApasata;
 	private static float timpApasare;
+	private static Transform tornadaPref, btPowerObj, arrowPref, popTextPref, tintaTutorial;
+	private static bool tapTutorial;
 
 	private const float pozYClient = 0.5f;
 	private const float pozYReteta = 2.3f;
@@ -83,6 +92,10 @@ public class ClientiManager : MonoBehaviour {
 		VarManager.timeObj = timeObj;
 		timeObjGame = timeObj;
 		scaleTime = timeObj.localScale;
+		tornadaPref = tornada;
+		btPowerObj = btPower;
+		arrowPref = arrowTutorial;
+		popTextPref = popTutorial;
 
 		bolTutorial = false;
 		switch (VarManager.statieCurenta) {
@@ -124,6 +137,16 @@ public class ClientiManager : MonoBehaviour {
 			if (SandwichPlayVar.intializareElem) {
 				SandwichPlayVar.Start ();
 			}
+			SandwichPlayVar.listTigaie.AddRange (tigai);
+			SandwichPlayVar.listFarfurie.AddRange (farfurii);
+			SandwichPlayVar.listPahare.AddRange (pahare);
+			SandwichPlayVar.listCuptor.AddRange (cuptoare);
+			SandwichPlayVar.toasterObj = toaster;
+			SandwichPlayVar.spriteCuptor = Array.ConvertAll (cuptoare, c => c.GetComponent<SpriteRenderer> ().sprite);
+			SandwichPlayVar.spriteUsa = Array.ConvertAll (cuptoare, c => c.GetChild (0).GetComponent<SpriteRenderer> ().sprite);
+			for (int i = 0; i < cutiiIngrediente.Length; i++) {
+				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientS [i] == 1);
+			}
 			break;
 		case 3:
 			if (VarManager.bolTutorialBD) {
@@ -131,6 +154,14 @@ public class ClientiManager : MonoBehaviour {
 			}
 			if (BurgerDonutsPlayVar.intializareElem) {
 				BurgerDonutsPlayVar.Start ();
+			}
+			BurgerDonutsPlayVar.listTigaie.AddRange (tigai);
+			BurgerDonutsPlayVar.listFarfurie.AddRange (farfurii);
+			BurgerDonutsPlayVar.listPahare.AddRange (pahare);
+			BurgerDonutsPlayVar.listFriteuza.AddRange (friteuze);
+			BurgerDonutsPlayVar.listFarfurieDonuts.AddRange (farfuriiDonuts);
+			for (int i = 0; i < cutiiIngrediente.Length; i++) {
+				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientBD [i] == 1);
 			}
 			break;
 		case 4:
@@ -186,8 +217,12 @@ public class ClientiManager : MonoBehaviour {
 		VarManager.intFriteuza = 0;
 		VarManager.intFarfurieD = 0;
 
-		pasPrepFood = 0;
+		pasPrepFood = -1;	// a tutorial's step 0 is its customer's arrival (Clienti)
 		pasTutorialLevel = 0;
+		tintaTutorial = null;
+		if (bolTutorial || VarManager.bolTutorialTornada) {
+			txtAsteptare.GetComponent<SpriteRenderer> ().enabled = true;
+		}
 		bolShowArrow = false;
 		bolArrowTutorial = false;
 		bolAparut = false;
@@ -207,6 +242,9 @@ public class ClientiManager : MonoBehaviour {
 	}
 
 	void Update () {
+		if (bolTutorial && bolShowArrow) {
+			ShowArrow ();	// a tutorial arrow that waits for its object (food still cooking)
+		}
 		if (VarManager.bolLevel && levelOn) {
 			timpLevel -= Time.deltaTime;
 			if (timpLevel <= 10 && !animTime) {
@@ -243,6 +281,10 @@ public class ClientiManager : MonoBehaviour {
 			}
 		}
 		elementeCerute [slot] = UnityEngine.Random.Range (1, VarManager.levelElementeClienti [choice] + 1);
+		List<Transform> comandaTutorial = bolTutorial ? ComandaTutorial () : null;	// a tutorial customer orders what its steps make
+		if (comandaTutorial != null) {
+			elementeCerute [slot] = comandaTutorial.Count;
+		}
 		numeComenzi [slot] = new List<string> ();
 		comenziCeruteAll [slot] = new List<Transform> ();
 		nrComenzi [slot] = 0;
@@ -262,7 +304,7 @@ public class ClientiManager : MonoBehaviour {
 		Instantiate (clientiPref [tipClient], new Vector3 (pozStart, pozYClient, 0), clientiPref [tipClient].rotation);
 		Instantiate (timerPref, new Vector3 (pozX [slot] + 1.2f, pozYReteta, 0), timerPref.rotation);
 		for (int j = 0; j < elementeCerute [slot]; j++) {
-			Transform reteta = reteteLibere [UnityEngine.Random.Range (0, reteteLibere.Count)];
+			Transform reteta = comandaTutorial != null ? comandaTutorial [j] : reteteLibere [UnityEngine.Random.Range (0, reteteLibere.Count)];
 			numeComenzi [slot].Add (reteta.name);
 			Vector3 vectReteta = new Vector3 (pozX [slot] - 0.4f * (elementeCerute [slot] - 1) + 0.8f * j, pozYReteta, 0);
 			Instantiate (reteta, vectReteta, reteta.rotation);
@@ -281,6 +323,16 @@ public class ClientiManager : MonoBehaviour {
 				return Array.Exists (BurgerPlayVar.starePahare, s => s != "block");
 			}
 			break;
+		case 2:
+			if (reteta.name == "suc") {
+				return Array.Exists (SandwichPlayVar.starePahare, s => s != "block");
+			}
+			break;
+		case 3:
+			if (reteta.name == "suc") {
+				return Array.Exists (BurgerDonutsPlayVar.starePahare, s => s != "block");
+			}
+			break;
 		}
 		for (int i = 0; i < reteta.childCount; i++) {
 			for (int k = 0; k < cutiiPref.Length; k++) {
@@ -292,14 +344,198 @@ public class ClientiManager : MonoBehaviour {
 		return true;
 	}
 
-	public static void ShowArrow() { }	// tutorial arrows: left to the station tutorials (not called outside them)
-	public static void ShowPopText() { }	// tutorial texts: left to the station tutorials (not called outside them)
+	// ---- the station tutorials (a station's first level: VarManager.bolTutorial with pasTutorial 4, bolTutorialDonuts ...)
+	// and the tornado tutorial (VarManager.bolTutorialTornada). A station tutorial has two levels (pasTutorialLevel 0, 1) of
+	// one scripted customer each; pasPrepFood is the step, advanced by whoever does it (Clienti on arrival, the ingredients'
+	// own scripts, the checks, ClientiManager for the taps it handles), who then shows the next arrow (ShowArrow) or text.
+	// The steps of a level: what the arrow points at ("" none: the step ends by itself; an ingredient box by name;
+	// pahar, tigaie, farfurie0/1, cartofi: glass 0, the cooked food on pan 0, plate 0/1, the fries ready)
+	static readonly string[][] pasiBurger = {
+		new[] { "hamburgerBun", "chiflaHamburgerBottom", "cartofi_nefacuti", "pahar", "pahar", "", "tigaie", "maionezaBun", "farfurie0", "", "cartofi" },
+		new[] { "hamburgerBun", "chiflaHamburgerBottom", "chiflaHamburgerBottom", "cartofi_nefacuti", "tigaie", "farfurie1", "farfurie1", "maionezaBun", "farfurie0", "", "cartofi" } };
+	static readonly int[][] texteBurger = { new[] { 7, 8 }, new[] { 5 } };	// steps reached by a tap here that open their text first
+	static readonly string[] scriptBurger = { "hamburgerBun", "chiflaHamburgerBottom", "cartofi_nefacuti", "castravetiBun", "rosieBun" };	// advanced by ClickObjBurger
+
+	static string[][] PasiTutorial () {
+		switch (VarManager.statieCurenta) {
+		case 0:
+			return pasiBurger;
+		}
+		return null;
+	}
+
+	static int[][] TextePas () {
+		switch (VarManager.statieCurenta) {
+		case 0:
+			return texteBurger;
+		}
+		return null;
+	}
+
+	static string[] PasiScript () {
+		switch (VarManager.statieCurenta) {
+		case 0:
+			return scriptBurger;
+		}
+		return null;
+	}
+
+	// the scripted order of the tutorial customer (null: a station without a script orders as usual)
+	static List<Transform> ComandaTutorial () {
+		switch (VarManager.statieCurenta) {
+		case 0:
+			Transform burger = Reteta ("chiflaHamburgerBottom", "hamburgerBun", "maionezaBun", "chiflaHamburgerTop");
+			if (pasTutorialLevel == 0) {
+				return new List<Transform> { burger, Fel ("suc"), Fel ("cartofi") };
+			}
+			return new List<Transform> { burger, Fel ("cartofi") };
+		}
+		return null;
+	}
+
+	static Transform Reteta (params string[] ingrediente) {
+		List<string> lista = new List<string> (ingrediente);
+		lista.Sort ();
+		return Array.Find (retetePref, r => AceleasiIngrediente (r, lista));
+	}
+
+	static Transform Fel (string nume) {
+		return Array.Find (retetePref, r => r.name == nume);
+	}
+
+	// what the arrow of the current step points at; null while there is nothing to tap yet
+	static Transform TintaTutorial () {
+		if (!bolTutorial) {
+			return VarManager.bolTutorialTornada ? btPowerObj : null;
+		}
+		string[][] pasi = PasiTutorial ();
+		if (pasi == null || !bolClickObj || pasPrepFood < 0 || pasPrepFood >= pasi [pasTutorialLevel].Length) {
+			return null;
+		}
+		string pas = pasi [pasTutorialLevel] [pasPrepFood];
+		switch (pas) {
+		case "":
+			return null;
+		case "pahar":
+			return BurgerPlayVar.listPahare [0];
+		case "tigaie":
+			return BurgerPlayVar.stareFriptura [0] == "bun" ? BurgerPlayVar.elemTigaie [0] : null;
+		case "farfurie0":
+			return BurgerPlayVar.listFarfurie [0];
+		case "farfurie1":
+			return BurgerPlayVar.listFarfurie [1];
+		case "cartofi":
+			return BurgerPlayVar.stareCartofi [0] == "full" ? BurgerPlayVar.elemCartofi [0] : null;
+		}
+		GameObject cutie = GameObject.Find (pas);
+		return cutie == null ? null : cutie.transform;
+	}
+
+	// the arrow of the current step (VarManager.arrowObjInst, destroyed by whoever ends the step); when its object isn't
+	// there yet (food cooking) bolShowArrow stays set and the cook calls again
+	public static void ShowArrow () {
+		Transform tinta = TintaTutorial ();
+		if (tinta == null) {
+			return;
+		}
+		if (VarManager.arrowObjInst != null) {
+			Destroy (VarManager.arrowObjInst.gameObject);
+		}
+		bolShowArrow = false;
+		tintaTutorial = tinta;
+		VarManager.bolScaleCerc = true;
+		VarManager.scaleCerc = 0.02f;
+		VarManager.arrowObjInst = Instantiate (arrowPref, tinta.position, arrowPref.rotation);
+		VarManager.bolTutorialPop = true;
+		if (manaTutorial != null) {
+			manaTutorial.position = tinta.position;
+		}
+	}
+
+	// the text of the current step (TutorialTextManager picks it and shows the step's arrow)
+	public static void ShowPopText () {
+		Instantiate (popTextPref, new Vector3 (0, 0, 0), popTextPref.rotation);
+	}
+
+	// a tap in a scripted tutorial: only on the arrow's object, once the text is read; a tap that changed something
+	// ends the step (arrow and text go); the step advances here unless the placed ingredient's own script advances it
+	static void ClickTutorial (Transform obj) {
+		if (obj != tintaTutorial || !bolArrowTutorial || !levelOn || !VarManager.bolLevel || !bolClickObj) {
+			return;
+		}
+		bool cutie = Array.Exists (ingredientePref, t => t.name == obj.name);
+		string stare = StareStatie ();
+		tapTutorial = true;
+		ClickObj (obj);
+		tapTutorial = false;
+		if (!cutie && stare == StareStatie ()) {
+			return;
+		}
+		tintaTutorial = null;
+		Destroy (VarManager.arrowObjInst.gameObject);
+		VarManager.bolTutorialPop = false;
+		if (VarManager.popTexteObj != null) {
+			Destroy (VarManager.popTexteObj.gameObject);
+		}
+		if (!cutie || Array.IndexOf (PasiScript (), obj.name) == -1) {
+			bolShowArrow = true;
+			pasPrepFood++;
+			if (Array.IndexOf (TextePas () [pasTutorialLevel], pasPrepFood) != -1) {
+				ShowPopText ();
+			} else {
+				ShowArrow ();
+			}
+		}
+	}
+
+	// what a tap on a station object can change: plates, glasses, pans, the plate tapped once for the garbage
+	static string StareStatie () {
+		switch (VarManager.statieCurenta) {
+		case 0:
+			return farfurieApasata + string.Join (",", BurgerPlayVar.stareFarfurie) + string.Join (",", BurgerPlayVar.starePahare) + string.Join (",", BurgerPlayVar.stareFriptura);
+		}
+		return "";
+	}
+
+	// the tutorial is over: its flag cleared and saved, the level goes on with its own customers
+	static void FinalTutorial () {
+		bolTutorial = false;
+		switch (VarManager.statieCurenta) {
+		case 0:
+			VarManager.pasTutorial++;
+			break;
+		case 1:
+			VarManager.bolTutorialDonuts = false;
+			break;
+		case 2:
+			VarManager.bolTutorialSandwich = false;
+			break;
+		case 3:
+			VarManager.bolTutorialBD = false;
+			break;
+		case 4:
+			VarManager.bolTutorialHD = false;
+			break;
+		case 5:
+			VarManager.bolTutorialPizza = false;
+			break;
+		}
+		SaveLoadManager.Save ();
+		bolClickObj = true;
+		bolServePower = VarManager.power > 0;
+	}
 
 	public static void ActualizeazaCoin () {
 		VarManager.txtCoins1.text = "" + (int)VarManager.earnLevel;
 	}
 
-	public static void FinalDozator(int index) { }	// dispenser finished: only a tutorial step (sandwich, pizza), left to the station tutorials
+	// a dispenser finished (sandwich, pizza): in a tutorial, the arrow that waited for it
+	public static void FinalDozator (int index) {
+		if (bolTutorial) {
+			bolShowArrow = true;
+			ShowArrow ();
+		}
+	}
 
 	// the level goes on after a pop-up (power shop, extra time): the clock warning again if the time was raised, the power button
 	public static void GetTimeVideo () {
@@ -342,9 +578,84 @@ public class ClientiManager : MonoBehaviour {
 		tipClienti.RemoveAt (index);
 	}
 
-	public static void ServeClients(int slot) { }	// tornado power: left to the power-up issue (AnimTornade, bolServePower, bolServe)
-	public static void FinalToaster() { }	// sandwich toaster finished: only a tutorial step, left to the station tutorials
-	public static void VerificaTutorial() { }	// a customer left: next scripted customer of a station tutorial, left to the station tutorials
+	// the power button: one power sends a tornado across the counter (AnimTornade: ServeClients as it passes each slot);
+	// without powers the power shop opens (PopGetPowerup) and the level waits until it is closed
+	public void ClickPower () {
+		if (levelOn && VarManager.bolLevel && bolClickObj && !bolTutorial) {
+			if (VarManager.power > 0) {
+				if (bolServePower) {
+					VarManager.power--;
+					bolServePower = false;
+					bolServe = true;
+					if (VarManager.bolTutorialTornada) {
+						VarManager.bolTutorialTornada = false;
+						VarManager.bolPowerUp = true;
+						if (VarManager.arrowObjInst != null) {
+							Destroy (VarManager.arrowObjInst.gameObject);
+						}
+						if (VarManager.popTexteObj != null) {
+							Destroy (VarManager.popTexteObj.gameObject);
+						}
+						VarManager.bolTutorialPop = false;
+					}
+					SaveLoadManager.Save ();
+					PowerFillManager.UpdateButtonFill ();
+					Instantiate (tornadaPref, new Vector3 (-5.5f, pozYClient, 0), tornadaPref.rotation);
+				}
+			} else {
+				levelOn = false;
+				Instantiate (popGetPower, new Vector3 (0, 0, 0), popGetPower.rotation);
+			}
+		}
+	}
+
+	// the tornado passes the slot: a waiting customer gets all of its order at once and pays (the first coin animation then
+	// sends every served customer away: bolServe); past the last slot the power button works again
+	public static void ServeClients (int slot) {
+		if (stareSlot [slot] == "full" && !tweenBolSlot [slot]) {
+			stareSlot [slot] = "servePower";
+			for (int j = 0; j < elementeCerute [slot]; j++) {
+				if (numeComenzi [slot] [j] != "null") {
+					numeComenzi [slot] [j] = "null";
+					Destroy (comenziCeruteAll [slot] [j].gameObject);
+				}
+			}
+			nrComenzi [slot] = elementeCerute [slot];
+			if (listTweenTimer [slot] != null) {
+				listTweenTimer [slot].destroy ();
+			}
+			Destroy (listTimer [slot].gameObject);
+			stareSlot [slot] = "verificatGata";
+			verificaComenzi (slot);
+		}
+		if (slot == 2) {
+			bolServePower = VarManager.power > 0 && !bolTutorial;
+			PowerFillManager.UpdateButtonFill ();
+		}
+	}
+
+	// the toaster finished (sandwich): in a tutorial, the arrow that waited for it
+	public static void FinalToaster () {
+		if (bolTutorial) {
+			bolShowArrow = true;
+			ShowArrow ();
+		}
+	}
+
+	// a customer left: in a tutorial, its second level's scripted customer, or after it the tutorial's end; the next
+	// customer then comes (Update: the tutorial customers keep bolAparut set)
+	public static void VerificaTutorial () {
+		if (bolTutorial) {
+			if (pasTutorialLevel == 0) {
+				pasTutorialLevel = 1;
+				pasPrepFood = -1;
+				bolClickObj = true;
+			} else {
+				FinalTutorial ();
+			}
+			bolAparut = false;
+		}
+	}
 
 	// the hurry-up warning is over: the level clock pulses until the end
 	public static void FinalHurryUp () {
@@ -370,7 +681,7 @@ public class ClientiManager : MonoBehaviour {
 			}
 		}
 		OpresteTimp ();
-		if (VarManager.statieCurenta == 0) {
+		if (VarManager.statieCurenta == 0 || VarManager.statieCurenta == 2 || VarManager.statieCurenta == 3) {	// their dishes fly through AnimMancare
 			for (int i = 0; i < BurgerPlayVar._tweenObj.Length; i++) {
 				if (BurgerPlayVar._tweenObj [i] != null) {
 					BurgerPlayVar._tweenObj [i].destroy ();
@@ -407,12 +718,21 @@ public class ClientiManager : MonoBehaviour {
 
 	// a tap on a station object without a script of its own (ClickObjStatie): ingredient box, plate, glass, food on a pan
 	public static void ClickObj (Transform obj) {
+		if (bolTutorial && PasiTutorial () != null && !tapTutorial) {
+			ClickTutorial (obj);
+			return;
+		}
 		if (levelOn && VarManager.bolLevel && bolClickObj) {
 			switch (VarManager.statieCurenta) {
 			case 0:
 				ClickBurger (obj);
 				break;
-			// 2 sandwich, 3 burger-donuts: their taps go here too
+			case 2:
+				ClickSandwich (obj);
+				break;
+			case 3:
+				ClickBurgerDonuts (obj);
+				break;
 			}
 		}
 	}
@@ -420,7 +740,7 @@ public class ClientiManager : MonoBehaviour {
 	static void ClickBurger (Transform obj) {
 		int index = BurgerPlayVar.listFarfurie.IndexOf (obj);
 		if (index != -1) {
-			ServeFarfurie (index);
+			ServeFarfurie (BurgerPlayVar.stareFarfurie, BurgerPlayVar.objAllFarfurie, index, index);
 			return;
 		}
 		index = BurgerPlayVar.listPahare.IndexOf (obj);
@@ -430,7 +750,7 @@ public class ClientiManager : MonoBehaviour {
 				VarManager.intPahar = index;
 				Instantiate (dozatorPref, obj.position, dozatorPref.rotation);
 			} else if (BurgerPlayVar.starePahare [index] == "full") {
-				ServeSuc (index);
+				ServeSuc (BurgerPlayVar.starePahare, BurgerPlayVar.listPahare, index);
 			}
 			return;
 		}
@@ -552,47 +872,48 @@ public class ClientiManager : MonoBehaviour {
 	}
 
 	// a finished plate: served to the first customer whose order icon has exactly its ingredients;
-	// tapped twice in a row without such a customer, it goes to the garbage
-	static void ServeFarfurie (int farfurie) {
-		if (BurgerPlayVar.stareFarfurie [farfurie] != "full") {
+	// tapped twice in a row without such a customer, it goes to the garbage (indexTween: the plate's slot in the serve tweens,
+	// one per plate of the station, also what tells the same plate tapped twice)
+	static void ServeFarfurie (string[] stareFarfurie, List<Transform>[] objAllFarfurie, int farfurie, int indexTween) {
+		if (stareFarfurie [farfurie] != "full") {
 			return;
 		}
 		List<string> continut = new List<string> ();
-		for (int i = 0; i < BurgerPlayVar.objAllFarfurie [farfurie].Count; i++) {
-			continut.Add (BurgerPlayVar.objAllFarfurie [farfurie] [i].name.Replace ("(Clone)", ""));
+		for (int i = 0; i < objAllFarfurie [farfurie].Count; i++) {
+			continut.Add (objAllFarfurie [farfurie] [i].name.Replace ("(Clone)", ""));
 		}
 		continut.Sort ();
 		int slot, j;
 		if (CautaComanda ((s, k) => AceleasiIngrediente (comenziCeruteAll [s] [k], continut), out slot, out j)) {
 			numeComenzi [slot] [j] = "null";
-			BurgerPlayVar.stareFarfurie [farfurie] = "tween";
-			List<Transform> obiecte = new List<Transform> (BurgerPlayVar.objAllFarfurie [farfurie]);
-			BurgerPlayVar.objAllFarfurie [farfurie].Clear ();
+			stareFarfurie [farfurie] = "tween";
+			List<Transform> obiecte = new List<Transform> (objAllFarfurie [farfurie]);
+			objAllFarfurie [farfurie].Clear ();
 			for (int i = 0; i < obiecte.Count; i++) {
 				obiecte [i].GetComponent<SpriteRenderer> ().enabled = true;
 				if (i > 0) {
 					Go.to (obiecte [i], 0.3f, new GoTweenConfig ().position (comenziCeruteAll [slot] [j].position, false).scale (0.5f, false));
 				}
 			}
-			AnimMancare (obiecte [0], slot, j, farfurie, () => {
+			AnimMancare (obiecte [0], slot, j, indexTween, () => {
 				for (int i = 1; i < obiecte.Count; i++) {
 					Destroy (obiecte [i].gameObject);
 				}
-				BurgerPlayVar.stareFarfurie [farfurie] = "empty";
+				stareFarfurie [farfurie] = "empty";
 			});
 			farfurieApasata = -1;
-		} else if (farfurieApasata == farfurie && Time.time - timpApasare < 0.5f) {
+		} else if (farfurieApasata == indexTween && Time.time - timpApasare < 0.5f) {
 			farfurieApasata = -1;
-			for (int i = 0; i < BurgerPlayVar.objAllFarfurie [farfurie].Count; i++) {
-				Destroy (BurgerPlayVar.objAllFarfurie [farfurie] [i].gameObject);
+			for (int i = 0; i < objAllFarfurie [farfurie].Count; i++) {
+				Destroy (objAllFarfurie [farfurie] [i].gameObject);
 			}
-			BurgerPlayVar.objAllFarfurie [farfurie].Clear ();
-			BurgerPlayVar.stareFarfurie [farfurie] = "empty";
+			objAllFarfurie [farfurie].Clear ();
+			stareFarfurie [farfurie] = "empty";
 			if (VarManager.bolSound) {
 				_audioS.GetComponent<PlaySounds> ().PlaySound (5, false);
 			}
 		} else {
-			farfurieApasata = farfurie;
+			farfurieApasata = indexTween;
 			timpApasare = Time.time;
 		}
 	}
@@ -615,12 +936,12 @@ public class ClientiManager : MonoBehaviour {
 	}
 
 	// a full glass: the juice goes to the first customer who ordered "suc", the glass is empty again
-	static void ServeSuc (int pahar) {
+	static void ServeSuc (string[] starePahare, List<Transform> listPahare, int pahar) {
 		int slot, j;
 		if (CautaComanda ((s, k) => numeComenzi [s] [k] == "suc", out slot, out j)) {
 			numeComenzi [slot] [j] = "null";
-			BurgerPlayVar.starePahare [pahar] = "empty";
-			Transform suc = Instantiate (BurgerPlayVar.listPahare [pahar], BurgerPlayVar.listPahare [pahar].position, BurgerPlayVar.listPahare [pahar].rotation);
+			starePahare [pahar] = "empty";
+			Transform suc = Instantiate (listPahare [pahar], listPahare [pahar].position, listPahare [pahar].rotation);
 			AnimMancare (suc, slot, j, 4 + pahar, () => { });
 		}
 	}
@@ -642,5 +963,331 @@ public class ClientiManager : MonoBehaviour {
 				BurgerPlayVar.tweenFoodBol = false;
 			}
 		});
+	}
+
+	// a glass of the sandwich or burger-donuts station: empty → the dispenser fills it (TimerDozator), full → served
+	static void ClickPahar (string[] starePahare, List<Transform> listPahare, int index) {
+		if (starePahare [index] == "empty") {
+			starePahare [index] = "tween";
+			VarManager.intPahar = index;
+			Instantiate (dozatorPref, listPahare [index].position, dozatorPref.rotation);
+		} else if (starePahare [index] == "full") {
+			ServeSuc (starePahare, listPahare, index);
+		}
+	}
+
+	static bool PeFarfurie (List<Transform> farfurie, string nume) {
+		return farfurie.Exists (t => t != null && t.name == nume + "(Clone)");
+	}
+
+	// a cooked item flies onto a plate, on top of what is there
+	static void MutaPeFarfurie (Transform mancare, Transform farfurie, List<Transform> continut) {
+		Vector3 vectLoc = farfurie.position + new Vector3 (0, 0.1f * continut.Count, 0);
+		continut.Add (mancare);
+		Go.to (mancare, 0.2f, new GoTweenConfig ().position (vectLoc, false));
+	}
+
+	// the first plate of the station in use that fits, else a free one (then in use): -1 if none
+	static int AlegeFarfurie (string[] stareFarfurie, List<Transform>[] objAllFarfurie, Func<List<Transform>, bool> potrivit, bool liberaPermisa) {
+		for (int i = 0; i < stareFarfurie.Length; i++) {
+			if (stareFarfurie [i] == "full" && potrivit (objAllFarfurie [i])) {
+				return i;
+			}
+		}
+		int libera = liberaPermisa ? Array.IndexOf (stareFarfurie, "empty") : -1;
+		if (libera != -1) {
+			stareFarfurie [libera] = "full";
+		}
+		return libera;
+	}
+
+	static void PlayTrash () {
+		if (VarManager.bolSound) {
+			_audioS.GetComponent<PlaySounds> ().PlaySound (5, false);
+		}
+	}
+
+	// sandwich (statie 2): plates, glasses, the croissant in an oven, the egg on a pan, the toast, the ingredient boxes
+	static void ClickSandwich (Transform obj) {
+		int index = SandwichPlayVar.listFarfurie.IndexOf (obj);
+		if (index != -1) {
+			ServeFarfurie (SandwichPlayVar.stareFarfurie, SandwichPlayVar.objAllFarfurie, index, index);
+			return;
+		}
+		index = SandwichPlayVar.listPahare.IndexOf (obj);
+		if (index != -1) {
+			ClickPahar (SandwichPlayVar.starePahare, SandwichPlayVar.listPahare, index);
+			return;
+		}
+		index = Array.IndexOf (SandwichPlayVar.elemCuptor, obj);
+		if (index != -1) {
+			ClickCroissant (index);
+			return;
+		}
+		index = Array.IndexOf (SandwichPlayVar.elemTigaie, obj);
+		if (index != -1) {
+			ClickOu (index);
+			return;
+		}
+		if (obj == SandwichPlayVar.elemToaster) {
+			// the toast: onto a breakfast plate (no croissant) without toast, or a free plate
+			int farfurie = SandwichPlayVar.toaster == "bun" ? FarfurieMicDejun ("paineCruda") : -1;
+			if (farfurie != -1) {
+				SandwichPlayVar.toaster = "empty";
+				SandwichPlayVar.elemToaster = null;
+				MutaPeFarfurie (obj, SandwichPlayVar.listFarfurie [farfurie], SandwichPlayVar.objAllFarfurie [farfurie]);
+			}
+			return;
+		}
+		for (int i = 0; i < ingredientePref.Length; i++) {
+			if (ingredientePref [i].name == obj.name) {
+				PuneIngredientSandwich (ingredientePref [i], obj);
+				return;
+			}
+		}
+	}
+
+	// a box: the raw croissant into a free oven, the egg onto a free pan, the bread into the toaster (their ClickObjSandwich
+	// registers them there), a filling onto a plate with a croissant that hasn't it yet
+	static void PuneIngredientSandwich (Transform ingredient, Transform cutie) {
+		int i;
+		switch (ingredient.name) {
+		case "croissantCrud":
+			i = Array.IndexOf (SandwichPlayVar.stareCuptor, "empty");
+			if (i != -1) {
+				SandwichPlayVar.stareCuptor [i] = "tween";
+				VarManager.intCuptor = i;
+				Instantiate (ingredient, cutie.position, ingredient.rotation);
+			}
+			break;
+		case "ouCrud":
+			i = Array.IndexOf (SandwichPlayVar.stareTigaie, "empty");
+			if (i != -1) {
+				SandwichPlayVar.stareTigaie [i] = "full";
+				SandwichPlayVar.stareFriptura [i] = "crud";
+				VarManager.intTigaie = i;
+				Instantiate (ingredient, SandwichPlayVar.listTigaie [i].position, ingredient.rotation);
+			}
+			break;
+		case "paineCruda":
+			if (SandwichPlayVar.toaster == "empty") {
+				SandwichPlayVar.toaster = "full";
+				Instantiate (ingredient, SandwichPlayVar.toasterObj.position, ingredient.rotation);
+			}
+			break;
+		default:
+			i = AlegeFarfurie (SandwichPlayVar.stareFarfurie, SandwichPlayVar.objAllFarfurie, f => PeFarfurie (f, "croissantGata") && !PeFarfurie (f, ingredient.name), false);
+			if (i != -1) {
+				VarManager.intFarfurie = i;
+				Vector3 vectLoc = SandwichPlayVar.listFarfurie [i].position + new Vector3 (0, 1 + 0.1f * SandwichPlayVar.objAllFarfurie [i].Count, 0);
+				Instantiate (ingredient, vectLoc, ingredient.rotation);
+			}
+			break;
+		}
+	}
+
+	static int FarfurieMicDejun (string nume) {
+		return AlegeFarfurie (SandwichPlayVar.stareFarfurie, SandwichPlayVar.objAllFarfurie, f => !PeFarfurie (f, "croissantGata") && !PeFarfurie (f, nume), true);
+	}
+
+	// the croissant in oven i: baked → onto a free plate (croissantGata shows there when it lands); burnt → the garbage
+	static void ClickCroissant (int index) {
+		Transform croissant = SandwichPlayVar.elemCuptor [index];
+		if (SandwichPlayVar.stareCuptor [index] == "bun") {
+			int farfurie = AlegeFarfurie (SandwichPlayVar.stareFarfurie, SandwichPlayVar.objAllFarfurie, f => false, true);
+			if (farfurie != -1) {
+				ElibereazaCuptor (index);
+				Destroy (listTimerCookCuptor [index].gameObject);
+				VarManager.intFarfurie = farfurie;
+				Vector3 vectLoc = SandwichPlayVar.listFarfurie [farfurie].position;
+				Transform gata = Array.Find (ingredientePref, t => t.name == "croissantGata");
+				Instantiate (gata, vectLoc, gata.rotation);
+				Go.to (croissant, 0.2f, new GoTweenConfig ().position (vectLoc, false)).setOnCompleteHandler (c => Destroy (croissant.gameObject));
+			}
+		} else if (SandwichPlayVar.stareCuptor [index] == "ars") {
+			ElibereazaCuptor (index);
+			Destroy (croissant.gameObject);
+			PlayTrash ();
+		}
+	}
+
+	static void ElibereazaCuptor (int index) {
+		SandwichPlayVar.objCuptor.Remove (SandwichPlayVar.elemCuptor [index]);
+		SandwichPlayVar.elemCuptor [index] = null;
+		SandwichPlayVar.stareCuptor [index] = "empty";
+		SandwichPlayVar.listCuptor [index].GetComponent<SpriteRenderer> ().sprite = SandwichPlayVar.spriteCuptor [index];
+		SandwichPlayVar.listCuptor [index].GetChild (0).GetComponent<SpriteRenderer> ().sprite = SandwichPlayVar.spriteUsa [index];
+	}
+
+	// the egg on pan i: fried → onto a breakfast plate without an egg, or a free plate; burnt → the garbage
+	static void ClickOu (int index) {
+		Transform ou = SandwichPlayVar.elemTigaie [index];
+		if (SandwichPlayVar.stareFriptura [index] == "bun") {
+			int farfurie = FarfurieMicDejun ("ouCrud");
+			if (farfurie != -1) {
+				ElibereazaTigaieSandwich (index);
+				Destroy (listTimerCook [index].gameObject);
+				MutaPeFarfurie (ou, SandwichPlayVar.listFarfurie [farfurie], SandwichPlayVar.objAllFarfurie [farfurie]);
+			}
+		} else if (SandwichPlayVar.stareFriptura [index] == "ars") {
+			ElibereazaTigaieSandwich (index);
+			Destroy (ou.gameObject);
+			PlayTrash ();
+		}
+	}
+
+	static void ElibereazaTigaieSandwich (int index) {
+		SandwichPlayVar.objTigaie.Remove (SandwichPlayVar.elemTigaie [index]);
+		SandwichPlayVar.elemTigaie [index] = null;
+		SandwichPlayVar.stareTigaie [index] = "empty";
+		SandwichPlayVar.stareFriptura [index] = "empty";
+		if (VarManager.bolSound && Array.IndexOf (SandwichPlayVar.stareTigaie, "full") == -1) {
+			_audioFriteuza.GetComponent<PlaySounds> ().StopSound ();
+		}
+	}
+
+	// burger-donuts (statie 3): burger plates, donut plates, glasses, the meat on a pan, the donut in a fryer, the boxes
+	static void ClickBurgerDonuts (Transform obj) {
+		int index = BurgerDonutsPlayVar.listFarfurie.IndexOf (obj);
+		if (index != -1) {
+			ServeFarfurie (BurgerDonutsPlayVar.stareFarfurie, BurgerDonutsPlayVar.objAllFarfurie, index, index);
+			return;
+		}
+		index = BurgerDonutsPlayVar.listFarfurieDonuts.IndexOf (obj);
+		if (index != -1) {
+			ServeFarfurie (BurgerDonutsPlayVar.stareFarfurieDonuts, BurgerDonutsPlayVar.objAllFarfurieDonuts, index, 3 + index);
+			return;
+		}
+		index = BurgerDonutsPlayVar.listPahare.IndexOf (obj);
+		if (index != -1) {
+			ClickPahar (BurgerDonutsPlayVar.starePahare, BurgerDonutsPlayVar.listPahare, index);
+			return;
+		}
+		index = Array.IndexOf (BurgerDonutsPlayVar.elemTigaie, obj);
+		if (index != -1) {
+			ClickCarne (index);
+			return;
+		}
+		index = Array.IndexOf (BurgerDonutsPlayVar.elemFriteuza, obj);
+		if (index != -1) {
+			ClickGogoasa (index);
+			return;
+		}
+		for (int i = 0; i < ingredientePref.Length; i++) {
+			if (ingredientePref [i].name == obj.name) {
+				PuneIngredientBD (ingredientePref [i]);
+				return;
+			}
+		}
+	}
+
+	// a box: the meat onto a free pan, the donut into a free fryer, the bun onto a free burger plate, a cream or a
+	// decoration onto a donut plate, the rest onto a burger plate (their ClickObjBurgerDonuts registers them and drops them 1 down)
+	static void PuneIngredientBD (Transform ingredient) {
+		Vector3 vectSus = new Vector3 (0, 1, 0);
+		int i;
+		switch (ingredient.name) {
+		case "carneBD":
+			i = Array.IndexOf (BurgerDonutsPlayVar.stareTigaie, "empty");
+			if (i != -1) {
+				BurgerDonutsPlayVar.stareTigaie [i] = "full";
+				BurgerDonutsPlayVar.stareFriptura [i] = "crud";
+				VarManager.intTigaie = i;
+				Instantiate (ingredient, BurgerDonutsPlayVar.listTigaie [i].position + vectSus, ingredient.rotation);
+			}
+			break;
+		case "gogoasaBD":
+			i = Array.IndexOf (BurgerDonutsPlayVar.stareFriteuza, "empty");
+			if (i != -1) {
+				BurgerDonutsPlayVar.stareFriteuza [i] = "full";
+				BurgerDonutsPlayVar.stareDonuts [i] = "crud";
+				VarManager.intFriteuza = i;
+				Instantiate (ingredient, BurgerDonutsPlayVar.listFriteuza [i].position + vectSus, ingredient.rotation);
+			}
+			break;
+		case "chiflaJosBD":
+			i = AlegeFarfurie (BurgerDonutsPlayVar.stareFarfurie, BurgerDonutsPlayVar.objAllFarfurie, f => false, true);
+			if (i != -1) {
+				VarManager.intFarfurie = i;
+				Instantiate (ingredient, BurgerDonutsPlayVar.listFarfurie [i].position + vectSus, ingredient.rotation);
+				Transform chiflaSus = Array.Find (ingredientePref, t => t.name == "chiflaSusBD");
+				Instantiate (chiflaSus, BurgerDonutsPlayVar.listFarfurie [i].position + vectSus, chiflaSus.rotation);
+			}
+			break;
+		default:
+			if (ingredient.name.StartsWith ("crema_") || ingredient.name.StartsWith ("dec_")) {
+				i = AlegeFarfurie (BurgerDonutsPlayVar.stareFarfurieDonuts, BurgerDonutsPlayVar.objAllFarfurieDonuts, f => !PeFarfurie (f, ingredient.name), false);
+				if (i != -1) {
+					VarManager.intFarfurieD = i;
+					Vector3 vectLoc = BurgerDonutsPlayVar.listFarfurieDonuts [i].position + new Vector3 (0, 0.1f * BurgerDonutsPlayVar.objAllFarfurieDonuts [i].Count, 0);
+					Instantiate (ingredient, vectLoc + vectSus, ingredient.rotation);
+				}
+			} else {
+				i = AlegeFarfurie (BurgerDonutsPlayVar.stareFarfurie, BurgerDonutsPlayVar.objAllFarfurie, f => !PeFarfurie (f, ingredient.name), false);
+				if (i != -1) {
+					VarManager.intFarfurie = i;
+					Vector3 vectLoc = BurgerDonutsPlayVar.listFarfurie [i].position + new Vector3 (0, 0.1f * BurgerDonutsPlayVar.objAllFarfurie [i].Count, 0);
+					Instantiate (ingredient, vectLoc + vectSus, ingredient.rotation);
+				}
+			}
+			break;
+		}
+	}
+
+	// the meat on pan i: cooked → onto a burger plate that has a bun and no meat; burnt → the garbage
+	static void ClickCarne (int index) {
+		Transform carne = BurgerDonutsPlayVar.elemTigaie [index];
+		if (BurgerDonutsPlayVar.stareFriptura [index] == "bun") {
+			int farfurie = AlegeFarfurie (BurgerDonutsPlayVar.stareFarfurie, BurgerDonutsPlayVar.objAllFarfurie, f => !PeFarfurie (f, "carneBD"), false);
+			if (farfurie != -1) {
+				ElibereazaTigaieBD (index);
+				Destroy (listTimerCook [index].gameObject);
+				MutaPeFarfurie (carne, BurgerDonutsPlayVar.listFarfurie [farfurie], BurgerDonutsPlayVar.objAllFarfurie [farfurie]);
+			}
+		} else if (BurgerDonutsPlayVar.stareFriptura [index] == "ars") {
+			ElibereazaTigaieBD (index);
+			Destroy (carne.gameObject);
+			PlayTrash ();
+		}
+	}
+
+	static void ElibereazaTigaieBD (int index) {
+		BurgerDonutsPlayVar.objTigaie.Remove (BurgerDonutsPlayVar.elemTigaie [index]);
+		BurgerDonutsPlayVar.elemTigaie [index] = null;
+		BurgerDonutsPlayVar.stareTigaie [index] = "empty";
+		BurgerDonutsPlayVar.stareFriptura [index] = "empty";
+		OpresteSfaraitBD ();
+	}
+
+	// the donut in fryer i: fried → onto a free donut plate; burnt → the garbage
+	static void ClickGogoasa (int index) {
+		Transform gogoasa = BurgerDonutsPlayVar.elemFriteuza [index];
+		if (BurgerDonutsPlayVar.stareDonuts [index] == "bun") {
+			int farfurie = AlegeFarfurie (BurgerDonutsPlayVar.stareFarfurieDonuts, BurgerDonutsPlayVar.objAllFarfurieDonuts, f => false, true);
+			if (farfurie != -1) {
+				ElibereazaFriteuza (index);
+				Destroy (listTimerCookDonuts [index].gameObject);
+				MutaPeFarfurie (gogoasa, BurgerDonutsPlayVar.listFarfurieDonuts [farfurie], BurgerDonutsPlayVar.objAllFarfurieDonuts [farfurie]);
+			}
+		} else if (BurgerDonutsPlayVar.stareDonuts [index] == "ars") {
+			ElibereazaFriteuza (index);
+			Destroy (gogoasa.gameObject);
+			PlayTrash ();
+		}
+	}
+
+	static void ElibereazaFriteuza (int index) {
+		BurgerDonutsPlayVar.objFriteuza.Remove (BurgerDonutsPlayVar.elemFriteuza [index]);
+		BurgerDonutsPlayVar.elemFriteuza [index] = null;
+		BurgerDonutsPlayVar.stareFriteuza [index] = "empty";
+		BurgerDonutsPlayVar.stareDonuts [index] = "empty";
+		OpresteSfaraitBD ();
+	}
+
+	// the pans and fryers sizzle on one source (CookBurgerDonuts): it stops when nothing is left on them
+	static void OpresteSfaraitBD () {
+		if (VarManager.bolSound && Array.IndexOf (BurgerDonutsPlayVar.stareTigaie, "full") == -1 && Array.IndexOf (BurgerDonutsPlayVar.stareFriteuza, "full") == -1) {
+			_audioTigaie.GetComponent<PlaySounds> ().StopSound ();
+		}
 	}
 }

@@ -92,6 +92,16 @@ public class LobbyManager : MonoBehaviour {
 		DailyBonusManager.VerificaBonus();
 		VarManager.dailyButton.GetChild(0).GetComponent<Image>().enabled = VarManager.bolDailyBonus;
 
+		// after the tutorial: the first start's gift (unlimited lives, PopGiftLives), or the tornado gift once
+		// Item.oreTornada hours have passed since the last level won or tornado gift taken
+		if (!VarManager.bolTutorial && !VarManager.bolFinal && !VarManager.bolFinalEx) {
+			if (VarManager.giftBol) {
+				Instantiate(popUp[6], Vector3.zero, popUp[6].rotation);
+			} else if ((DateTime.Now - VarManager.dataStartCadouTornada).TotalHours >= Item.oreTornada) {
+				Instantiate(popUp[7], Vector3.zero, popUp[7].rotation);
+			}
+		}
+
 		// back from a station: the lobby music again
 		if (sceneIn != null && sceneIn.StartsWith("Scene")) {
 			SoundOnOff.LoadSound();
@@ -139,6 +149,9 @@ public class LobbyManager : MonoBehaviour {
 
 		// the map was built and the win pop-up closed on it (EndDayManager): the island's last level won → the plane
 		// flies to the islands map (Harta), a station's last level won → its next food truck is unlocked
+		if (bolSetLevels) {
+			VarManager.bolFinal = false;	// the win pop-up has closed: the level nodes answer taps again
+		}
 		if (bolSetLevels && VarManager.animAvionBol) {
 			VarManager.animAvionPistaBol = true;
 			Instantiate(popAvion, Vector3.zero, popAvion.rotation);
@@ -307,6 +320,14 @@ public class LobbyManager : MonoBehaviour {
 		if (VarManager.adsActive && Advertisement.IsReady()) {
 			Advertisement.Show();
 			VarManager.dateStartInterstital = DateTime.Now;
+		}
+	}
+
+	// the maps button: the plane takes off to the islands map (Harta), where an open island can be picked
+	public void OpenMaps() {
+
+		if (!VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolTutorial && !VarManager.animAvionBol) {
+			Instantiate(popAvion, Vector3.zero, popAvion.rotation);
 		}
 	}
 

@@ -83,7 +83,7 @@ public class TimerDozator : MonoBehaviour
                     break;
                 // Sanwich
                 case 2:
-                    timpAnim = Item.timerVerde[12+tmpIndex] - 0.5f*(VarManager.levelPahare[tmpIndex]-1);
+                    timpAnim = Item.timerVerde[12+tmpIndex] - 0.5f*(VarManager.levelPahareS[tmpIndex]-1);
                     break;
                 // BakeryDonuts
                 case 3:

@@ -144,7 +144,7 @@ public class CookFoodSandwich : MonoBehaviour
 						SandwichPlayVar.stareFriptura[index] = "ars";
 						if(VarManager.bolSound)
 						{
-							ClientiManager._audioTigaie.GetComponent<PlaySounds>().StopSound();
+							ClientiManager._audioFriteuza.GetComponent<PlaySounds>().StopSound();
 						}
 						Destroy(ClientiManager.listTimerCook[index].gameObject);
 						}else

@@ -4,7 +4,8 @@ using UnityEngine;
 public class SandwichPlayVar : MonoBehaviour {
 
     public static Transform[] elemTigaie, elemCuptor;
-    public static Transform elemToaster;
+    public static Transform elemToaster, toasterObj;
+    public static Sprite[] spriteCuptor, spriteUsa;     // the ovens off, their doors open (the level's first look)
     public static string[] stareFarfurie, stareTigaie, stareCuptor, starePahare, stareFriptura;
     public static string toaster = "empty";
     public static List<Transform> objCuptor, objTigaie;

@@ -1,0 +1,161 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs 12 (tornado power: bought, earned on the fail pop-up, used in a level) and 19 (the station tutorials).
+    public class TornadoTutorialTests : LevelTest
+    {
+        public TornadoTutorialTests() : base(0, 1)              // level 1: goal 60, 12 coins + 2 tips + 1 waiter tip a customer
+        {
+            VarManager.levelFarfurii = new[] { 1, 1, 1, 1 }; VarManager.levelCartofi = new[] { 1, 1, 1, 1 };
+            VarManager.levelTigai = new[] { 1, 1 }; VarManager.levelPahare = new[] { 1, 1 };
+            VarManager.waitWaiterLevel = 40;
+            StartScene("SceneBurger");
+        }
+
+        // SceneBurger with the burger of the tutorial (bun, patty, mayo), the power button, tornado, power shop and tutorial prefabs
+        protected override void BuildStation()
+        {
+            GameObject gata = Prefab("cartofiGata", typeof(SpriteRenderer), typeof(ServeAmericanCook));
+            gata.GetComponent<ServeAmericanCook>().checkIcon = check;
+            Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjBurger) }.Concat(t).ToArray()).transform;
+            Transform patty = ing("hamburgerBun", new[] { typeof(CookFoodBurger), typeof(ClickObjStatie) }), fries = ing("cartofi_nefacuti", new[] { typeof(CookFoodBurger) });
+            patty.GetComponent<CookFoodBurger>().timerCook = Timer("timerCook", typeof(TimerCook));
+            fries.GetComponent<CookFoodBurger>().timerCartofi = Timer("timerCartofi", typeof(TimerCartofi));
+            fries.GetComponent<CookFoodBurger>().objGata = gata.transform;
+            cm.retete = new[] { Icon("burgerMaioneza", "chiflaHamburgerBottom", "hamburgerBun", "maionezaBun", "chiflaHamburgerTop"), Icon("cartofi"), Icon("suc") };
+            cm.ingrediente = new[] { ing("chiflaHamburgerBottom", new Type[0]), ing("chiflaHamburgerTop", new Type[0]), ing("maionezaBun", new Type[0]), patty, fries };
+            Func<string, int, Transform[]> objs = (n, k) => Enumerable.Range(0, k).Select(i => Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)).transform).ToArray();
+            cm.tigai = objs("tigaie", 2); cm.farfurii = objs("farfurie", 4); cm.pahare = objs("pahar", 2); cm.farfuriiCartofi = objs("farfurieCartofi", 4);
+            cm.friteuza = Make("friteuza").transform;
+            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti", "maionezaBun" }) Make(box, typeof(ClickObjStatie));
+
+            cm.tornada = Prefab("tornada", typeof(SpriteRenderer), typeof(AnimTornade)).transform;
+            GameObject bt = Make("btPower", typeof(Image), typeof(Button));
+            Child(Child(bt, "fill", typeof(Image), typeof(PowerFillManager)), "icon", typeof(Image));
+            bt.GetComponent<Button>().onClick.AddListener(cm.ClickPower);   // the inspector's wiring
+            cm.btPower = bt.transform;
+            GameObject shop = Make("popPower", typeof(Canvas));
+            PopGetPowerup p = Child(shop, "pop", typeof(PopGetPowerup)).GetComponent<PopGetPowerup>();
+            p.pack = new[] { Kids(Child(p.gameObject, "pack1"), "t"), Kids(Child(p.gameObject, "pack5"), "t") };
+            p.animIdle = new[] { Prefab("idle").transform };
+            cm.popPower = Host.MakePrefab(shop).transform;
+            EndDayFail f = cm.popEndDayFail.GetChild(0).GetComponent<EndDayFail>();
+            GameObject bar = Child(f.gameObject, "power"); Child(bar, "txt", typeof(Text)); Child(bar, "fill", typeof(Image), typeof(PowerFillManager));
+            f.btPower = bar.transform; f.animFire = Prefab("fireworksPower").transform;
+
+            cm.arrowTutorial = Prefab("arrow", typeof(SpriteRenderer), typeof(AnimCercTutorial)).transform;
+            GameObject pop = Make("popTutorial", typeof(Canvas));
+            TutorialTextManager t = Child(pop, "pop", typeof(TutorialTextManager)).GetComponent<TutorialTextManager>();
+            t.pers = Enumerable.Range(0, 9).Select(i => Child(t.gameObject, "pers" + i, typeof(Image)).transform).ToArray();
+            t.bgText = Enumerable.Range(0, 3).Select(i => Kids(Child(t.gameObject, "bg" + i, typeof(Image)), "txt")).ToArray();
+            t.persAll = new Sprite[0];
+            cm.popTutorial = Host.MakePrefab(pop).transform;
+            cm.txtAsteptare = Make("txtWait", typeof(SpriteRenderer), typeof(AnimScaleTxt)).transform;
+        }
+
+        static Transform Find(string name) => Host.Find(name).transform;
+
+        static int Full() => ClientiManager.stareSlot.Count(s => s == "full");
+
+        [Fact]
+        public void TornadoBoughtWithCoins_UsedOnTheWaitingCustomers_EarnedOnTheFailPopUp()
+        {
+            VarManager.power = 0; VarManager.scor = 1200; VarManager.powerProccent = 80; VarManager.timeLevel = 35;
+            Host.Frame();
+            Host.Click(cm.btPower.gameObject);                  // no power: the shop opens, the level waits
+            Assert.False(ClientiManager.levelOn);
+            Host.Run(1f);
+            PopGetPowerup shop = UnityEngine.Object.FindObjectOfType<PopGetPowerup>();
+            shop.triggerMenuBehaviorOther(1);                   // 1 for 1000 coins
+            Assert.Equal(1, VarManager.power); Assert.Equal(200, VarManager.scor);
+            shop.triggerMenuBehaviorOther(2);                   // 5 for 3500: too few coins
+            Assert.Equal(1, VarManager.power); Assert.Equal(200, VarManager.scor);
+            Assert.NotNull(Host.Find("popNoCoins(Clone)"));
+            shop.triggerMenuBehaviorOther(0);
+            Host.Run(1f);
+            Assert.True(ClientiManager.levelOn && ClientiManager.bolServePower);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<PopGetPowerup>());
+
+            Assert.True(Host.RunUntil(() => Full() >= 2, 25f));
+            int[] served = Enumerable.Range(0, 3).Where(s => ClientiManager.stareSlot[s] == "full").ToArray();
+            float earn = VarManager.earnLevel;
+            Host.Click(cm.btPower.gameObject);
+            Assert.Equal(0, VarManager.power);
+            Assert.Equal(0.7f, Find("icon").GetComponent<Image>().color.a, 2);   // the button dims: no power left
+            Assert.True(Host.RunUntil(() => Host.Find("tornada(Clone)") == null, 4f));
+            Assert.Equal(earn + served.Length * 15, VarManager.earnLevel);
+            foreach (int s in served) Assert.All(ClientiManager.numeComenzi[s], n => Assert.Equal("null", n));
+            Assert.True(Host.RunUntil(() => served.All(s => ClientiManager.stareSlot[s] == "pleaca"), 3f));
+
+            Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectOfType<EndDayFail>() != null, 30f));   // goal missed
+            Assert.True(Host.RunUntil(() => VarManager.power == 1, 5f));   // the power bar fills to 100 %: a power
+            Assert.Equal(0, VarManager.powerProccent);
+            Assert.NotNull(Host.Find("fireworksPower(Clone)"));
+            AssertNoErrors();
+        }
+
+        // waits for the arrow on the object, then taps it
+        static void Tap(Transform obj)
+        {
+            Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial && VarManager.arrowObjInst != null
+                && VarManager.arrowObjInst.position == obj.position, 10f), "no arrow on " + obj.name + " at step " + ClientiManager.pasPrepFood);
+            Host.Click(obj.gameObject);
+        }
+
+        static string Text() => VarManager.popTexteObj.GetComponentsInChildren<Text>().First(x => x.enabled).text;
+
+        [Fact]
+        public void BurgerTutorialPlayedArrowByArrow_ThenClearedAndSaved()
+        {
+            VarManager.bolTutorial = true; VarManager.pasTutorial = 4;
+            Host.Frame();
+            Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial, 15f));
+            Assert.Equal("What are you waiting for? Let's prepare the burger!", Text());
+            Assert.Equal(new[] { "burgerMaioneza", "suc", "cartofi" }, ClientiManager.numeComenzi[0]);
+            Tap(Find("hamburgerBun"));
+            Host.Click(Find("pahar1").gameObject);              // not the arrow's: nothing
+            Assert.Equal("empty", BurgerPlayVar.starePahare[1]);
+            Tap(Find("chiflaHamburgerBottom"));
+            Tap(Find("cartofi_nefacuti"));
+            Tap(Find("pahar0"));                                // the juice starts, the arrow stays on it until it is full
+            Tap(Find("pahar0"));
+            Assert.Equal(4, ClientiManager.pasPrepFood);
+            Assert.True(Host.RunUntil(() => BurgerPlayVar.starePahare[0] == "full", 5f));
+            Host.Click(Find("pahar0").gameObject);              // served
+            Tap(BurgerPlayVar.elemTigaie[0]);
+            Assert.Equal("Not healthy but tasty! Let's add some mayo!", TextAfterTyping());
+            Tap(Find("maionezaBun"));
+            Tap(Find("farfurie0"));
+            Tap(BurgerPlayVar.elemCartofi[0]);
+            Assert.True(Host.RunUntil(() => ClientiManager.pasTutorialLevel == 1 && Full() == 1, 20f));   // the second customer
+
+            Assert.Equal(new[] { "burgerMaioneza", "cartofi" }, ClientiManager.numeComenzi[0]);
+            Tap(Find("hamburgerBun"));
+            Tap(Find("chiflaHamburgerBottom"));
+            Tap(Find("chiflaHamburgerBottom"));
+            Tap(Find("cartofi_nefacuti"));
+            Tap(BurgerPlayVar.elemTigaie[0]);
+            Assert.Equal("Double tap on an item to throw it away!", TextAfterTyping());
+            Tap(Find("farfurie1")); Tap(Find("farfurie1"));      // the extra plate goes to the garbage
+            Assert.Equal("empty", BurgerPlayVar.stareFarfurie[1]);
+            Tap(Find("maionezaBun"));
+            Tap(Find("farfurie0"));
+            Assert.True(Host.RunUntil(() => BurgerPlayVar.stareCartofi[0] == "full", 5f));
+            Tap(BurgerPlayVar.elemCartofi[0]);
+            Assert.True(Host.RunUntil(() => VarManager.pasTutorial == 5, 20f));
+            Assert.False(ClientiManager.bolTutorial);
+            Assert.True(Host.RunUntil(() => ClientiManager.stareSlot.Contains("venit"), 10f));   // the level's own customers
+            VarManager.pasTutorial = 0;
+            SaveLoadManager.Load();
+            Assert.Equal(5, VarManager.pasTutorial);
+            AssertNoErrors();
+        }
+
+        static string TextAfterTyping() { Host.Frame(); Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial, 5f)); return Text(); }
+    }
+}
