@@ -38,12 +38,13 @@ namespace Game.Tests
         {
             Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjSandwich) }.Concat(t).ToArray()).transform;
             Type[] gatit = { typeof(CookFoodSandwich), typeof(ClickObjStatie) };
-            Transform croissant = ing("croissantCrud", gatit), ou = ing("ouCrud", gatit), gata = ing("croissantGata", new Type[0]);
-            Kids(gata.gameObject, "top");
+            Transform croissant = ing("croissantCrud", gatit), ou = ing("ouCrud", gatit), gata = ing("croissantGata", new Type[0]), paine = ing("paineCruda", gatit);
+            Kids(gata.gameObject, "top"); Kids(paine.gameObject, "felie");
+            paine.GetComponent<CookFoodSandwich>().timerCartofi = Timer("timerToaster", typeof(TimerCartofi));
             croissant.GetComponent<CookFoodSandwich>().timerCook = Timer("timerCuptor", typeof(TimerCookCuptor));
             ou.GetComponent<CookFoodSandwich>().timerCook = Timer("timerCook", typeof(TimerCook));
             cm.retete = new[] { Icon("croissant", "croissantGata", "mozzarella"), Icon("micDejun", "ouCrud", "paineCruda"), Icon("suc") };
-            cm.ingrediente = new[] { croissant, ou, gata, ing("mozzarella", new Type[0]), ing("paineCruda", new[] { typeof(CookFoodSandwich) }) };
+            cm.ingrediente = new[] { croissant, ou, gata, ing("mozzarella", new Type[0]), paine };
             cm.animDozator = Timer("timerDozator", typeof(TimerDozator));
             cm.cuptoare = Enumerable.Range(0, 3).Select(i => Kids(Make("cuptor" + i, typeof(SpriteRenderer)), "usa")).ToArray();
             cm.tigai = Statie.Objs("tigaie", 2); cm.farfurii = Statie.Objs("farfurie", 4); cm.pahare = Statie.Objs("pahar", 2);
@@ -58,19 +59,19 @@ namespace Game.Tests
             Host.Frame();
             Statie.Tap("ouCrud");                               // an egg left on the pan: fried at 8 s, burnt at 14 s
             Transform ouArs = null;
-            int cuSuc = 0;
+            int cuCroissant = 0, cuSuc = 0;
             var seen = new HashSet<GameObject>();
             bool won = PlayUntilLobby(() =>
             {
                 Assert.DoesNotContain(ClientiManager.numeComenzi.SelectMany(l => l), n => n == "micDejun");   // no toast yet
                 seen.UnionWith(Host.AllObjects.Where(o => o.name.StartsWith("animCoin") || o.name.StartsWith("combo")));
-                if (ouArs == null && SandwichPlayVar.stareFriptura[0] == "ars") { ouArs = SandwichPlayVar.elemTigaie[0]; Host.Click(ouArs); return; }
+                if (ouArs is null && SandwichPlayVar.stareFriptura[0] == "ars") { ouArs = SandwichPlayVar.elemTigaie[0]; Host.Click(ouArs); return; }
                 var cere = Statie.Comanda();
                 int cr = Math.Min(3, cere.Count(n => n == "croissant")), suc = Math.Min(2, cere.Count(n => n == "suc"));
                 var plates = Enumerable.Range(0, 4).Where(p => SandwichPlayVar.stareFarfurie[p] == "full").ToList();
                 var gata = plates.Where(p => Statie.Has(SandwichPlayVar.objAllFarfurie[p], "mozzarella")).ToList();
                 int bun = Array.IndexOf(SandwichPlayVar.stareCuptor, "bun");
-                if (bun != -1) Host.Click(SandwichPlayVar.elemCuptor[bun]);
+                if (bun != -1 && SandwichPlayVar.stareFarfurie.Contains("empty")) Host.Click(SandwichPlayVar.elemCuptor[bun]);
                 else if (plates.Count > gata.Count) Statie.Tap("mozzarella");
                 else if (SandwichPlayVar.stareCuptor.Count(s => s != "empty") + plates.Count < cr) Statie.Tap("croissantCrud");
                 else if (SandwichPlayVar.starePahare.Count(s => s != "empty") < suc) Statie.Tap("pahar" + Array.IndexOf(SandwichPlayVar.starePahare, "empty"));
@@ -79,13 +80,13 @@ namespace Game.Tests
                     foreach (int p in gata.Take(cr)) Host.Click(Host.Find("farfurie" + p));
                     for (int i = 0, n = 0; i < 2 && n < suc; i++)
                         if (SandwichPlayVar.starePahare[i] == "full") { Host.Click(Host.Find("pahar" + i)); n++; }
-                    if (cr > 0 && suc > 0) cuSuc++;
+                    cuCroissant += Math.Sign(cr); cuSuc += Math.Sign(suc);
                     Host.Run(0.5f);
                 }
             });
             Assert.True(won, "earned " + VarManager.earnLevel);
             int paid = seen.Count(o => o.name.StartsWith("animCoin")), combo2 = seen.Count(o => o.name == "combo2(Clone)"), combo3 = seen.Count(o => o.name == "combo3(Clone)");
-            Assert.True(cuSuc >= 2, "croissant and juice served " + cuSuc);
+            Assert.True(cuCroissant >= 2 && cuSuc >= 2, "customers served croissants " + cuCroissant + ", juice " + cuSuc);
             Assert.Equal(paid * (16 + 3 + 1) + combo2 * Item.valCombo2[2] + combo3 * Item.valCombo3[2], VarManager.earnLevel);
             Host.Frame();
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<EndDayManager>());
@@ -118,7 +119,7 @@ namespace Game.Tests
             cm.retete = new[] { Icon("burger", "chiflaJosBD", "carneBD", "chiflaSusBD"), Icon("burgerCascaval", "chiflaJosBD", "carneBD", "cascavalBD", "chiflaSusBD"), Icon("gogoasaRoz", "gogoasaBD", "crema_rozBD"), Icon("suc") };
             cm.ingrediente = new[] { carne, gogoasa, ing("chiflaJosBD", new Type[0]), ing("chiflaSusBD", new Type[0]), ing("cascavalBD", new Type[0]), ing("crema_rozBD", new Type[0]) };
             cm.tigai = Statie.Objs("tigaie", 2); cm.farfurii = Statie.Objs("farfurie", 3); cm.farfuriiDonuts = Statie.Objs("farfurieD", 3);
-            cm.friteuze = Statie.Objs("friteuza", 4); cm.pahare = Statie.Objs("pahar", 2);
+            cm.friteuze = Statie.Objs("friteuza", 4); cm.pahare = Statie.Objs("pahar", 2); cm.animDozator = Timer("timerDozator", typeof(TimerDozator));
             foreach (string box in new[] { "chiflaJosBD", "carneBD" }) Make(box, typeof(ClickObjStatie));
             cm.cutiiIngrediente = new[] { "dozatorBD", "cascavalBD", "gogoasaBD", "crema_rozBD" }.Select(n => Make(n, typeof(ClickObjStatie)).transform).ToArray();
         }
@@ -129,20 +130,20 @@ namespace Game.Tests
             Host.Frame();
             Statie.Tap("gogoasaBD");                            // a donut left in fryer 0: fried at 8 s, burnt at 14 s
             Transform arsa = null;
-            int cuGogoasa = 0;
+            int cuBurger = 0, cuGogoasa = 0;
             var seen = new HashSet<GameObject>();
             bool won = PlayUntilLobby(() =>
             {
                 Assert.DoesNotContain(ClientiManager.numeComenzi.SelectMany(l => l), n => n == "burgerCascaval" || n == "suc");   // locked
                 seen.UnionWith(Host.AllObjects.Where(o => o.name.StartsWith("animCoin")));
-                if (arsa == null && BurgerDonutsPlayVar.stareDonuts[0] == "ars") { arsa = BurgerDonutsPlayVar.elemFriteuza[0]; Host.Click(arsa); return; }
+                if (arsa is null && BurgerDonutsPlayVar.stareDonuts[0] == "ars") { arsa = BurgerDonutsPlayVar.elemFriteuza[0]; Host.Click(arsa); return; }
                 var cere = Statie.Comanda();
                 int burgeri = Math.Min(3, cere.Count(n => n == "burger")), gogosi = Math.Min(3, cere.Count(n => n == "gogoasaRoz"));
                 var platesB = Enumerable.Range(0, 3).Where(p => BurgerDonutsPlayVar.stareFarfurie[p] == "full").ToList();
                 var platesD = Enumerable.Range(0, 3).Where(p => BurgerDonutsPlayVar.stareFarfurieDonuts[p] == "full").ToList();
                 var gataB = platesB.Where(p => Statie.Has(BurgerDonutsPlayVar.objAllFarfurie[p], "carneBD")).ToList();
                 var gataD = platesD.Where(p => Statie.Has(BurgerDonutsPlayVar.objAllFarfurieDonuts[p], "crema_rozBD")).ToList();
-                var friteuze = Enumerable.Range(arsa == null ? 1 : 0, arsa == null ? 3 : 4).ToList();     // fryer 0 kept for the burnt donut
+                var friteuze = Enumerable.Range(arsa is null ? 1 : 0, arsa is null ? 3 : 4).ToList();     // fryer 0 kept for the burnt donut
                 int bun = friteuze.FirstOrDefault(i => BurgerDonutsPlayVar.stareDonuts[i] == "bun", -1);
                 if (Array.IndexOf(BurgerDonutsPlayVar.stareFriptura, "bun") is int t && t != -1 && platesB.Count > gataB.Count) Host.Click(BurgerDonutsPlayVar.elemTigaie[t]);
                 else if (bun != -1 && BurgerDonutsPlayVar.stareFarfurieDonuts.Contains("empty")) Host.Click(BurgerDonutsPlayVar.elemFriteuza[bun]);
@@ -154,12 +155,12 @@ namespace Game.Tests
                 {
                     foreach (int p in gataB.Take(burgeri)) Host.Click(Host.Find("farfurie" + p));
                     foreach (int p in gataD.Take(gogosi)) Host.Click(Host.Find("farfurieD" + p));
-                    if (burgeri > 0 && gogosi > 0) cuGogoasa++;
+                    cuBurger += Math.Sign(burgeri); cuGogoasa += Math.Sign(gogosi);
                     Host.Run(0.5f);
                 }
             });
             Assert.True(won, "earned " + VarManager.earnLevel);
-            Assert.True(cuGogoasa >= 2, "burger and donut served " + cuGogoasa);
+            Assert.True(cuBurger >= 2 && cuGogoasa >= 2, "customers served burgers " + cuBurger + ", donuts " + cuGogoasa);
             Assert.True(seen.Count >= 6, "paid " + seen.Count);
             Host.Frame();
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<EndDayManager>());

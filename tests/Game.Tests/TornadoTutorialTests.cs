@@ -29,10 +29,11 @@ namespace Game.Tests
             fries.GetComponent<CookFoodBurger>().objGata = gata.transform;
             cm.retete = new[] { Icon("burgerMaioneza", "chiflaHamburgerBottom", "hamburgerBun", "maionezaBun", "chiflaHamburgerTop"), Icon("cartofi"), Icon("suc") };
             cm.ingrediente = new[] { ing("chiflaHamburgerBottom", new Type[0]), ing("chiflaHamburgerTop", new Type[0]), ing("maionezaBun", new Type[0]), patty, fries };
-            Func<string, int, Transform[]> objs = (n, k) => Enumerable.Range(0, k).Select(i => Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)).transform).ToArray();
+            int y = 0;                                          // each object at its own place: the arrow shows which
+            Func<string, int, Transform[]> objs = (n, k) => Enumerable.Range(0, k).Select(i => At(Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)), i, y--)).ToArray();
             cm.tigai = objs("tigaie", 2); cm.farfurii = objs("farfurie", 4); cm.pahare = objs("pahar", 2); cm.farfuriiCartofi = objs("farfurieCartofi", 4);
             cm.friteuza = Make("friteuza").transform;
-            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti", "maionezaBun" }) Make(box, typeof(ClickObjStatie));
+            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti", "maionezaBun" }) At(Make(box, typeof(ClickObjStatie)), 5, y--);
 
             cm.tornada = Prefab("tornada", typeof(SpriteRenderer), typeof(AnimTornade)).transform;
             GameObject bt = Make("btPower", typeof(Image), typeof(Button));
@@ -57,6 +58,8 @@ namespace Game.Tests
             cm.popTutorial = Host.MakePrefab(pop).transform;
             cm.txtAsteptare = Make("txtWait", typeof(SpriteRenderer), typeof(AnimScaleTxt)).transform;
         }
+
+        static Transform At(GameObject go, float x, float y) { go.transform.position = new Vector3(x, y, 0); return go.transform; }
 
         static Transform Find(string name) => Host.Find(name).transform;
 
@@ -105,6 +108,7 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial && VarManager.arrowObjInst != null
                 && VarManager.arrowObjInst.position == obj.position, 10f), "no arrow on " + obj.name + " at step " + ClientiManager.pasPrepFood);
             Host.Click(obj.gameObject);
+            Host.Frame();                                       // the arrow of the step done goes
         }
 
         static string Text() => VarManager.popTexteObj.GetComponentsInChildren<Text>().First(x => x.enabled).text;

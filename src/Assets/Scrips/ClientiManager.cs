@@ -129,6 +129,9 @@ public class ClientiManager : MonoBehaviour {
 			if (DonutsPlayVar.intializareElem) {
 				DonutsPlayVar.Start ();
 			}
+			for (int i = 0; i < cutiiIngrediente.Length; i++) {
+				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientD [i] == 1);
+			}
 			break;
 		case 2:
 			if (VarManager.bolTutorialSandwich) {
@@ -171,6 +174,9 @@ public class ClientiManager : MonoBehaviour {
 			if (HotDogPlayVar.intializareElem) {
 				HotDogPlayVar.Start ();
 			}
+			for (int i = 0; i < cutiiIngrediente.Length; i++) {
+				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientHD [i] == 1);
+			}
 			break;
 		case 5:
 			if (VarManager.bolTutorialPizza) {
@@ -178,6 +184,9 @@ public class ClientiManager : MonoBehaviour {
 			}
 			if (PizzaPlayVar.intializareElem) {
 				PizzaPlayVar.Start ();
+			}
+			for (int i = 0; i < cutiiIngrediente.Length; i++) {
+				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientP [i] == 1);
 			}
 			break;
 		}
@@ -323,6 +332,11 @@ public class ClientiManager : MonoBehaviour {
 				return Array.Exists (BurgerPlayVar.starePahare, s => s != "block");
 			}
 			break;
+		case 1:
+			if (reteta.name == "frappe") {
+				return Array.Exists (DonutsPlayVar.stareFrappe, s => s != "block");
+			}
+			break;
 		case 2:
 			if (reteta.name == "suc") {
 				return Array.Exists (SandwichPlayVar.starePahare, s => s != "block");
@@ -331,6 +345,19 @@ public class ClientiManager : MonoBehaviour {
 		case 3:
 			if (reteta.name == "suc") {
 				return Array.Exists (BurgerDonutsPlayVar.starePahare, s => s != "block");
+			}
+			break;
+		case 4:
+			if (reteta.name == "cartofi") {
+				return Array.Exists (HotDogPlayVar.stareCartofi, s => s != "block");
+			}
+			if (reteta.name == "frappe") {
+				return Array.Exists (HotDogPlayVar.stareFrappe, s => s != "block");
+			}
+			break;
+		case 5:
+			if (reteta.name == "suc") {
+				return Array.Exists (PizzaPlayVar.starePahare, s => s != "block");
 			}
 			break;
 		}
@@ -348,36 +375,37 @@ public class ClientiManager : MonoBehaviour {
 	// and the tornado tutorial (VarManager.bolTutorialTornada). A station tutorial has two levels (pasTutorialLevel 0, 1) of
 	// one scripted customer each; pasPrepFood is the step, advanced by whoever does it (Clienti on arrival, the ingredients'
 	// own scripts, the checks, ClientiManager for the taps it handles), who then shows the next arrow (ShowArrow) or text.
-	// The steps of a level: what the arrow points at ("" none: the step ends by itself; an ingredient box by name;
+	// The steps of a level: what the arrow points at ("" none: the step ends by itself; +name: an ingredient box;
 	// pahar, tigaie, farfurie0/1, cartofi: glass 0, the cooked food on pan 0, plate 0/1, the fries ready)
 	static readonly string[][] pasiBurger = {
-		new[] { "hamburgerBun", "chiflaHamburgerBottom", "cartofi_nefacuti", "pahar", "pahar", "", "tigaie", "maionezaBun", "farfurie0", "", "cartofi" },
-		new[] { "hamburgerBun", "chiflaHamburgerBottom", "chiflaHamburgerBottom", "cartofi_nefacuti", "tigaie", "farfurie1", "farfurie1", "maionezaBun", "farfurie0", "", "cartofi" } };
+		new[] { "+hamburgerBun", "+chiflaHamburgerBottom", "+cartofi_nefacuti", "pahar", "pahar", "", "tigaie", "+maionezaBun", "farfurie0", "", "cartofi" },
+		new[] { "+hamburgerBun", "+chiflaHamburgerBottom", "+chiflaHamburgerBottom", "+cartofi_nefacuti", "tigaie", "farfurie1", "farfurie1", "+maionezaBun", "farfurie0", "", "cartofi" } };
 	static readonly int[][] texteBurger = { new[] { 7, 8 }, new[] { 5 } };	// steps reached by a tap here that open their text first
 	static readonly string[] scriptBurger = { "hamburgerBun", "chiflaHamburgerBottom", "cartofi_nefacuti", "castravetiBun", "rosieBun" };	// advanced by ClickObjBurger
+	// donuts (friteuzaN: the fried donut in fryer N, arsa1: the burnt one in fryer 1, +toppingN: the box of the N-th
+	// decoration of the first dish other than the dough and the white cream, dozator: the frappe machine, frappe: one ready)
+	static readonly string[][] pasiDonuts = {
+		new[] { "+gogoasa", "+gogoasa", "friteuza0", "friteuza1", "+topping0", "+crema alba", "+topping1", "farfurie0", "", "farfurie1" },
+		new[] { "+gogoasa", "+gogoasa", "dozator", "friteuza0", "arsa1", "+crema alba", "farfurie0", "", "frappe" } };
+	static readonly int[][] texteDonuts = { new[] { 4 }, new int[0] };
 
 	static string[][] PasiTutorial () {
 		switch (VarManager.statieCurenta) {
 		case 0:
 			return pasiBurger;
+		case 1:
+			return pasiDonuts;
 		}
 		return null;
 	}
 
 	static int[][] TextePas () {
-		switch (VarManager.statieCurenta) {
-		case 0:
-			return texteBurger;
-		}
-		return null;
+		return VarManager.statieCurenta == 0 ? texteBurger : texteDonuts;
 	}
 
-	static string[] PasiScript () {
-		switch (VarManager.statieCurenta) {
-		case 0:
-			return scriptBurger;
-		}
-		return null;
+	// an ingredient whose own script advances the step once it is placed (ClickObjDonuts: all of them)
+	static bool PasDeScript (string ingredient) {
+		return VarManager.statieCurenta != 0 || Array.IndexOf (scriptBurger, ingredient) != -1;
 	}
 
 	// the scripted order of the tutorial customer (null: a station without a script orders as usual)
@@ -389,8 +417,18 @@ public class ClientiManager : MonoBehaviour {
 				return new List<Transform> { burger, Fel ("suc"), Fel ("cartofi") };
 			}
 			return new List<Transform> { burger, Fel ("cartofi") };
+		case 1:
+			if (pasTutorialLevel == 0) {
+				return new List<Transform> { GogoasaTutorial (), Reteta ("gogoasa") };
+			}
+			return new List<Transform> { Reteta ("gogoasa", "crema alba"), Fel ("frappe") };
 		}
 		return null;
+	}
+
+	// the decorated donut of the donuts tutorial: the dough, the white cream and two decorations
+	static Transform GogoasaTutorial () {
+		return Array.Find (retetePref, r => r.childCount == 4 && r.Find ("gogoasa") != null && r.Find ("crema alba") != null);
 	}
 
 	static Transform Reteta (params string[] ingrediente) {
@@ -413,6 +451,21 @@ public class ClientiManager : MonoBehaviour {
 			return null;
 		}
 		string pas = pasi [pasTutorialLevel] [pasPrepFood];
+		if (pas.StartsWith ("+topping")) {
+			List<string> decoratiuni = new List<string> ();
+			foreach (Transform ingredient in GogoasaTutorial ()) {
+				if (ingredient.name != "gogoasa" && ingredient.name != "crema alba") {
+					decoratiuni.Add (ingredient.name);
+				}
+			}
+			return Cutie (decoratiuni [NrPas (pas)]);
+		}
+		if (pas.StartsWith ("+")) {
+			return Cutie (pas.Substring (1));
+		}
+		if (VarManager.statieCurenta == 1) {
+			return TintaDonuts (pas);
+		}
 		switch (pas) {
 		case "":
 			return null;
@@ -427,7 +480,36 @@ public class ClientiManager : MonoBehaviour {
 		case "cartofi":
 			return BurgerPlayVar.stareCartofi [0] == "full" ? BurgerPlayVar.elemCartofi [0] : null;
 		}
-		GameObject cutie = GameObject.Find (pas);
+		return null;
+	}
+
+	static Transform TintaDonuts (string pas) {
+		switch (pas) {
+		case "":
+			return null;
+		case "friteuza0":
+		case "friteuza1":
+			return DonutsPlayVar.stareDonuts [NrPas (pas)] == "bun" ? DonutsPlayVar.elemFriteuza [NrPas (pas)] : null;
+		case "arsa1":
+			return DonutsPlayVar.stareDonuts [1] == "ars" ? DonutsPlayVar.elemFriteuza [1] : null;
+		case "farfurie0":
+		case "farfurie1":
+			return DonutsPlayVar.listFarfurie [NrPas (pas)];
+		case "dozator":
+			return DonutsFoodControl.dozator;
+		case "frappe":
+			return DonutsPlayVar.stareFrappe [0] == "full" ? DonutsPlayVar.elemFrappe [0] : null;
+		}
+		return null;
+	}
+
+	static int NrPas (string pas) {
+		return pas [pas.Length - 1] - '0';
+	}
+
+	// an ingredient box, by the ingredient's name
+	static Transform Cutie (string nume) {
+		GameObject cutie = GameObject.Find (nume);
 		return cutie == null ? null : cutie.transform;
 	}
 
@@ -463,7 +545,7 @@ public class ClientiManager : MonoBehaviour {
 		if (obj != tintaTutorial || !bolArrowTutorial || !levelOn || !VarManager.bolLevel || !bolClickObj) {
 			return;
 		}
-		bool cutie = Array.Exists (ingredientePref, t => t.name == obj.name);
+		bool cutie = PasiTutorial () [pasTutorialLevel] [pasPrepFood].StartsWith ("+");
 		string stare = StareStatie ();
 		tapTutorial = true;
 		ClickObj (obj);
@@ -477,7 +559,7 @@ public class ClientiManager : MonoBehaviour {
 		if (VarManager.popTexteObj != null) {
 			Destroy (VarManager.popTexteObj.gameObject);
 		}
-		if (!cutie || Array.IndexOf (PasiScript (), obj.name) == -1) {
+		if (!cutie || !PasDeScript (obj.name)) {
 			bolShowArrow = true;
 			pasPrepFood++;
 			if (Array.IndexOf (TextePas () [pasTutorialLevel], pasPrepFood) != -1) {
@@ -493,6 +575,8 @@ public class ClientiManager : MonoBehaviour {
 		switch (VarManager.statieCurenta) {
 		case 0:
 			return farfurieApasata + string.Join (",", BurgerPlayVar.stareFarfurie) + string.Join (",", BurgerPlayVar.starePahare) + string.Join (",", BurgerPlayVar.stareFriptura);
+		case 1:
+			return farfurieApasata + string.Join (",", DonutsPlayVar.stareFarfurie) + string.Join (",", DonutsPlayVar.stareFriteuza) + DonutsPlayVar.stareDozator;
 		}
 		return "";
 	}
@@ -727,11 +811,20 @@ public class ClientiManager : MonoBehaviour {
 			case 0:
 				ClickBurger (obj);
 				break;
+			case 1:
+				DonutsFoodControl.ClickObj (obj);
+				break;
 			case 2:
 				ClickSandwich (obj);
 				break;
 			case 3:
 				ClickBurgerDonuts (obj);
+				break;
+			case 4:
+				HotDogFoodControl.ClickObj (obj);
+				break;
+			case 5:
+				PizzaFoodControl.ClickObj (obj);
 				break;
 			}
 		}
@@ -874,7 +967,7 @@ public class ClientiManager : MonoBehaviour {
 	// a finished plate: served to the first customer whose order icon has exactly its ingredients;
 	// tapped twice in a row without such a customer, it goes to the garbage (indexTween: the plate's slot in the serve tweens,
 	// one per plate of the station, also what tells the same plate tapped twice)
-	static void ServeFarfurie (string[] stareFarfurie, List<Transform>[] objAllFarfurie, int farfurie, int indexTween) {
+	public static void ServeFarfurie (string[] stareFarfurie, List<Transform>[] objAllFarfurie, int farfurie, int indexTween) {
 		if (stareFarfurie [farfurie] != "full") {
 			return;
 		}
@@ -976,19 +1069,19 @@ public class ClientiManager : MonoBehaviour {
 		}
 	}
 
-	static bool PeFarfurie (List<Transform> farfurie, string nume) {
+	public static bool PeFarfurie (List<Transform> farfurie, string nume) {
 		return farfurie.Exists (t => t != null && t.name == nume + "(Clone)");
 	}
 
 	// a cooked item flies onto a plate, on top of what is there
-	static void MutaPeFarfurie (Transform mancare, Transform farfurie, List<Transform> continut) {
+	public static void MutaPeFarfurie (Transform mancare, Transform farfurie, List<Transform> continut) {
 		Vector3 vectLoc = farfurie.position + new Vector3 (0, 0.1f * continut.Count, 0);
 		continut.Add (mancare);
 		Go.to (mancare, 0.2f, new GoTweenConfig ().position (vectLoc, false));
 	}
 
 	// the first plate of the station in use that fits, else a free one (then in use): -1 if none
-	static int AlegeFarfurie (string[] stareFarfurie, List<Transform>[] objAllFarfurie, Func<List<Transform>, bool> potrivit, bool liberaPermisa) {
+	public static int AlegeFarfurie (string[] stareFarfurie, List<Transform>[] objAllFarfurie, Func<List<Transform>, bool> potrivit, bool liberaPermisa) {
 		for (int i = 0; i < stareFarfurie.Length; i++) {
 			if (stareFarfurie [i] == "full" && potrivit (objAllFarfurie [i])) {
 				return i;
@@ -1001,7 +1094,7 @@ public class ClientiManager : MonoBehaviour {
 		return libera;
 	}
 
-	static void PlayTrash () {
+	public static void PlayTrash () {
 		if (VarManager.bolSound) {
 			_audioS.GetComponent<PlaySounds> ().PlaySound (5, false);
 		}

@@ -91,7 +91,7 @@ public class TimerDozator : MonoBehaviour
                     break;
                 // Pizza
                 case 5:
-                    timpAnim = Item.timerVerde[20+tmpIndex] - 0.5f*(VarManager.levelDozatorP-1);
+                    timpAnim = Item.timerVerde[34+tmpIndex] - 0.5f*(VarManager.levelDozatorP-1);
                     break;
             }
         }
@@ -139,6 +139,10 @@ public class TimerDozator : MonoBehaviour
                     // BakeryDonuts
                     case 3:
                         BurgerDonutsPlayVar.starePahare[tmpIndex] = "full";
+                        break;
+                    // Pizza
+                    case 5:
+                        PizzaPlayVar.starePahare[tmpIndex] = "full";
                         break;
                 }
                 

@@ -64,37 +64,37 @@ public class Purchaser : MonoBehaviour, IStoreListener {
 		if (IsInitialized ()) {
 			Product product = m_StoreController.products.WithID (productId);
 			if (product != null && product.availableToPurchase) {
-				Debug.Log ("Purchasing product: " + product.definition.id);
+				Debug.Log ("Purchaser: buying " + product.definition.id);
 				m_StoreController.InitiatePurchase (product);
 			} else {
-				Debug.Log ("BuyProductID: FAIL. Not purchasing product, either is not found or is not available for purchase: " + productId);
+				Debug.Log ("Purchaser: no such product on sale: " + productId);
 				finalCumpara = true;
 			}
 		} else {
-			Debug.Log ("BuyProductID FAIL. Not initialized.");
+			Debug.Log ("Purchaser: the store is not ready");
 			finalCumpara = true;
 		}
 	}
 
 	public void OnInitialized (IStoreController controller, IExtensionProvider extensions) {
-		Debug.Log ("OnInitialized: PASS");
+		Debug.Log ("Purchaser: store ready");
 		m_StoreController = controller;
 		m_StoreExtensionProvider = extensions;
 	}
 
 	public void OnInitializeFailed (InitializationFailureReason error) {
-		Debug.Log ("OnInitializeFailed InitializationFailureReason:" + error);
+		Debug.Log ("Purchaser: the store did not start: " + error);
 	}
 
 	public PurchaseProcessingResult ProcessPurchase (PurchaseEventArgs args) {
-		Debug.Log ("ProcessPurchase: PASS. Product: " + args.purchasedProduct.definition.id);
+		Debug.Log ("Purchaser: paid " + args.purchasedProduct.definition.id);
 		succesBol = true;
 		finalCumpara = true;
 		return PurchaseProcessingResult.Complete;
 	}
 
 	public void OnPurchaseFailed (Product product, PurchaseFailureReason failureReason) {
-		Debug.Log ("OnPurchaseFailed: FAIL. Product: " + product.definition.id + ", PurchaseFailureReason: " + failureReason);
+		Debug.Log ("Purchaser: not paid " + product.definition.id + " (" + failureReason + ")");
 		succesBol = false;
 		finalCumpara = true;
 	}

@@ -79,7 +79,14 @@ public class ServeJuice : MonoBehaviour {
                 ClientiManager.tweenBolSlot[slotC] = false;
                 int tmpIndex = System.Array.IndexOf(PizzaPlayVar.elemPahar, transform);
                 PizzaPlayVar.starePahare[tmpIndex] = "empty";
-                PizzaPlayVar.tweenFoodBol = false;
+                if(VarManager.statieCurenta==1)
+                {
+                    DonutsPlayVar.tweenFoodBol = false;
+                }
+                else
+                {
+                    PizzaPlayVar.tweenFoodBol = false;
+                }
                 Destroy(this.gameObject);
             }
         });
