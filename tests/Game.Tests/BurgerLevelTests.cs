@@ -109,7 +109,44 @@ namespace Game.Tests
             AssertNoErrors();
         }
 
-        
+        [Fact]
+        public void ReplayWinOpensTheReplayPopUp_ItsDealPackAndContinue()
+        {
+            VarManager.levelsValue[0] = 2;                         // level 1 already won
+            VarManager.timeLevel = 1;
+            GameObject final = Make("popEndDayFinal", typeof(Canvas));
+            EndDayLevelFinal f = Child(final, "pop", typeof(EndDayLevelFinal)).GetComponent<EndDayLevelFinal>();
+            Transform ui = Kids(f.gameObject, "coins", "coinsObj", "pack");
+            Kids(ui.GetChild(1).gameObject, "c0", "c1", "c2"); Kids(ui.GetChild(2).gameObject, "p0", "p1", "p2", "p3", "p4", "p5", "p6");
+            f.txtCoins = ui.GetChild(0).GetComponent<Text>(); f.coinsObj = ui.GetChild(1); f.packBtn = ui.GetChild(2); f.locCoin = ui;
+            f.pack = new Sprite[0]; f.coinsPrefab = Prefab("coinWin").transform; f.popMinigame = Prefab("PopMinigame").transform;
+            cm.popEndDayFinal = Host.MakePrefab(final).transform;
+            Host.Frame();
+            VarManager.earnLevel = 70;                             // earned in the level
+            float scor = VarManager.scor;
+            int stars = VarManager.stars;
+            Assert.True(Host.RunUntil(() => SceneName() == "Lobby", 2f));
+            Host.Frame();
+            EndDayLevelFinal pop = UnityEngine.Object.FindObjectOfType<EndDayLevelFinal>();
+            Assert.NotNull(pop);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<EndDayManager>());
+            Assert.Equal((scor + 70, stars, 1), (VarManager.scor, VarManager.stars, VarManager.level));
+            Assert.Equal("$14.99", pop.packBtn.GetChild(6).GetComponent<Text>().text);
+
+            pop.triggerMenuBehavior(2);                            // deal pack: answered unpaid
+            Host.Frame();
+            Assert.Equal((scor + 70, false), (VarManager.scor, VarManager.heartsUnlimited));
+            StandardPurchasingModule.approveNextPurchase = true;
+            pop.triggerMenuBehavior(2);
+            Host.Frame();
+            Assert.Equal((scor + 70 + 3500, stars + 3, true, 30, 1), (VarManager.scor, VarManager.stars, VarManager.heartsUnlimited, VarManager.unlimitedHour, VarManager.inAppNumber));
+            Assert.NotNull(Host.Find("PopMinigame(Clone)"));
+            pop.triggerMenuBehavior(1);                            // continue
+            Host.Run(1f);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<EndDayLevelFinal>());
+            AssertNoErrors();
+        }
+
         [Fact]
         public void UnservedCustomersLeaveUnpaid_LevelFails_ThenExtraTimeRetryAndExit()
         {

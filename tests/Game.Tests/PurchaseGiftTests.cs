@@ -128,6 +128,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PromoPackAfterEnoughGameStartsIsSoldThenTheAdShows()
+        {
+            PopInter inter = Pop<PopInter>("PopInter");
+            inter.packBtn = Pack(4);
+            Child(inter.packBtn.GetChild(3).gameObject, "Price", typeof(Text));
+            inter.butoaneUI = Packs(3, 1);
+            Host.Frame();
+            VarManager.adsActive = VarManager.gdprAccept = true;
+            VarManager.level = Item.startAds;
+            VarManager.nrIntrariJoc = Item.intrariJoc;
+            LobbyManager.ShowInterstitial();                   // a level ended
+            Canvas canvas = inter.transform.parent.GetComponent<Canvas>();
+            Assert.True(canvas.enabled);
+            Assert.Equal("$14.99", inter.packBtn.GetChild(3).GetChild(0).GetComponent<Text>().text);
+            float coins = VarManager.scor;
+            int stars = VarManager.stars;
+
+            inter.triggerMenuBehaviorOther(1);                 // answered unpaid
+            Host.Frame();
+            Assert.Equal((coins, stars, false, true), (VarManager.scor, VarManager.stars, VarManager.heartsUnlimited, canvas.enabled));
+            StandardPurchasingModule.approveNextPurchase = true;
+            inter.triggerMenuBehaviorOther(1);
+            Host.Frame();
+            Assert.Equal((coins + 3500, stars + 3, true, 30, false), (VarManager.scor, VarManager.stars, VarManager.heartsUnlimited, VarManager.unlimitedHour, canvas.enabled));
+            Assert.Equal(new[] { "" }, Advertisement.shown);  // the interstitial, once the pop-up closed
+            AssertNoErrors();
+        }
+
+        [Fact]
         public void RewardedVideoNeedsConsentAndStopsAtTheDaysLimit()
         {
             VarManager.hearts = 2;

@@ -6,8 +6,50 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs 12 (tornado power: bought, earned on the fail pop-up, used in a level) and 19 (the station tutorials).
-    public class TornadoTutorialTests : LevelTest
+    // A level with the tutorial prefabs (arrow, text pop-up, "wait" text); taps follow the arrow.
+    public abstract class TutorialTest : LevelTest
+    {
+        protected TutorialTest(int statie, int level) : base(statie, level) { }
+
+        protected void AddTutorial()
+        {
+            cm.arrowTutorial = Prefab("arrow", typeof(SpriteRenderer), typeof(AnimCercTutorial)).transform;
+            GameObject pop = Make("popTutorial", typeof(Canvas));
+            TutorialTextManager t = Child(pop, "pop", typeof(TutorialTextManager)).GetComponent<TutorialTextManager>();
+            t.pers = Enumerable.Range(0, 9).Select(i => Child(t.gameObject, "pers" + i, typeof(Image)).transform).ToArray();
+            t.bgText = Enumerable.Range(0, 3).Select(i => Kids(Child(t.gameObject, "bg" + i, typeof(Image)), "txt")).ToArray();
+            t.persAll = new Sprite[0];
+            cm.popTutorial = Host.MakePrefab(pop).transform;
+            cm.txtAsteptare = Make("txtWait", typeof(SpriteRenderer), typeof(AnimScaleTxt)).transform;
+        }
+
+        // station objects, each at its own place: the arrow shows which
+        protected static int y;
+        protected static Transform At(GameObject go) { go.transform.position = new Vector3(y % 5, y++ / 5, 0); return go.transform; }
+        protected static Transform[] Objs(string n, int k) => Enumerable.Range(0, k).Select(i => At(Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)))).ToArray();
+        protected static Transform Find(string name) => Host.Find(name).transform;
+        protected static int Full() => ClientiManager.stareSlot.Count(s => s == "full");
+
+        // waits for the arrow on the object, then taps it
+        protected static void Tap(Transform obj)
+        {
+            Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial && VarManager.arrowObjInst != null
+                && VarManager.arrowObjInst.position == obj.position, 15f), "no arrow on " + obj.name + " at step " + ClientiManager.pasPrepFood);
+            Host.Click(obj.gameObject);
+            Host.Frame();                                       // the arrow of the step done goes
+        }
+        protected static void Tap(string name) => Tap(Find(name));
+
+        // the text of the pop-up just opened, once typed
+        protected static string Text()
+        {
+            Assert.True(Host.RunUntil(() => VarManager.popTexteObj != null && ClientiManager.bolArrowTutorial, 15f));
+            return VarManager.popTexteObj.GetComponentsInChildren<Text>().First(x => x.enabled).text;
+        }
+    }
+
+    // Jobs 12 (tornado power: bought, earned on the fail pop-up, used in a level) and 19 (the burger tutorial).
+    public class TornadoTutorialTests : TutorialTest
     {
         public TornadoTutorialTests() : base(0, 1)              // level 1: goal 60, 12 coins + 2 tips + 1 waiter tip a customer
         {
@@ -29,11 +71,9 @@ namespace Game.Tests
             fries.GetComponent<CookFoodBurger>().objGata = gata.transform;
             cm.retete = new[] { Icon("burgerMaioneza", "chiflaHamburgerBottom", "hamburgerBun", "maionezaBun", "chiflaHamburgerTop"), Icon("cartofi"), Icon("suc") };
             cm.ingrediente = new[] { ing("chiflaHamburgerBottom", new Type[0]), ing("chiflaHamburgerTop", new Type[0]), ing("maionezaBun", new Type[0]), patty, fries };
-            int y = 0;                                          // each object at its own place: the arrow shows which
-            Func<string, int, Transform[]> objs = (n, k) => Enumerable.Range(0, k).Select(i => At(Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)), i, y--)).ToArray();
-            cm.tigai = objs("tigaie", 2); cm.farfurii = objs("farfurie", 4); cm.pahare = objs("pahar", 2); cm.farfuriiCartofi = objs("farfurieCartofi", 4);
+            cm.tigai = Objs("tigaie", 2); cm.farfurii = Objs("farfurie", 4); cm.pahare = Objs("pahar", 2); cm.farfuriiCartofi = Objs("farfurieCartofi", 4);
             cm.friteuza = Make("friteuza").transform;
-            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti", "maionezaBun" }) At(Make(box, typeof(ClickObjStatie)), 5, y--);
+            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti", "maionezaBun" }) At(Make(box, typeof(ClickObjStatie)));
 
             cm.tornada = Prefab("tornada", typeof(SpriteRenderer), typeof(AnimTornade)).transform;
             GameObject bt = Make("btPower", typeof(Image), typeof(Button));
@@ -48,22 +88,8 @@ namespace Game.Tests
             EndDayFail f = cm.popEndDayFail.GetChild(0).GetComponent<EndDayFail>();
             GameObject bar = Child(f.gameObject, "power"); Child(bar, "txt", typeof(Text)); Child(bar, "fill", typeof(Image), typeof(PowerFillManager));
             f.btPower = bar.transform; f.animFire = Prefab("fireworksPower").transform;
-
-            cm.arrowTutorial = Prefab("arrow", typeof(SpriteRenderer), typeof(AnimCercTutorial)).transform;
-            GameObject pop = Make("popTutorial", typeof(Canvas));
-            TutorialTextManager t = Child(pop, "pop", typeof(TutorialTextManager)).GetComponent<TutorialTextManager>();
-            t.pers = Enumerable.Range(0, 9).Select(i => Child(t.gameObject, "pers" + i, typeof(Image)).transform).ToArray();
-            t.bgText = Enumerable.Range(0, 3).Select(i => Kids(Child(t.gameObject, "bg" + i, typeof(Image)), "txt")).ToArray();
-            t.persAll = new Sprite[0];
-            cm.popTutorial = Host.MakePrefab(pop).transform;
-            cm.txtAsteptare = Make("txtWait", typeof(SpriteRenderer), typeof(AnimScaleTxt)).transform;
+            AddTutorial();
         }
-
-        static Transform At(GameObject go, float x, float y) { go.transform.position = new Vector3(x, y, 0); return go.transform; }
-
-        static Transform Find(string name) => Host.Find(name).transform;
-
-        static int Full() => ClientiManager.stareSlot.Count(s => s == "full");
 
         [Fact]
         public void TornadoBoughtWithCoins_UsedOnTheWaitingCustomers_EarnedOnTheFailPopUp()
@@ -102,53 +128,41 @@ namespace Game.Tests
             AssertNoErrors();
         }
 
-        // waits for the arrow on the object, then taps it
-        static void Tap(Transform obj)
-        {
-            Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial && VarManager.arrowObjInst != null
-                && VarManager.arrowObjInst.position == obj.position, 10f), "no arrow on " + obj.name + " at step " + ClientiManager.pasPrepFood);
-            Host.Click(obj.gameObject);
-            Host.Frame();                                       // the arrow of the step done goes
-        }
-
-        static string Text() => VarManager.popTexteObj.GetComponentsInChildren<Text>().First(x => x.enabled).text;
-
         [Fact]
         public void BurgerTutorialPlayedArrowByArrow_ThenClearedAndSaved()
         {
             VarManager.bolTutorial = true; VarManager.pasTutorial = 4;
             Host.Frame();
-            Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial, 15f));
             Assert.Equal("What are you waiting for? Let's prepare the burger!", Text());
             Assert.Equal(new[] { "burgerMaioneza", "suc", "cartofi" }, ClientiManager.numeComenzi[0]);
-            Tap(Find("hamburgerBun"));
+            Tap("hamburgerBun");
             Host.Click(Find("pahar1").gameObject);              // not the arrow's: nothing
             Assert.Equal("empty", BurgerPlayVar.starePahare[1]);
-            Tap(Find("chiflaHamburgerBottom"));
-            Tap(Find("cartofi_nefacuti"));
-            Tap(Find("pahar0"));                                // the juice starts, the arrow stays on it until it is full
-            Tap(Find("pahar0"));
+            Tap("chiflaHamburgerBottom");
+            Tap("cartofi_nefacuti");
+            Tap("pahar0");                                      // the juice starts, the arrow stays on it until it is full
+            Tap("pahar0");
             Assert.Equal(4, ClientiManager.pasPrepFood);
             Assert.True(Host.RunUntil(() => BurgerPlayVar.starePahare[0] == "full", 5f));
             Host.Click(Find("pahar0").gameObject);              // served
             Tap(BurgerPlayVar.elemTigaie[0]);
-            Assert.Equal("Not healthy but tasty! Let's add some mayo!", TextAfterTyping());
-            Tap(Find("maionezaBun"));
-            Tap(Find("farfurie0"));
+            Assert.Equal("Not healthy but tasty! Let's add some mayo!", Text());
+            Tap("maionezaBun");
+            Tap("farfurie0");
             Tap(BurgerPlayVar.elemCartofi[0]);
             Assert.True(Host.RunUntil(() => ClientiManager.pasTutorialLevel == 1 && Full() == 1, 20f));   // the second customer
 
             Assert.Equal(new[] { "burgerMaioneza", "cartofi" }, ClientiManager.numeComenzi[0]);
-            Tap(Find("hamburgerBun"));
-            Tap(Find("chiflaHamburgerBottom"));
-            Tap(Find("chiflaHamburgerBottom"));
-            Tap(Find("cartofi_nefacuti"));
+            Tap("hamburgerBun");
+            Tap("chiflaHamburgerBottom");
+            Tap("chiflaHamburgerBottom");
+            Tap("cartofi_nefacuti");
             Tap(BurgerPlayVar.elemTigaie[0]);
-            Assert.Equal("Double tap on an item to throw it away!", TextAfterTyping());
-            Tap(Find("farfurie1")); Tap(Find("farfurie1"));      // the extra plate goes to the garbage
+            Assert.Equal("Double tap on an item to throw it away!", Text());
+            Tap("farfurie1"); Tap("farfurie1");                 // the extra plate goes to the garbage
             Assert.Equal("empty", BurgerPlayVar.stareFarfurie[1]);
-            Tap(Find("maionezaBun"));
-            Tap(Find("farfurie0"));
+            Tap("maionezaBun");
+            Tap("farfurie0");
             Assert.True(Host.RunUntil(() => BurgerPlayVar.stareCartofi[0] == "full", 5f));
             Tap(BurgerPlayVar.elemCartofi[0]);
             Assert.True(Host.RunUntil(() => VarManager.pasTutorial == 5, 20f));
@@ -159,7 +173,72 @@ namespace Game.Tests
             Assert.Equal(5, VarManager.pasTutorial);
             AssertNoErrors();
         }
+    }
 
-        static string TextAfterTyping() { Host.Frame(); Assert.True(Host.RunUntil(() => ClientiManager.bolArrowTutorial, 5f)); return Text(); }
+    // Job 19 at the donuts station: its tutorial (VarManager.bolTutorialDonuts), forced equipment as LoadLevel sets it.
+    public class DonutsTutorialTests : TutorialTest
+    {
+        public DonutsTutorialTests() : base(1, 21)
+        {
+            VarManager.bolTutorialDonuts = true; VarManager.waitWaiterLevel = 40;
+            VarManager.levelFarfuriiD = VarManager.levelFriteuzaD = new[] { 1, 1, 1, 1 }; VarManager.levelFrappe = new[] { 1, 1, 1 };
+            VarManager.levelTimpGatitD = VarManager.levelTimpGatitRedD = new[] { 1, 1, 1, 1 }; VarManager.levelAparatFrappe = 1;
+            StartScene("SceneDonuts");
+        }
+
+        protected override void BuildStation()
+        {
+            Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjDonuts) }.Concat(t).ToArray()).transform;
+            Transform dough = ing("gogoasa", new[] { typeof(CookDonuts), typeof(ClickObjStatie) });
+            dough.GetComponent<CookDonuts>().timerCook = Timer("timerCook", typeof(TimerCook));
+            Transform frappe = Prefab("frappeGata", typeof(SpriteRenderer), typeof(ServeFrappe)).transform, timer = Timer("timerFrappe", typeof(TimerFrappe));
+            frappe.GetComponent<ServeFrappe>().checkIcon = check;
+            timer.GetChild(1).GetComponent<TimerFrappe>().objGata = frappe;
+            cm.retete = new[] { Icon("gogoasaDecorata", "gogoasa", "ciocolata", "crema alba", "cocos"), Icon("gogoasa", "gogoasa"), Icon("gogoasaCrema", "gogoasa", "crema alba"), Icon("frappe") };
+            DonutsFoodControl d = Make("DonutsFoodControl").AddComponent<DonutsFoodControl>();
+            d.ingrediente = new[] { dough, ing("crema alba", new Type[0]), ing("ciocolata", new Type[0]), ing("cocos", new Type[0]) };
+            d.friteuze = Objs("friteuza", 4); d.farfurii = Objs("farfurie", 4); d.locFrappe = Objs("locFrappe", 3);
+            d.aparatFrappe = Kids(At(Make("aparatFrappe", typeof(Animator), typeof(ClickObjStatie))).gameObject, "pahar");
+            d.timerFrappe = timer;
+            foreach (string box in new[] { "gogoasa", "crema alba", "ciocolata", "cocos" }) At(Make(box, typeof(ClickObjStatie)));
+            AddTutorial();
+        }
+
+        [Fact]
+        public void DonutsTutorialPlayedArrowByArrow_ThenClearedAndSaved()
+        {
+            Host.Frame();
+            Assert.Equal("Raw donuts are not eatable. Tap the donuts to start cooking them!", Text());
+            Assert.Equal(new[] { "gogoasaDecorata", "gogoasa" }, ClientiManager.numeComenzi[0]);
+            Tap("gogoasa"); Tap("gogoasa");
+            Tap(DonutsPlayVar.elemFriteuza[0]);                 // fried: onto a plate each
+            Tap(DonutsPlayVar.elemFriteuza[1]);
+            Assert.Equal("Fiasco of tastes! Tap the chocolate to add some flavour!", Text());
+            Tap("ciocolata");
+            Tap("crema alba");
+            Assert.Equal("Yummy!!! Tap the coconut spices for extra taste!", Text());
+            Tap("cocos");
+            Tap("farfurie0");
+            Tap("farfurie1");
+            Assert.True(Host.RunUntil(() => ClientiManager.pasTutorialLevel == 1 && Full() == 1, 20f));   // the second customer
+
+            Assert.Equal(new[] { "gogoasaCrema", "frappe" }, ClientiManager.numeComenzi[0]);
+            Tap("gogoasa"); Tap("gogoasa");
+            Assert.Equal("Frappe and donuts, SUGAR RUSH! Tap the frappe to mix it!", Text());
+            Tap("aparatFrappe");
+            Tap(DonutsPlayVar.elemFriteuza[0]);
+            Transform burnt = DonutsPlayVar.elemFriteuza[1];
+            Tap(burnt);                                         // the donut left in the fryer burns: to the garbage
+            Assert.Null(DonutsPlayVar.elemFriteuza[1]);
+            Tap("crema alba");
+            Tap("farfurie0");
+            Assert.True(Host.RunUntil(() => DonutsPlayVar.stareFrappe[0] == "full", 5f));
+            Tap(DonutsPlayVar.elemFrappe[0]);
+            Assert.True(Host.RunUntil(() => !VarManager.bolTutorialDonuts, 20f));
+            VarManager.bolTutorialDonuts = true;
+            SaveLoadManager.Load();
+            Assert.False(VarManager.bolTutorialDonuts);
+            AssertNoErrors();
+        }
     }
 }
