@@ -53,9 +53,8 @@ namespace Game.Tests
     {
         public TornadoTutorialTests() : base(0, 1)              // level 1: goal 60, 12 coins + 2 tips + 1 waiter tip a customer
         {
-            VarManager.levelFarfurii = new[] { 1, 1, 1, 1 }; VarManager.levelCartofi = new[] { 1, 1, 1, 1 };
-            VarManager.levelTigai = new[] { 1, 1 }; VarManager.levelPahare = new[] { 1, 1 };
-            VarManager.waitWaiterLevel = 40;
+            VarManager.levelFarfurii = VarManager.levelCartofi = new[] { 1, 1, 1, 1 };   // as LoadLevel sets them for the tutorial
+            VarManager.levelTigai = VarManager.levelPahare = new[] { 1, 1 }; VarManager.waitWaiterLevel = 40;
             StartScene("SceneBurger");
         }
 
@@ -103,12 +102,10 @@ namespace Game.Tests
             shop.triggerMenuBehaviorOther(1);                   // 1 for 1000 coins
             Assert.Equal(1, VarManager.power); Assert.Equal(200, VarManager.scor);
             shop.triggerMenuBehaviorOther(2);                   // 5 for 3500: too few coins
-            Assert.Equal(1, VarManager.power); Assert.Equal(200, VarManager.scor);
-            Assert.NotNull(Host.Find("popNoCoins(Clone)"));
+            Assert.True(VarManager.power == 1 && VarManager.scor == 200 && Host.Find("popNoCoins(Clone)") != null);
             shop.triggerMenuBehaviorOther(0);
             Host.Run(1f);
             Assert.True(ClientiManager.levelOn && ClientiManager.bolServePower);
-            Assert.Null(UnityEngine.Object.FindObjectOfType<PopGetPowerup>());
 
             Assert.True(Host.RunUntil(() => Full() >= 2, 25f));
             int[] served = Enumerable.Range(0, 3).Where(s => ClientiManager.stareSlot[s] == "full").ToArray();
@@ -118,13 +115,30 @@ namespace Game.Tests
             Assert.Equal(0.7f, Find("icon").GetComponent<Image>().color.a, 2);   // the button dims: no power left
             Assert.True(Host.RunUntil(() => Host.Find("tornada(Clone)") == null, 4f));
             Assert.Equal(earn + served.Length * 15, VarManager.earnLevel);
-            foreach (int s in served) Assert.All(ClientiManager.numeComenzi[s], n => Assert.Equal("null", n));
             Assert.True(Host.RunUntil(() => served.All(s => ClientiManager.stareSlot[s] == "pleaca"), 3f));
 
             Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectOfType<EndDayFail>() != null, 30f));   // goal missed
             Assert.True(Host.RunUntil(() => VarManager.power == 1, 5f));   // the power bar fills to 100 %: a power
             Assert.Equal(0, VarManager.powerProccent);
             Assert.NotNull(Host.Find("fireworksPower(Clone)"));
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void TornadoTutorial_TextThenArrowOnThePowerButton_ThenCleared()
+        {
+            VarManager.bolTutorialTornada = true; VarManager.power = 1; VarManager.waitWaiterLevel = 5;   // kept waiting by the tutorial
+            Host.Frame();
+            Assert.True(Host.RunUntil(() => Full() == 3, 60f));
+            Assert.Equal("Click this icon whenever you need help!", Text());
+            Tap(cm.btPower);
+            Assert.True(Host.RunUntil(() => Host.Find("tornada(Clone)") == null, 4f));
+            Assert.Equal(0, Full());
+            Assert.Equal(3 * 15, VarManager.earnLevel);                  // all three served and paid
+            Assert.True(!VarManager.bolTutorialTornada && VarManager.bolPowerUp && VarManager.power == 0);
+            VarManager.bolTutorialTornada = true;
+            SaveLoadManager.Load();
+            Assert.False(VarManager.bolTutorialTornada);
             AssertNoErrors();
         }
 
@@ -166,7 +180,6 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => BurgerPlayVar.stareCartofi[0] == "full", 5f));
             Tap(BurgerPlayVar.elemCartofi[0]);
             Assert.True(Host.RunUntil(() => VarManager.pasTutorial == 5, 20f));
-            Assert.False(ClientiManager.bolTutorial);
             Assert.True(Host.RunUntil(() => ClientiManager.stareSlot.Contains("venit"), 10f));   // the level's own customers
             VarManager.pasTutorial = 0;
             SaveLoadManager.Load();

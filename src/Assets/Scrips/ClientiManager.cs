@@ -451,24 +451,15 @@ public class ClientiManager : MonoBehaviour {
 			return null;
 		}
 		string pas = pasi [pasTutorialLevel] [pasPrepFood];
-		if (pas.StartsWith ("+topping")) {
-			List<string> decoratiuni = new List<string> ();
-			foreach (Transform ingredient in GogoasaTutorial ()) {
-				if (ingredient.name != "gogoasa" && ingredient.name != "crema alba") {
-					decoratiuni.Add (ingredient.name);
-				}
-			}
-			return Cutie (decoratiuni [NrPas (pas)]);
-		}
 		if (pas.StartsWith ("+")) {
-			return Cutie (pas.Substring (1));
+			GameObject cutie = GameObject.Find (pas.StartsWith ("+topping") ? Decoratiune (NrPas (pas)) : pas.Substring (1));
+			return cutie == null ? null : cutie.transform;
 		}
-		if (VarManager.statieCurenta == 1) {
-			return TintaDonuts (pas);
-		}
+		return VarManager.statieCurenta == 0 ? TintaBurger (pas) : TintaDonuts (pas);
+	}
+
+	static Transform TintaBurger (string pas) {
 		switch (pas) {
-		case "":
-			return null;
 		case "pahar":
 			return BurgerPlayVar.listPahare [0];
 		case "tigaie":
@@ -485,8 +476,6 @@ public class ClientiManager : MonoBehaviour {
 
 	static Transform TintaDonuts (string pas) {
 		switch (pas) {
-		case "":
-			return null;
 		case "friteuza0":
 		case "friteuza1":
 			return DonutsPlayVar.stareDonuts [NrPas (pas)] == "bun" ? DonutsPlayVar.elemFriteuza [NrPas (pas)] : null;
@@ -507,10 +496,15 @@ public class ClientiManager : MonoBehaviour {
 		return pas [pas.Length - 1] - '0';
 	}
 
-	// an ingredient box, by the ingredient's name
-	static Transform Cutie (string nume) {
-		GameObject cutie = GameObject.Find (nume);
-		return cutie == null ? null : cutie.transform;
+	// the k-th decoration of the tutorial's decorated donut (its ingredients other than the dough and the white cream)
+	static string Decoratiune (int k) {
+		List<string> decoratiuni = new List<string> ();
+		foreach (Transform ingredient in GogoasaTutorial ()) {
+			if (ingredient.name != "gogoasa" && ingredient.name != "crema alba") {
+				decoratiuni.Add (ingredient.name);
+			}
+		}
+		return decoratiuni [k];
 	}
 
 	// the arrow of the current step (VarManager.arrowObjInst, destroyed by whoever ends the step); when its object isn't
@@ -672,8 +666,6 @@ public class ClientiManager : MonoBehaviour {
 					bolServePower = false;
 					bolServe = true;
 					if (VarManager.bolTutorialTornada) {
-						VarManager.bolTutorialTornada = false;
-						VarManager.bolPowerUp = true;
 						if (VarManager.arrowObjInst != null) {
 							Destroy (VarManager.arrowObjInst.gameObject);
 						}
@@ -697,7 +689,6 @@ public class ClientiManager : MonoBehaviour {
 	// sends every served customer away: bolServe); past the last slot the power button works again
 	public static void ServeClients (int slot) {
 		if (stareSlot [slot] == "full" && !tweenBolSlot [slot]) {
-			stareSlot [slot] = "servePower";
 			for (int j = 0; j < elementeCerute [slot]; j++) {
 				if (numeComenzi [slot] [j] != "null") {
 					numeComenzi [slot] [j] = "null";
@@ -713,6 +704,11 @@ public class ClientiManager : MonoBehaviour {
 			verificaComenzi (slot);
 		}
 		if (slot == 2) {
+			if (VarManager.bolTutorialTornada) {
+				VarManager.bolTutorialTornada = false;	// its customers were kept waiting (TimerClientsManager) until now
+				VarManager.bolPowerUp = true;
+				SaveLoadManager.Save ();
+			}
 			bolServePower = VarManager.power > 0 && !bolTutorial;
 			PowerFillManager.UpdateButtonFill ();
 		}
