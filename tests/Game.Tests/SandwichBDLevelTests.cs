@@ -34,7 +34,9 @@ namespace Game.Tests
             StartScene("SceneSandwich");
         }
 
-        protected override void BuildStation()
+        protected override void BuildStation() => Scena(cm);
+
+        internal static void Scena(ClientiManager cm)      // also the sandwich tutorial's scene
         {
             Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjSandwich) }.Concat(t).ToArray()).transform;
             Type[] gatit = { typeof(CookFoodSandwich), typeof(ClickObjStatie) };
@@ -106,7 +108,9 @@ namespace Game.Tests
             StartScene("SceneBurgerDonuts");
         }
 
-        protected override void BuildStation()
+        protected override void BuildStation() => Scena(cm);
+
+        internal static void Scena(ClientiManager cm)      // also the burger-donuts tutorial's scene
         {
             Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjBurgerDonuts) }.Concat(t).ToArray()).transform;
             Type[] gatit = { typeof(CookBurgerDonuts), typeof(ClickObjStatie) };

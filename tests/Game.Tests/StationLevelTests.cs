@@ -109,7 +109,9 @@ namespace Game.Tests
             StartScene("SceneHotDog");
         }
 
-        protected override void BuildStation()
+        protected override void BuildStation() => Scena(cm, check);
+
+        internal static void Scena(ClientiManager cm, Transform check)     // also the hot dog tutorial's scene
         {
             Transform sausage = Ing("hotdog", typeof(ClickObjHotDog), typeof(CookFoodHotDog), typeof(ClickObjStatie)), fries = Ing("cartofiHD", typeof(ClickObjHotDog), typeof(CookFoodHotDog));
             Transform gata = Ing("cartofiGataHD", typeof(ServeHotDogCook));

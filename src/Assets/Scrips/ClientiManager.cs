@@ -251,7 +251,7 @@ public class ClientiManager : MonoBehaviour {
 	}
 
 	void Update () {
-		if (bolTutorial && bolShowArrow) {
+		if (bolTutorial && bolShowArrow && bolClickObj) {
 			ShowArrow ();	// a tutorial arrow that waits for its object (food still cooking)
 		}
 		if (VarManager.bolLevel && levelOn) {
@@ -388,6 +388,22 @@ public class ClientiManager : MonoBehaviour {
 		new[] { "+gogoasa", "+gogoasa", "friteuza0", "friteuza1", "+topping0", "+crema alba", "+topping1", "farfurie0", "", "farfurie1" },
 		new[] { "+gogoasa", "+gogoasa", "dozator", "friteuza0", "arsa1", "+crema alba", "farfurie0", "", "frappe" } };
 	static readonly int[][] texteDonuts = { new[] { 4 }, new int[0] };
+	// sandwich (cuptor0: the baked croissant in oven 0, whose CookFoodSandwich opens the text; toaster: the toast ready;
+	// tigaie: the fried egg on pan 0); burger-donuts (farfurieDN: donut plate N; a donut holds one cream); hot dog (dozator:
+	// frappe machine 0, cartofi: the fries ready, frappe: one ready; fries and frappe are served by their own scripts, whose
+	// check then advances the step); "" after a serve that leaves the order incomplete: its check advances the step
+	static readonly string[][] pasiSandwich = {
+		new[] { "+croissantCrud", "cuptor0", "+mozzarella", "farfurie0" },
+		new[] { "+ouCrud", "+paineCruda", "pahar", "tigaie", "toaster", "pahar", "", "farfurie0" } };
+	static readonly int[][] texteSandwich = { new[] { 2 }, new[] { 1, 2, 3, 5 } };
+	static readonly string[][] pasiBD = {
+		new[] { "+carneBD", "+chiflaJosBD", "tigaie", "+cascavalBD", "farfurie0" },
+		new[] { "+gogoasaBD", "+gogoasaBD", "pahar", "friteuza0", "friteuza1", "+crema_rozBD", "+dec_cocosBD", "+crema_neagraBD", "+dec_cocosBD", "farfurieD0", "", "farfurieD1", "", "pahar" } };
+	static readonly int[][] texteBD = { new[] { 1, 2, 3, 4 }, new[] { 2, 3, 5, 7, 9 } };
+	static readonly string[][] pasiHotDog = {
+		new[] { "+hotdog", "+chiflaHD", "tigaie", "+ceapaHD", "+ketchupHD", "farfurie0" },
+		new[] { "+cartofiHD", "+chiflaHD", "dozator", "+ketchupHD", "+hotdog", "cartofi", "tigaie", "frappe", "farfurie0" } };
+	static readonly int[][] texteHotDog = { new[] { 1, 2, 3, 4, 5 }, new[] { 2, 3, 5 } };
 
 	static string[][] PasiTutorial () {
 		switch (VarManager.statieCurenta) {
@@ -395,17 +411,23 @@ public class ClientiManager : MonoBehaviour {
 			return pasiBurger;
 		case 1:
 			return pasiDonuts;
+		case 2:
+			return pasiSandwich;
+		case 3:
+			return pasiBD;
+		case 4:
+			return pasiHotDog;
 		}
 		return null;
 	}
 
 	static int[][] TextePas () {
-		return VarManager.statieCurenta == 0 ? texteBurger : texteDonuts;
+		return new[] { texteBurger, texteDonuts, texteSandwich, texteBD, texteHotDog } [VarManager.statieCurenta];
 	}
 
 	// an ingredient whose own script advances the step once it is placed (ClickObjDonuts: all of them)
 	static bool PasDeScript (string ingredient) {
-		return VarManager.statieCurenta != 0 || Array.IndexOf (scriptBurger, ingredient) != -1;
+		return VarManager.statieCurenta == 1 || (VarManager.statieCurenta == 0 && Array.IndexOf (scriptBurger, ingredient) != -1);
 	}
 
 	// the scripted order of the tutorial customer (null: a station without a script orders as usual)
@@ -422,6 +444,21 @@ public class ClientiManager : MonoBehaviour {
 				return new List<Transform> { GogoasaTutorial (), Reteta ("gogoasa") };
 			}
 			return new List<Transform> { Reteta ("gogoasa", "crema alba"), Fel ("frappe") };
+		case 2:
+			if (pasTutorialLevel == 0) {
+				return new List<Transform> { Reteta ("croissantGata", "mozzarella") };
+			}
+			return new List<Transform> { Reteta ("ouCrud", "paineCruda"), Fel ("suc") };
+		case 3:
+			if (pasTutorialLevel == 0) {
+				return new List<Transform> { Reteta ("chiflaJosBD", "carneBD", "cascavalBD", "chiflaSusBD") };
+			}
+			return new List<Transform> { Reteta ("gogoasaBD", "crema_rozBD", "dec_cocosBD"), Reteta ("gogoasaBD", "crema_neagraBD", "dec_cocosBD"), Fel ("suc") };
+		case 4:
+			if (pasTutorialLevel == 0) {
+				return new List<Transform> { Reteta ("chiflaHD", "hotdog", "ceapaHD", "ketchupHD") };
+			}
+			return new List<Transform> { Reteta ("chiflaHD", "hotdog", "ketchupHD"), Fel ("cartofi"), Fel ("frappe") };
 		}
 		return null;
 	}
@@ -455,7 +492,71 @@ public class ClientiManager : MonoBehaviour {
 			GameObject cutie = GameObject.Find (pas.StartsWith ("+topping") ? Decoratiune (NrPas (pas)) : pas.Substring (1));
 			return cutie == null ? null : cutie.transform;
 		}
-		return VarManager.statieCurenta == 0 ? TintaBurger (pas) : TintaDonuts (pas);
+		switch (VarManager.statieCurenta) {
+		case 0:
+			return TintaBurger (pas);
+		case 1:
+			return TintaDonuts (pas);
+		case 2:
+			return TintaSandwich (pas);
+		case 3:
+			return TintaBD (pas);
+		}
+		return TintaHotDog (pas);
+	}
+
+	static Transform Gata (bool gata, Transform obiect) {
+		return gata ? obiect : null;
+	}
+
+	static Transform TintaSandwich (string pas) {
+		switch (pas) {
+		case "cuptor0":
+			return Gata (SandwichPlayVar.stareCuptor [0] == "bun", SandwichPlayVar.elemCuptor [0]);
+		case "tigaie":
+			return Gata (SandwichPlayVar.stareFriptura [0] == "bun", SandwichPlayVar.elemTigaie [0]);
+		case "toaster":
+			return Gata (SandwichPlayVar.toaster == "bun", SandwichPlayVar.elemToaster);
+		case "farfurie0":
+			return SandwichPlayVar.listFarfurie [0];
+		case "pahar":
+			return SandwichPlayVar.listPahare [0];
+		}
+		return null;
+	}
+
+	static Transform TintaBD (string pas) {
+		switch (pas) {
+		case "tigaie":
+			return Gata (BurgerDonutsPlayVar.stareFriptura [0] == "bun", BurgerDonutsPlayVar.elemTigaie [0]);
+		case "friteuza0":
+		case "friteuza1":
+			return Gata (BurgerDonutsPlayVar.stareDonuts [NrPas (pas)] == "bun", BurgerDonutsPlayVar.elemFriteuza [NrPas (pas)]);
+		case "farfurie0":
+			return BurgerDonutsPlayVar.listFarfurie [0];
+		case "farfurieD0":
+		case "farfurieD1":
+			return BurgerDonutsPlayVar.listFarfurieDonuts [NrPas (pas)];
+		case "pahar":
+			return BurgerDonutsPlayVar.listPahare [0];
+		}
+		return null;
+	}
+
+	static Transform TintaHotDog (string pas) {
+		switch (pas) {
+		case "tigaie":
+			return Gata (HotDogPlayVar.stareFriptura [0] == "bun", HotDogPlayVar.elemTigaie [0]);
+		case "dozator":
+			return HotDogFoodControl.dozator [0];
+		case "cartofi":
+			return Gata (HotDogPlayVar.stareCartofi [0] == "cartofi", HotDogPlayVar.elemCartofi [0]);
+		case "frappe":
+			return Gata (HotDogPlayVar.stareFrappe [0] == "full", HotDogPlayVar.elemFrappe [0]);
+		case "farfurie0":
+			return HotDogPlayVar.listFarfurie [0];
+		}
+		return null;
 	}
 
 	static Transform TintaBurger (string pas) {
@@ -508,8 +609,12 @@ public class ClientiManager : MonoBehaviour {
 	}
 
 	// the arrow of the current step (VarManager.arrowObjInst, destroyed by whoever ends the step); when its object isn't
-	// there yet (food cooking) bolShowArrow stays set and the cook calls again
+	// there yet (food cooking) bolShowArrow stays set and the cook calls again. A serve script of the station tutorials turns
+	// the taps off (bolClickObj) until its check or the pop-up it opens shows the next step's arrow.
 	public static void ShowArrow () {
+		if (bolTutorial && VarManager.statieCurenta > 1 && levelOn) {
+			bolClickObj = true;
+		}
 		Transform tinta = TintaTutorial ();
 		if (tinta == null) {
 			return;
@@ -571,6 +676,12 @@ public class ClientiManager : MonoBehaviour {
 			return farfurieApasata + string.Join (",", BurgerPlayVar.stareFarfurie) + string.Join (",", BurgerPlayVar.starePahare) + string.Join (",", BurgerPlayVar.stareFriptura);
 		case 1:
 			return farfurieApasata + string.Join (",", DonutsPlayVar.stareFarfurie) + string.Join (",", DonutsPlayVar.stareFriteuza) + DonutsPlayVar.stareDozator;
+		case 2:
+			return farfurieApasata + string.Join (",", SandwichPlayVar.stareFarfurie) + string.Join (",", SandwichPlayVar.starePahare) + string.Join (",", SandwichPlayVar.stareTigaie) + string.Join (",", SandwichPlayVar.stareCuptor) + SandwichPlayVar.toaster;
+		case 3:
+			return farfurieApasata + string.Join (",", BurgerDonutsPlayVar.stareFarfurie) + string.Join (",", BurgerDonutsPlayVar.stareFarfurieDonuts) + string.Join (",", BurgerDonutsPlayVar.starePahare) + string.Join (",", BurgerDonutsPlayVar.stareTigaie) + string.Join (",", BurgerDonutsPlayVar.stareFriteuza);
+		case 4:
+			return farfurieApasata + string.Join (",", HotDogPlayVar.stareFarfurie) + string.Join (",", HotDogPlayVar.stareTigaie) + string.Join (",", HotDogPlayVar.stareDozator);
 		}
 		return "";
 	}
@@ -1305,7 +1416,8 @@ public class ClientiManager : MonoBehaviour {
 			break;
 		default:
 			if (ingredient.name.StartsWith ("crema_") || ingredient.name.StartsWith ("dec_")) {
-				i = AlegeFarfurie (BurgerDonutsPlayVar.stareFarfurieDonuts, BurgerDonutsPlayVar.objAllFarfurieDonuts, f => !PeFarfurie (f, ingredient.name), false);
+				bool crema = ingredient.name.StartsWith ("crema_");	// one cream a donut
+				i = AlegeFarfurie (BurgerDonutsPlayVar.stareFarfurieDonuts, BurgerDonutsPlayVar.objAllFarfurieDonuts, f => !PeFarfurie (f, ingredient.name) && !(crema && f.Exists (t => t != null && t.name.StartsWith ("crema_"))), false);
 				if (i != -1) {
 					VarManager.intFarfurieD = i;
 					Vector3 vectLoc = BurgerDonutsPlayVar.listFarfurieDonuts [i].position + new Vector3 (0, 0.1f * BurgerDonutsPlayVar.objAllFarfurieDonuts [i].Count, 0);
