@@ -172,7 +172,9 @@ namespace Game.Tests
             StartScene("ScenePizza");
         }
 
-        protected override void BuildStation()
+        protected override void BuildStation() => Scena(cm, check);
+
+        internal static PizzaFoodControl Scena(ClientiManager cm, Transform check)   // also the pizza tutorial's scene
         {
             Transform timerCook = Timer("timerCook", typeof(TimerCook));
             Transform pizza = Ing("pizza", typeof(BoxCollider2D), typeof(ClickObjPizza), typeof(CookFoodPizza)), peste = Ing("pesteCrud", typeof(ClickObjPizza), typeof(CookFoodPizza), typeof(ClickObjStatie));
@@ -189,6 +191,7 @@ namespace Game.Tests
             c.gunoi = Make("gunoi").transform; c.timerFrappe = timer;
             c.dozatorSuc = Kids(Make("dozatorSuc", typeof(ClickObjStatie)), "d0", "d1", "d2", "d3", "jet");
             Make("pesteCrud", typeof(ClickObjStatie));
+            return c;
         }
 
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Job 19 at the sandwich, burger-donuts and hot dog stations: the station's first level with its tutorial flag, the
+    // Job 19 at the sandwich, burger-donuts, hot dog and pizza stations: the station's first level with its tutorial flag, the
     // equipment LoadLevel forces for it, the station's scene fragment with the tutorial's extra boxes and the tutorial prefabs.
     public class StationTutorialTests : TutorialTest
     {
@@ -15,20 +15,22 @@ namespace Game.Tests
 
         static int[] Ones(int n) => Enumerable.Repeat(1, n).ToArray();
 
-        static bool Flag(int statie) => statie == 2 ? VarManager.bolTutorialSandwich : statie == 3 ? VarManager.bolTutorialBD : VarManager.bolTutorialHD;
+        static bool Flag(int statie) => statie == 2 ? VarManager.bolTutorialSandwich : statie == 3 ? VarManager.bolTutorialBD : statie == 4 ? VarManager.bolTutorialHD : VarManager.bolTutorialPizza;
 
         void Start(int statie, int level)
         {
             VarManager.statieCurenta = statie; VarManager.level = level;
             BalanceGameBehaviour.Start();
             VarManager.waitWaiterLevel = 40;
-            VarManager.bolTutorialSandwich = statie == 2; VarManager.bolTutorialBD = statie == 3; VarManager.bolTutorialHD = statie == 4;
+            VarManager.bolTutorialSandwich = statie == 2; VarManager.bolTutorialBD = statie == 3; VarManager.bolTutorialHD = statie == 4; VarManager.bolTutorialPizza = statie == 5;
             VarManager.levelToaster = 1; VarManager.levelFarfuriiS = Ones(4); VarManager.levelCuptor = Ones(3); VarManager.levelPahareS = VarManager.levelTigaiS = Ones(2);
             VarManager.levelFarfuriiBD = VarManager.levelFarfuriiB = Ones(3); VarManager.levelPahareBD = VarManager.levelTigaiBD = Ones(2); VarManager.levelFriteuzaBD = Ones(4);
             VarManager.levelFarfuriiHD = VarManager.levelFrappeHD = Ones(3); VarManager.levelTigaiHD = VarManager.levelAparatFrappeHD = VarManager.levelFriteuzaHD = Ones(2);
             VarManager.levelCartofiHD = Ones(4); VarManager.levelTimpGatitHD = VarManager.levelTimpGatitRedHD = Ones(4);
             VarManager.valueIngredientS = Ones(6); VarManager.valueIngredientBD = Ones(13);
-            StartScene(new[] { "SceneSandwich", "SceneBurgerDonuts", "SceneHotDog" }[statie - 2]);
+            VarManager.levelFarfuriiPizzaP = VarManager.levelFarfuriiP = VarManager.levelPahareP = VarManager.levelCuptorP = Ones(3); VarManager.levelTigaiP = VarManager.levelStandP = Ones(2);
+            VarManager.levelDozatorP = 1; VarManager.levelTimpGatitP = VarManager.levelTimpGatitRedP = Ones(5);
+            StartScene(new[] { "SceneSandwich", "SceneBurgerDonuts", "SceneHotDog", "ScenePizza" }[statie - 2]);
         }
 
         protected override void BuildStation()
@@ -58,6 +60,13 @@ namespace Game.Tests
                     h.aparateFrappe = Enumerable.Range(0, 2).Select(i => Make("aparatFrappe" + i, typeof(Animator), typeof(ClickObjStatie))).ToArray()
                         .Select(a => { Child(a, "pahar", typeof(SpriteRenderer), typeof(Animator)); return a.transform; }).ToArray();
                     break;
+                case 5:
+                    string[] toppings = { "sosAlb", "salam", "ciuperci", "sosRosu", "cascaval", "chiftele" };
+                    PizzaFoodControl p = PizzaLevelTests.Scena(cm, check);
+                    p.ingrediente = p.ingrediente.Concat(toppings.Select(n => Prefab(n, typeof(SpriteRenderer)).transform)).ToArray();   // no ClickObjPizza: onto the pizza
+                    foreach (string box in toppings) Make(box, typeof(ClickObjStatie));
+                    cm.retete = cm.retete.Concat(new[] { Icon("pizzaAlba", "pizza", "sosAlb", "salam", "ciuperci"), Icon("pizzaRosie", "pizza", "sosRosu", "cascaval", "chiftele"), Icon("peste", "pesteCrud") }).ToArray();
+                    break;
             }
             foreach (ClickObjStatie o in UnityEngine.Object.FindObjectsOfType<ClickObjStatie>()) At(o.gameObject);   // the arrow tells them apart
             AddTutorial();
@@ -68,6 +77,7 @@ namespace Game.Tests
         [InlineData(2, 41, 8)]
         [InlineData(3, 61, 11)]
         [InlineData(4, 81, 10)]
+        [InlineData(5, 101, 13)]
         public void StationTutorialPlayedArrowByArrow_ThenClearedAndSaved(int statie, int level, int texte)
         {
             Start(statie, level);
@@ -82,7 +92,7 @@ namespace Game.Tests
                 string text = VarManager.popTexteObj == null ? null : VarManager.popTexteObj.GetComponentsInChildren<Text>().FirstOrDefault(x => x.enabled)?.text;
                 if (text != null && !seen.Contains(text)) seen.Add(text);
                 Vector3 p = VarManager.arrowObjInst.position;
-                foreach (GameObject o in Host.AllObjects.Where(o => o.transform.position == p && (o.GetComponent<ClickObjStatie>() || o.GetComponent<ServeHotDogCook>() || o.GetComponent<ServeFrappe>())).ToList())
+                foreach (GameObject o in Host.AllObjects.Where(o => o.transform.position == p && (o.GetComponent<ClickObjStatie>() || o.GetComponent<ServeHotDogCook>() || o.GetComponent<ServeFrappe>() || o.GetComponent<ClickObjPizza>())).ToList())
                     Host.Click(o);
                 Host.Frame();
                 Assert.True(++taps < 400, "too many taps");
@@ -90,7 +100,7 @@ namespace Game.Tests
             Assert.Equal(texte, seen.Count);                    // every step with a text showed it
             Assert.True(ClientiManager.pasTutorialLevel == 1 && VarManager.earnLevel > 0);   // both scripted customers paid
             Assert.True(Host.RunUntil(() => ClientiManager.stareSlot.Contains("venit"), 15f));   // the level's own customers
-            VarManager.bolTutorialSandwich = VarManager.bolTutorialBD = VarManager.bolTutorialHD = true;
+            VarManager.bolTutorialSandwich = VarManager.bolTutorialBD = VarManager.bolTutorialHD = VarManager.bolTutorialPizza = true;
             SaveLoadManager.Load();
             Assert.False(Flag(statie));
             AssertNoErrors();

@@ -404,6 +404,12 @@ public class ClientiManager : MonoBehaviour {
 		new[] { "+hotdog", "+chiflaHD", "tigaie", "+ceapaHD", "+ketchupHD", "farfurie0" },
 		new[] { "+cartofiHD", "+chiflaHD", "dozator", "+ketchupHD", "+hotdog", "cartofi", "tigaie", "frappe", "farfurie0" } };
 	static readonly int[][] texteHotDog = { new[] { 1, 2, 3, 4, 5 }, new[] { 2, 3, 5 } };
+	// pizza (pizza: the raw pizza on stand 0, tapped into an oven by its ClickObjPizza, which opens the next text; cuptor0: the
+	// baked pizza in oven 0; farfuriePizza0: pizza plate 0); no juice: no text asks for it (ServeJuice serves at step 6 only)
+	static readonly string[][] pasiPizza = {
+		new[] { "+sosAlb", "+salam", "+ciuperci", "pizza", "cuptor0", "farfuriePizza0" },
+		new[] { "+pesteCrud", "+sosRosu", "+cascaval", "+chiftele", "pizza", "tigaie", "cuptor0", "farfurie0", "", "farfuriePizza0" } };
+	static readonly int[][] textePizza = { new[] { 1, 2, 3, 5 }, new[] { 1, 2, 4, 6, 7 } };
 
 	static string[][] PasiTutorial () {
 		switch (VarManager.statieCurenta) {
@@ -417,12 +423,14 @@ public class ClientiManager : MonoBehaviour {
 			return pasiBD;
 		case 4:
 			return pasiHotDog;
+		case 5:
+			return pasiPizza;
 		}
 		return null;
 	}
 
 	static int[][] TextePas () {
-		return new[] { texteBurger, texteDonuts, texteSandwich, texteBD, texteHotDog } [VarManager.statieCurenta];
+		return new[] { texteBurger, texteDonuts, texteSandwich, texteBD, texteHotDog, textePizza } [VarManager.statieCurenta];
 	}
 
 	// an ingredient whose own script advances the step once it is placed (ClickObjDonuts: all of them)
@@ -459,6 +467,11 @@ public class ClientiManager : MonoBehaviour {
 				return new List<Transform> { Reteta ("chiflaHD", "hotdog", "ceapaHD", "ketchupHD") };
 			}
 			return new List<Transform> { Reteta ("chiflaHD", "hotdog", "ketchupHD"), Fel ("cartofi"), Fel ("frappe") };
+		case 5:
+			if (pasTutorialLevel == 0) {
+				return new List<Transform> { Reteta ("pizza", "sosAlb", "salam", "ciuperci") };
+			}
+			return new List<Transform> { Reteta ("pesteCrud"), Reteta ("pizza", "sosRosu", "cascaval", "chiftele") };
 		}
 		return null;
 	}
@@ -501,8 +514,10 @@ public class ClientiManager : MonoBehaviour {
 			return TintaSandwich (pas);
 		case 3:
 			return TintaBD (pas);
+		case 4:
+			return TintaHotDog (pas);
 		}
-		return TintaHotDog (pas);
+		return TintaPizza (pas);
 	}
 
 	static Transform Gata (bool gata, Transform obiect) {
@@ -555,6 +570,22 @@ public class ClientiManager : MonoBehaviour {
 			return Gata (HotDogPlayVar.stareFrappe [0] == "full", HotDogPlayVar.elemFrappe [0]);
 		case "farfurie0":
 			return HotDogPlayVar.listFarfurie [0];
+		}
+		return null;
+	}
+
+	static Transform TintaPizza (string pas) {
+		switch (pas) {
+		case "pizza":
+			return Gata (PizzaPlayVar.starePizza [0] == "full", PizzaPlayVar.elemPizza [0]);
+		case "cuptor0":
+			return Gata (PizzaPlayVar.stareCuptor [0] == "bun", PizzaPlayVar.listCuptor [0]);
+		case "tigaie":
+			return Gata (PizzaPlayVar.stareFriptura [0] == "bun", PizzaPlayVar.elemTigaie [0]);
+		case "farfurie0":
+			return PizzaPlayVar.listFarfurie [0];
+		case "farfuriePizza0":
+			return PizzaPlayVar.listFarfuriePizza [0];
 		}
 		return null;
 	}
@@ -682,6 +713,8 @@ public class ClientiManager : MonoBehaviour {
 			return farfurieApasata + string.Join (",", BurgerDonutsPlayVar.stareFarfurie) + string.Join (",", BurgerDonutsPlayVar.stareFarfurieDonuts) + string.Join (",", BurgerDonutsPlayVar.starePahare) + string.Join (",", BurgerDonutsPlayVar.stareTigaie) + string.Join (",", BurgerDonutsPlayVar.stareFriteuza);
 		case 4:
 			return farfurieApasata + string.Join (",", HotDogPlayVar.stareFarfurie) + string.Join (",", HotDogPlayVar.stareTigaie) + string.Join (",", HotDogPlayVar.stareDozator);
+		case 5:
+			return farfurieApasata + string.Join (",", PizzaPlayVar.stareFarfurie) + string.Join (",", PizzaPlayVar.stareFarfuriePizza) + string.Join (",", PizzaPlayVar.stareCuptor) + string.Join (",", PizzaPlayVar.stareTigaie);
 		}
 		return "";
 	}

@@ -6,12 +6,13 @@ using UnityEngine;
 // Controller of the pizza station (ScenePizza): its pizza stands, ovens, pans, plates, pizza plates and juice dispenser,
 // and the taps that reach it through ClickObjStatie → ClientiManager.ClickObj: a baked pizza from its oven onto a free pizza
 // plate (burnt: the garbage), the fish onto a free pan, a cooked fish onto a free plate (burnt: the garbage), a garnish onto a
-// plate with a fish, a finished plate or pizza plate served, the juice dispenser started. A raw pizza on a stand is tapped
-// itself (ClickObjPizza: into a free oven, twice: the garbage); the stand gets a new one (SetPizzaObject).
+// plate with a fish, a topping onto a raw pizza, a finished plate or pizza plate served, the juice dispenser started. A raw
+// pizza on a stand is tapped itself (ClickObjPizza: into a free oven, twice: the garbage); the stand gets a new one (SetPizzaObject).
 // (Its Start runs after ClientiManager's, which re-allocates PizzaPlayVar.)
 public class PizzaFoodControl : MonoBehaviour {
 	public Transform pizza;				// raw pizza prefab (ClickObjPizza, CookFoodPizza, a Collider2D), named "pizza"
-	public Transform[] ingrediente;		// ingredient prefabs (ClickObjPizza), named as the box tapped for them; "pesteCrud" is the fish
+	public Transform[] ingrediente;		// ingredient prefabs, named as the box tapped for them: "pesteCrud" (the fish) and the plate's garnishes
+										// have ClickObjPizza, the pizza's toppings (children of the raw pizza) have not
 	public Transform[] standuri, cuptoare, tigai, farfurii, farfuriiPizza, pahare;	// 2 stands, 3 ovens, 2 pans, 3 plates, 3 pizza plates, 3 glasses
 	public Transform gunoi;				// the garbage can
 	public Transform dozatorSuc;		// the juice dispenser (child 4: its pouring juice, Animator and SpriteRenderer)
@@ -100,6 +101,15 @@ public class PizzaFoodControl : MonoBehaviour {
 				VarManager.intTigaie = i;
 				Instantiate (ingredient, PizzaPlayVar.listTigaie [i].position + vectSus, ingredient.rotation);
 			}
+		} else if (ingredient.GetComponent<ClickObjPizza> () == null) {
+			// a topping (ClickObjPizza would put it on a plate) onto the first raw pizza on a stand without it: it bakes with it
+			for (i = 0; i < PizzaPlayVar.elemPizza.Length; i++) {
+				Transform pizzaCruda = PizzaPlayVar.elemPizza [i];
+				if (PizzaPlayVar.starePizza [i] == "full" && pizzaCruda != null && pizzaCruda.Find (ingredient.name + "(Clone)") == null) {
+					Instantiate (ingredient, pizzaCruda.position, ingredient.rotation).SetParent (pizzaCruda);
+					break;
+				}
+			}
 		} else {
 			i = ClientiManager.AlegeFarfurie (PizzaPlayVar.stareFarfurie, PizzaPlayVar.objAllFarfurie, f => !ClientiManager.PeFarfurie (f, ingredient.name), false);
 			if (i != -1) {
@@ -120,6 +130,9 @@ public class PizzaFoodControl : MonoBehaviour {
 				PizzaPlayVar.stareCuptor [index] = "tweenFarfurie";
 				Destroy (ClientiManager.listTimerCookCuptor [index].gameObject);
 				objFarfuriiPizza [farfurie].Add (pizzaGata);
+				foreach (Transform topping in pizzaGata) {
+					objFarfuriiPizza [farfurie].Add (topping);	// served as the order icon names it: the pizza and its toppings
+				}
 				Go.to (pizzaGata, 0.2f, new GoTweenConfig ().position (PizzaPlayVar.listFarfuriePizza [farfurie].position, false)).setOnCompleteHandler (c => ElibereazaCuptor (index));
 			}
 		} else if (PizzaPlayVar.stareCuptor [index] == "ars") {
