@@ -3,8 +3,9 @@ using UnityEngine.UI;
 
 // The lobby's part of the first-run tutorial (VarManager.bolTutorial, pasTutorial):
 // step 1 types the welcome text, then step 2 points at the first level (LoadLevel moves on to step 3 and sets
-// bolFinalPas4: the text closes); the arrow bobs while bolAnimArrow; back from a tutorial level (steps 6, 11, 17)
-// the next text pop-up (LobbyManager.popUp[9], TutorialTextManager) opens; at step 22 the tutorial is over.
+// bolFinalPas4: the text closes); the arrow bobs while bolAnimArrow; back from a tutorial level won (steps 5, 11, 17),
+// once its win pop-up has closed, the next text pop-up (LobbyManager.popUp[9], TutorialTextManager: steps 6, 12, 18)
+// opens; at step 22 the tutorial is over.
 public class LobbyTutorialManager : MonoBehaviour {
 
 	public Text txtTutorial;		// the welcome text
@@ -15,6 +16,7 @@ public class LobbyTutorialManager : MonoBehaviour {
 	static Canvas popCanvas;
 	static string texte = "Hi chef! Welcome to your first food truck. Tap the first level and let's start cooking!";
 	int litera;
+	bool textNou;
 	float timpArrow;
 	Vector3 posArrow;
 	Transform arrowAnim;
@@ -26,6 +28,7 @@ public class LobbyTutorialManager : MonoBehaviour {
 		bolFinalPas4 = false;
 		bolAnimArrow = false;
 		litera = 0;
+		TutorialTextManager.finalText = false;	// left set by the last text of the level
 
 		if (VarManager.bolTutorial && VarManager.pasTutorial <= 2) {
 			popCanvas.enabled = true;
@@ -35,13 +38,8 @@ public class LobbyTutorialManager : MonoBehaviour {
 		} else {
 			popCanvas.enabled = false;
 			pers.GetComponent<Image>().enabled = false;
-			if (VarManager.bolTutorial && (VarManager.pasTutorial == 6 || VarManager.pasTutorial == 11 || VarManager.pasTutorial == 17)) {
-				if (VarManager.pasTutorial != 6) {
-					VarManager.pasTutorial++;
-					SaveLoadManager.Save();
-				}
-				TextTutorial();
-			}
+			// back from a tutorial level won (its win pop-up, EndDayManager, is open: step 5 → 6 is its Continue)
+			textNou = VarManager.bolTutorial && (VarManager.bolFinal && (VarManager.pasTutorial == 5 || VarManager.pasTutorial == 11 || VarManager.pasTutorial == 17) || VarManager.pasTutorial == 6);
 		}
 	}
 
@@ -77,6 +75,16 @@ public class LobbyTutorialManager : MonoBehaviour {
 			}
 			timpArrow += Time.deltaTime;
 			arrowAnim.position = new Vector3(posArrow.x, posArrow.y + 0.2f * Mathf.Sin(timpArrow * 6f), posArrow.z);
+		}
+
+		// the win pop-up has closed (LobbyManager.SetLevels clears bolFinal): the next text pop-up
+		if (textNou && !VarManager.bolFinal) {
+			textNou = false;
+			if (VarManager.pasTutorial != 6) {
+				VarManager.pasTutorial++;
+				SaveLoadManager.Save();
+			}
+			TextTutorial();
 		}
 
 		// step 6 ("first goal done") is followed by step 7 ("upgrade your waiters")

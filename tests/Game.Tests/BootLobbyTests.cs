@@ -128,7 +128,7 @@ namespace Game.Tests
         }
 
         // The Lobby's start objects: LobbyManager, its HUD, `levels` level nodes and the pop-up prefabs the jobs open.
-        LobbyManager BuildLobby(int levels)
+        internal static LobbyManager BuildLobby(int levels, Action<LobbyManager> more = null)
         {
             Host.SetScene("Lobby");
             LobbyManager.initLine = true;
@@ -166,6 +166,7 @@ namespace Game.Tests
             VarManager.popLoad = Get<Canvas>(Make("CanvasLoad", typeof(Canvas)));
             VarManager.bolTutorial = false;
             VarManager.bolPop = VarManager.bolPopOther = VarManager.bolTutorialPop = false;
+            more?.Invoke(lm);
             Host.Frame();
             return lm;
         }

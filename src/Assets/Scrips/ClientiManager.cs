@@ -725,6 +725,13 @@ public class ClientiManager : MonoBehaviour {
 		switch (VarManager.statieCurenta) {
 		case 0:
 			VarManager.pasTutorial++;
+			// the equipment lent for the tutorial (LoadLevel.PlayGame) goes back to a new game's: the lobby tutorial sells plate 2
+			for (int i = 1; i < 4; i++) {
+				VarManager.levelFarfurii [i] = 0;
+				VarManager.levelCartofi [i] = 0;
+			}
+			VarManager.levelPahare [1] = 0;
+			VarManager.levelTigai [1] = 0;
 			break;
 		case 1:
 			VarManager.bolTutorialDonuts = false;

@@ -378,10 +378,15 @@ public class PopPlayManager : MonoBehaviour
 					}
 					break;
 				case 3:
-					if(!VarManager.bolTutorial)
+					if(!VarManager.bolTutorial || VarManager.pasTutorial == 19)
 					{
 						vectPoz = new Vector3(0.0f,0.0f,0.0f);
 						popAles = 2;
+						if(VarManager.pasTutorial == 19)
+						{
+							Destroy(VarManager.popTexteObj.gameObject);
+							LobbyManager.HideArrowButTutorial();
+						}
 						Instantiate(LobbyManager.popUp[1],vectPoz,LobbyManager.popUp[1].rotation);
 					}
 					break;

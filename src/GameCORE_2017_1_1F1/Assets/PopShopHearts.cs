@@ -112,7 +112,13 @@ public class PopShopHearts : MonoBehaviour {
 		if (!VarManager.bolPopVideo) {
 			switch (i) {
 			case 0:
-				if (!VarManager.bolTutorial){
+				if (!VarManager.bolTutorial || VarManager.pasTutorial == 21){
+					if (VarManager.pasTutorial == 21) {
+						VarManager.pasTutorial++;
+						Destroy (VarManager.arrowObjInst.gameObject);
+						VarManager.bolTutorialPop = false;
+						LobbyManager.bolShowArrow = true;
+					}
 					AnimScalePos.animBol = false;
 					ClosePop ();
 				}

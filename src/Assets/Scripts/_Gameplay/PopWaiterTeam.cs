@@ -145,6 +145,7 @@ public class PopWaiterTeam: MonoBehaviour {
 		if (VarManager.pasTutorial == 9) {
 			Instantiate (arrowPrefab, closeBtn.transform.position, arrowPrefab.rotation); 
 			LobbyManager.bolShowArrow = false;
+			bolClick = true;
 		}
 	}
 
