@@ -20,20 +20,8 @@ namespace Game.Tests
         // the SceneBurger station: the pans, plates, glasses, fryer, ingredient boxes and their prefabs
         protected override void BuildStation()
         {
-            GameObject gata = Prefab("cartofiGata", typeof(SpriteRenderer), typeof(ServeAmericanCook));
-            gata.GetComponent<ServeAmericanCook>().checkIcon = check;
-            Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjBurger) }.Concat(t).ToArray()).transform;
-            Transform patty = ing("hamburgerBun", new[] { typeof(CookFoodBurger), typeof(ClickObjStatie) }), fries = ing("cartofi_nefacuti", new[] { typeof(CookFoodBurger) });
-            patty.GetComponent<CookFoodBurger>().timerCook = Timer("timerCook", typeof(TimerCook));
-            fries.GetComponent<CookFoodBurger>().timerCartofi = Timer("timerCartofi", typeof(TimerCartofi));
-            fries.GetComponent<CookFoodBurger>().objGata = gata.transform;
             cm.retete = new[] { Icon("burger", "chiflaHamburgerBottom", "hamburgerBun", "chiflaHamburgerTop"), Icon("burgerRosie", "chiflaHamburgerBottom", "hamburgerBun", "rosieBun", "chiflaHamburgerTop"), Icon("cartofi"), Icon("suc") };
-            cm.ingrediente = new[] { ing("chiflaHamburgerBottom", new Type[0]), ing("chiflaHamburgerTop", new Type[0]), ing("rosieBun", new Type[0]), patty, fries };
-            Func<string, int, Transform[]> objs = (n, k) => Enumerable.Range(0, k).Select(i => Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)).transform).ToArray();
-            cm.tigai = objs("tigaie", 2); cm.farfurii = objs("farfurie", 4); cm.pahare = objs("pahar", 2); cm.farfuriiCartofi = objs("farfurieCartofi", 4);
-            cm.friteuza = Make("friteuza").transform;
-            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti" }) Make(box, typeof(ClickObjStatie));
-            cm.cutiiIngrediente = new[] { Make("rosieBun", typeof(ClickObjStatie)).transform };   // locked in a new game
+            cm.cutiiIngrediente = new[] { BurgerStation("rosieBun", go => go.transform) };   // locked in a new game
         }
 
         static int Count(string[] stari, string s) => stari.Count(x => x == s);

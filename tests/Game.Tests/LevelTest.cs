@@ -75,6 +75,25 @@ namespace Game.Tests
         // a timer prefab: a Canvas with a back image and a fill child carrying the timer script
         protected static Transform Timer(string name, Type script) { GameObject g = Make(name, typeof(Canvas)); Child(g, "back", typeof(Image)); Child(g, "fill", typeof(Image), script); return Host.MakePrefab(g).transform; }
 
+        // the SceneBurger station: pans, plates, glasses, fryer, the boxes and prefabs of the buns, patty, fries and
+        // `topping`, each box placed by `place`; returns the topping's box
+        protected Transform BurgerStation(string topping, Func<GameObject, Transform> place)
+        {
+            GameObject gata = Prefab("cartofiGata", typeof(SpriteRenderer), typeof(ServeAmericanCook));
+            gata.GetComponent<ServeAmericanCook>().checkIcon = check;
+            Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjBurger) }.Concat(t).ToArray()).transform;
+            Transform patty = ing("hamburgerBun", new[] { typeof(CookFoodBurger), typeof(ClickObjStatie) }), fries = ing("cartofi_nefacuti", new[] { typeof(CookFoodBurger) });
+            patty.GetComponent<CookFoodBurger>().timerCook = Timer("timerCook", typeof(TimerCook));
+            fries.GetComponent<CookFoodBurger>().timerCartofi = Timer("timerCartofi", typeof(TimerCartofi));
+            fries.GetComponent<CookFoodBurger>().objGata = gata.transform;
+            cm.ingrediente = new[] { ing("chiflaHamburgerBottom", new Type[0]), ing("chiflaHamburgerTop", new Type[0]), ing(topping, new Type[0]), patty, fries };
+            Func<string, int, Transform[]> objs = (n, k) => Enumerable.Range(0, k).Select(i => place(Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)))).ToArray();
+            cm.tigai = objs("tigaie", 2); cm.farfurii = objs("farfurie", 4); cm.pahare = objs("pahar", 2); cm.farfuriiCartofi = objs("farfurieCartofi", 4);
+            cm.friteuza = Make("friteuza").transform;
+            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti" }) place(Make(box, typeof(ClickObjStatie)));
+            return place(Make(topping, typeof(ClickObjStatie)));
+        }
+
         protected static string SceneName() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
         void BuildScene()

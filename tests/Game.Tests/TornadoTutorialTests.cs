@@ -61,18 +61,8 @@ namespace Game.Tests
         // SceneBurger with the burger of the tutorial (bun, patty, mayo), the power button, tornado, power shop and tutorial prefabs
         protected override void BuildStation()
         {
-            GameObject gata = Prefab("cartofiGata", typeof(SpriteRenderer), typeof(ServeAmericanCook));
-            gata.GetComponent<ServeAmericanCook>().checkIcon = check;
-            Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjBurger) }.Concat(t).ToArray()).transform;
-            Transform patty = ing("hamburgerBun", new[] { typeof(CookFoodBurger), typeof(ClickObjStatie) }), fries = ing("cartofi_nefacuti", new[] { typeof(CookFoodBurger) });
-            patty.GetComponent<CookFoodBurger>().timerCook = Timer("timerCook", typeof(TimerCook));
-            fries.GetComponent<CookFoodBurger>().timerCartofi = Timer("timerCartofi", typeof(TimerCartofi));
-            fries.GetComponent<CookFoodBurger>().objGata = gata.transform;
             cm.retete = new[] { Icon("burgerMaioneza", "chiflaHamburgerBottom", "hamburgerBun", "maionezaBun", "chiflaHamburgerTop"), Icon("cartofi"), Icon("suc") };
-            cm.ingrediente = new[] { ing("chiflaHamburgerBottom", new Type[0]), ing("chiflaHamburgerTop", new Type[0]), ing("maionezaBun", new Type[0]), patty, fries };
-            cm.tigai = Objs("tigaie", 2); cm.farfurii = Objs("farfurie", 4); cm.pahare = Objs("pahar", 2); cm.farfuriiCartofi = Objs("farfurieCartofi", 4);
-            cm.friteuza = Make("friteuza").transform;
-            foreach (string box in new[] { "chiflaHamburgerBottom", "hamburgerBun", "cartofi_nefacuti", "maionezaBun" }) At(Make(box, typeof(ClickObjStatie)));
+            BurgerStation("maionezaBun", At);
 
             cm.tornada = Prefab("tornada", typeof(SpriteRenderer), typeof(AnimTornade)).transform;
             GameObject bt = Make("btPower", typeof(Image), typeof(Button));
