@@ -5,7 +5,7 @@ using UnityEngine.UI;
 // step 1 types the welcome text, then step 2 points at the first level (LoadLevel moves on to step 3 and sets
 // bolFinalPas4: the text closes); the arrow bobs while bolAnimArrow; back from a tutorial level won (steps 5, 11, 17),
 // once its win pop-up has closed, the next text pop-up (LobbyManager.popUp[9], TutorialTextManager: steps 6, 12, 18)
-// opens; at step 22 the tutorial is over.
+// opens; at step 22 the tutorial is over. Then the first advice shown on the lobby's icon opens the advice text.
 public class LobbyTutorialManager : MonoBehaviour {
 
 	public Text txtTutorial;		// the welcome text
@@ -100,6 +100,14 @@ public class LobbyTutorialManager : MonoBehaviour {
 			VarManager.bolTutorial = false;
 			LobbyManager.clickLevel = true;
 			SaveLoadManager.Save();
+		}
+
+		// after the tutorial, the first advice on the lobby's advice icon (LobbyManager): its text points there
+		// (TutorialTextManager) until the icon is tapped (LobbyManager.OpenAdvice)
+		if (VarManager.bolTutorialAdvice && !VarManager.bolTutorialTornada && !VarManager.bolTutorialPop && VarManager.adviceObj.GetComponent<Image>().enabled
+			&& !VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolFinal && !VarManager.animAvionBol) {
+			VarManager.bolTutorialPop = true;
+			TextTutorial();
 		}
 	}
 

@@ -9,7 +9,8 @@ using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
-    // Job 19, the Lobby part: a new game's lobby tutorial, VarManager.pasTutorial 1 → 22, by the arrows and texts it shows.
+    // Job 19, the Lobby part: a new game's lobby tutorial, VarManager.pasTutorial 1 → 22, by the arrows and texts it shows,
+    // then the advice tutorial (bolTutorialAdvice) on the first advice.
     public class LobbyTutorialTests : GameTest
     {
         static readonly Transform arrow = Host.MakePrefab(Make("Arrow", typeof(AnimCercTutorial))).transform;
@@ -120,7 +121,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NewGame_LobbyTutorial_FromWelcomeToTheHeartsShop_EndsAndIsSaved()
+        public void NewGame_LobbyTutorial_FromWelcomeToTheHeartsShop_ThenTheFirstAdvice_EndsAndIsSaved()
         {
             Assert.True(VarManager.bolTutorial && VarManager.pasTutorial == 1);   // a new game
             Lobby();
@@ -156,12 +157,29 @@ namespace Game.Tests
             Press("PopHearts", 0);
 
             Assert.False(VarManager.bolTutorial);
-            Assert.Null(Clone("PopText"));
             Assert.Null(Clone("PopHearts"));
+
+            // the first advice (pan 2, given at level 1's win) on the advice icon: its text and arrow; the icon opens
+            // PopPlay, whose advice badge opens the burger tools at the pan
+            Step(22, "Hey chef, you can always check our opinions and advices here!");
+            Assert.Equal(VarManager.adviceObj.position.x, VarManager.arrowObjInst.position.x);
+            Assert.Equal((true, 0), (VarManager.adviceBol, VarManager.adviceCurr));
+            lm.OpenAdvice();
+            Host.Run(0.6f);
+            Assert.Null(Clone("PopText"));
             Assert.True(VarManager.arrowObjInst == null);
+            GameObject badge = Clone("PopPlay").transform.Find("pop/advice").gameObject;
+            Assert.True(badge.GetComponent<Image>().enabled);
+            badge.AddComponent<AdvicePopPlay>();
+            Host.Click(badge);
+            Host.Run(0.6f);
+            Text pan = Clone("PopUpgrade").transform.Find("pop/textNamePop2").GetComponent<Text>();
+            Assert.Equal("Pan 2", pan.text);
+            Assert.True(pan.GetComponent<Image>().enabled);   // the advised item's marker
             SaveLoadManager.Load();
             Assert.False(VarManager.bolTutorial);
             Assert.Equal(22, VarManager.pasTutorial);
+            Assert.False(VarManager.bolTutorialAdvice);
             AssertNoErrors();
         }
     }

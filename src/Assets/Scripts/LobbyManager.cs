@@ -114,6 +114,16 @@ public class LobbyManager : MonoBehaviour {
 		if (!bolSetLevels) {
 			SetLevels();
 		}
+
+		// the advice icon while an advice is pending (cf. PopPlayManager.LoadPopAdvice: none for 5), after the tutorial,
+		// until a level loads (LoadLevel.PlayGame hides it)
+		if (bolPlayBtn) {
+			bool adviceOn = VarManager.adviceBol && VarManager.adviceCurr != 5 && !VarManager.bolTutorial;
+			VarManager.adviceObj.GetComponent<Image>().enabled = adviceOn;
+			for (int i = 0; i < VarManager.adviceObj.childCount; i++) {
+				VarManager.adviceObj.GetChild(i).GetComponent<Image>().enabled = adviceOn;
+			}
+		}
 	}
 
 	// the map of island VarManager.hartaCurenta from VarManager.levelsValue (0 locked, 1 open, 2 done):
@@ -328,6 +338,26 @@ public class LobbyManager : MonoBehaviour {
 
 		if (!VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolTutorial && !VarManager.animAvionBol) {
 			Instantiate(popAvion, Vector3.zero, popAvion.rotation);
+		}
+	}
+
+	// the advice icon: PopPlay of the island's level to play, whose advice badge (AdvicePopPlay) opens the advised upgrade;
+	// the first tap ends the advice tutorial (its text and arrow, opened by LobbyTutorialManager)
+	public void OpenAdvice() {
+
+		if (VarManager.adviceObj.GetComponent<Image>().enabled && !VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolFinal
+			&& !VarManager.animAvionBol && (!VarManager.bolTutorialPop || VarManager.bolTutorialAdvice)) {
+			if (VarManager.bolTutorialAdvice) {
+				if (VarManager.bolTutorialPop) {
+					Destroy(VarManager.popTexteObj.gameObject);
+					HideArrowButTutorial();
+					VarManager.bolTutorialPop = false;
+				}
+				VarManager.bolTutorialAdvice = false;
+				SaveLoadManager.Save();
+			}
+			VarManager.level = levelCurent + levelsAll.Length * VarManager.hartaCurenta;
+			LoadLevel.LoadPopPlay();
 		}
 	}
 
