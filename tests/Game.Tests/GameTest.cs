@@ -19,6 +19,7 @@ namespace Game.Tests
         {
             Host.Reset();
             Host.Quiet = true;
+            UnityEngine.Random.InitState(1);
             ResetGameStatics();
             Social.ResetStandIn();
             Facebook.Unity.FB.ResetStandIn();

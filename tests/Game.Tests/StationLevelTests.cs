@@ -101,6 +101,8 @@ namespace Game.Tests
 
     public class HotDogLevelTests : StationLevelTest
     {
+        int cuHotDog;                                   // customers served hot dogs
+
         public HotDogLevelTests() : base(4, 81, 40)
         {
             VarManager.levelTigaiHD = new[] { 1, 1 }; VarManager.levelFarfuriiHD = new[] { 1, 1, 1 }; VarManager.levelFriteuzaHD = new[] { 1, 0 };
@@ -142,21 +144,24 @@ namespace Game.Tests
                 var plates = Enumerable.Range(0, 3).Where(p => HotDogPlayVar.stareFarfurie[p] == "full").ToList();
                 var cuCarnat = plates.Where(p => Statie.Has(HotDogPlayVar.objAllFarfurie[p], "hotdog")).ToList();
                 var gata = cuCarnat.Where(p => Statie.Has(HotDogPlayVar.objAllFarfurie[p], "ketchupHD")).ToList();
-                int pan = burnt == null ? 1 : 0, cartofi = Count(HotDogPlayVar.stareCartofi, "cartofi");
+                int pan = burnt is null ? 1 : 0;              // "is": pan 0 is free again once its burnt sausage is destroyed
+                var cart = Enumerable.Range(0, 2).Where(i => HotDogPlayVar.stareCartofi[i] == "cartofi").ToList();   // served once their Start set elemCartofi
                 int bun = Enumerable.Range(pan, 2 - pan).FirstOrDefault(i => HotDogPlayVar.stareFriptura[i] == "bun", -1);
                 if (bun != -1 && plates.Count > cuCarnat.Count) Host.Click(HotDogPlayVar.elemTigaie[bun].gameObject);
                 else if (cuCarnat.Count > gata.Count) Statie.Tap("ketchupHD");
                 else if (plates.Count < h) Statie.Tap("chiflaHD");
-                else if (Count(HotDogPlayVar.stareTigaie, "full") - (1 - pan) + cuCarnat.Count < h) Statie.Tap("hotdog");
-                else if (cartofi + (HotDogPlayVar.stareFriteuza[0] == "empty" ? 0 : 1) < c) Statie.Tap("cartofiHD");
-                else if (cere.Count > 0 && gata.Count >= h && cartofi >= c)
+                else if (Count(HotDogPlayVar.stareTigaie, "full") - pan + cuCarnat.Count < h) Statie.Tap("hotdog");
+                else if (cart.Count + (HotDogPlayVar.stareFriteuza[0] == "empty" ? 0 : 1) < c) Statie.Tap("cartofiHD");
+                else if (cere.Count > 0 && gata.Count >= h && cart.Count >= c && cart.All(i => HotDogPlayVar.elemCartofi[i] != null))
                 {
                     foreach (int p in gata.Take(h)) Host.Click(Host.Find("farfurie" + p));
-                    foreach (int i in Enumerable.Range(0, 2).Where(i => HotDogPlayVar.stareCartofi[i] == "cartofi").Take(c)) Host.Click(HotDogPlayVar.elemCartofi[i].gameObject);
-                    served += h; sides += c;
+                    foreach (int i in cart.Take(c)) Host.Click(HotDogPlayVar.elemCartofi[i].gameObject);
+                    int n = gata.Take(h).Count(p => HotDogPlayVar.stareFarfurie[p] == "tween");   // the plates that found their customer
+                    served += n; sides += c; cuHotDog += n > 0 ? 1 : 0;
                     Host.Run(0.5f);
                 }
             });
+            Assert.True(cuHotDog >= 2, $"{cuHotDog} customers served a hot dog");
         }
     }
 
