@@ -19,6 +19,7 @@ namespace Game.Tests
         {
             Host.Reset();
             Host.Quiet = true;
+            Host.BuildScene = null;                             // a scene hook of an earlier test builds nothing here
             UnityEngine.Random.InitState(1);
             ResetGameStatics();
             Social.ResetStandIn();
