@@ -20,9 +20,6 @@ public static class Go
         return tween;
     }
 
-    /// Live tweens (running or paused) — for tests and the player.
-    public static int tweenCount => tweens.Count;
-
     /// One frame of tweening. Handlers may start or stop tweens meanwhile: we walk a copy.
     internal static void Tick(float dt)
     {
@@ -64,7 +61,6 @@ public enum GoShakeType { Position, Scale, Eulers }
 public abstract class AbstractGoTween
 {
     public GoTweenState state { get; private set; } = GoTweenState.Running;
-    public bool isComplete => state == GoTweenState.Complete;
     public float duration { get; }
     public float delay { get; }
     public int iterations { get; }           // -1 = forever
@@ -95,8 +91,6 @@ public abstract class AbstractGoTween
         onCompleteHandler = onComplete;
         return this;
     }
-
-    public void pause() { if (state == GoTweenState.Running) state = GoTweenState.Paused; }
 
     public void play() { if (state == GoTweenState.Paused) state = GoTweenState.Running; }
 

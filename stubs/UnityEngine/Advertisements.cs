@@ -10,7 +10,6 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 
     public static class Advertisement
@@ -22,7 +21,6 @@ namespace UnityEngine.Advertisements
         public static readonly List<string> shown = new List<string>();
 
         public static bool isInitialized { get; private set; }
-        public static bool isSupported => true;
 
         public static void Initialize(string gameId) => Initialize(gameId, false);
         public static void Initialize(string gameId, bool testMode)

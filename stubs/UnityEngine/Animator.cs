@@ -12,7 +12,6 @@ namespace UnityEngine
         public float normalizedTime => time;
         public float length => 1f;
         public bool loop => false;
-        public bool IsName(string name) => name == stateName;
     }
 
     public class Animator : Behaviour

@@ -22,7 +22,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
 
         /// <summary>The clip last started by PlayOneShot (one-shots do not change isPlaying).</summary>
         public AudioClip lastOneShot { get; private set; }

@@ -8,14 +8,10 @@ namespace UnityEngine
     {
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; } = true;
-        public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         public float depth { get; set; } = -1f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         /// <summary>The screen size in pixels (settable here; the host decides the device).</summary>
         public int pixelWidth { get; set; } = 1280;
         public int pixelHeight { get; set; } = 720;
-        public float aspect => (float)pixelWidth / pixelHeight;
 
         /// <summary>The first enabled camera tagged "MainCamera", else the first enabled camera.</summary>
         public static Camera main
@@ -42,7 +38,6 @@ namespace UnityEngine
                 return l.ToArray();
             }
         }
-        public static int allCamerasCount => allCameras.Length;
 
         float UnitsPerPixel => 2f * orthographicSize / pixelHeight;
 
@@ -50,12 +45,6 @@ namespace UnityEngine
         {
             var c = transform.position; var u = UnitsPerPixel;
             return new Vector3(c.x + (p.x - pixelWidth / 2f) * u, c.y + (p.y - pixelHeight / 2f) * u, c.z + p.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 w)
-        {
-            var c = transform.position; var u = UnitsPerPixel;
-            return new Vector3((w.x - c.x) / u + pixelWidth / 2f, (w.y - c.y) / u + pixelHeight / 2f, w.z - c.z);
         }
     }
 }

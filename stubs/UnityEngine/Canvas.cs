@@ -9,6 +9,5 @@ namespace UnityEngine
         public Camera worldCamera { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
         string _name = "";
 
         public virtual string name { get => _name; set => _name = value ?? ""; }
-        public int GetInstanceID() => instanceId;
 
         internal Object CloneShallow()
         {
@@ -52,7 +51,6 @@ namespace UnityEngine
         /// <summary>Destroys at the end of the current frame (or after t scaled seconds).</summary>
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.RequestDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -106,7 +104,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (_transform._parent == null || _transform._parent._go.activeInHierarchy);
-        public bool isStatic { get; set; }
         public SceneManagement.Scene scene => new SceneManagement.Scene(asset ? null : _transform.root.gameObject.sceneName);
 
         public void SetActive(bool value)
@@ -193,13 +190,6 @@ namespace UnityEngine
             foreach (var g in Engine.Objects) if (g.tag == tag && g.activeInHierarchy) return g;
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            foreach (var g in Engine.Objects) if (g.tag == tag && g.activeInHierarchy) l.Add(g);
-            return l.ToArray();
-        }
     }
 
     public class Component : Object
@@ -240,10 +230,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, routine, null);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, null, routine);
-        public void StopAllCoroutines() => Engine.StopCoroutine(this, null, null);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
         public bool IsInvoking() => Engine.IsInvoking(this, null);

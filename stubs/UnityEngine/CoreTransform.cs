@@ -32,16 +32,12 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public Transform root { get { var t = this; while (t._parent != null) t = t._parent; return t; } }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-        public int GetSiblingIndex() => _parent != null ? _parent.children.IndexOf(this) : 0;
         public void SetSiblingIndex(int i)
         {
             if (_parent == null) return;
             _parent.children.Remove(this);
             _parent.children.Insert(Mathf.Clamp(i, 0, _parent.children.Count), this);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
 
         /// <summary>A direct child by name, or a "a/b" path below this transform.</summary>
         public Transform Find(string path)

@@ -66,8 +66,6 @@ namespace UnityEngine
     {
         public virtual bool isDone { get; protected set; }
         public virtual float progress { get; protected set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     internal static partial class Engine

@@ -6,23 +6,17 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild => false;
-
         public static void Log(object message) => Write(Text(message), 0);
         public static void Log(object message, Object context) => Write(Text(message), 0);
-        public static void LogFormat(string format, params object[] args) => Write(Format(format, args), 0);
         public static void LogWarning(object message) => Write(Text(message), 1);
         public static void LogWarning(object message, Object context) => Write(Text(message), 1);
-        public static void LogWarningFormat(string format, params object[] args) => Write(Format(format, args), 1);
         public static void LogError(object message) => Write(Text(message), 2);
         public static void LogError(object message, Object context) => Write(Text(message), 2);
-        public static void LogErrorFormat(string format, params object[] args) => Write(Format(format, args), 2);
         public static void LogException(Exception exception) => Write(exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace, 2);
         public static void LogException(Exception exception, Object context) => LogException(exception);
 
         static string Text(object message) =>
             message == null ? "Null" : message is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : message.ToString();
-        static string Format(string format, object[] args) => string.Format(CultureInfo.InvariantCulture, format, args);
 
         static void Write(string text, int level)
         {

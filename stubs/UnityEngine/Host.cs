@@ -401,7 +401,6 @@ namespace UnityEngine
                     if (!g.destroyed && g._transform._parent == null && g.sceneName != SceneManager.DontDestroyScene) DestroyNow(g);
                 behaviours.RemoveAll(b => b.destroyed);
                 ActiveScene = name;
-                Time.LevelLoaded();
             }
             try { if (mode == LoadSceneMode.Single) Host.BuildScene?.Invoke(name); } catch (Exception e) { Report(e); }
             try { SceneManager.RaiseLoaded(name, mode); } catch (Exception e) { Report(e); }

@@ -1,13 +1,12 @@
 // Stand-in for Unity's Input (mouse only): scripted by the host with Input.SetMouse; a button is "down"
-// only in the frame where it became held and "up" only in the frame where it was let go.
+// only in the frame where it became held.
 namespace UnityEngine
 {
     public static class Input
     {
-        static readonly bool[] held = new bool[3], heldLastFrame = new bool[3], down = new bool[3], up = new bool[3];
+        static readonly bool[] held = new bool[3], heldLastFrame = new bool[3], down = new bool[3];
 
         public static Vector3 mousePosition { get; private set; }
-        public static int touchCount => 0;
 
         /// <summary>Host hook: where the pointer is and whether the button is held (takes effect at the next frame's start).</summary>
         public static void SetMouse(Vector3 position, bool held, int button = 0)
@@ -18,7 +17,6 @@ namespace UnityEngine
 
         public static bool GetMouseButton(int button) => Valid(button) && heldLastFrame[button];
         public static bool GetMouseButtonDown(int button) => Valid(button) && down[button];
-        public static bool GetMouseButtonUp(int button) => Valid(button) && up[button];
 
         static bool Valid(int button) => button >= 0 && button < 3;
 
@@ -28,7 +26,6 @@ namespace UnityEngine
             for (int i = 0; i < 3; i++)
             {
                 down[i] = held[i] && !heldLastFrame[i];
-                up[i] = !held[i] && heldLastFrame[i];
                 heldLastFrame[i] = held[i];
             }
         }
@@ -36,7 +33,7 @@ namespace UnityEngine
         /// <summary>Called by Host.Reset: no button held, pointer at (0,0,0), pointer not over UI.</summary>
         internal static void Reset()
         {
-            for (int i = 0; i < 3; i++) held[i] = heldLastFrame[i] = down[i] = up[i] = false;
+            for (int i = 0; i < 3; i++) held[i] = heldLastFrame[i] = down[i] = false;
             mousePosition = Vector3.zero;
             EventSystems.EventSystem.pointerOverGameObject = false;
         }

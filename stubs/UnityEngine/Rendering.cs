@@ -23,7 +23,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public Color color { get; set; } = Color.white;
         public Vector2 size { get; set; } = new Vector2(1f, 1f);
     }
@@ -36,20 +35,12 @@ namespace UnityEngine
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
 
-        public int positionCount
-        {
-            get => points.Length;
-            set => Array.Resize(ref points, Math.Max(0, value));
-        }
-
         public void SetPosition(int index, Vector3 position)
         {
             if (index < 0 || index >= points.Length)
                 throw new ArgumentOutOfRangeException(nameof(index), "LineRenderer.SetPosition index out of bounds");
             points[index] = position;
         }
-
-        public Vector3 GetPosition(int index) => index >= 0 && index < points.Length ? points[index] : Vector3.zero;
 
         [Obsolete("Use startWidth and endWidth")]
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }

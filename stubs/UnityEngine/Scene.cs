@@ -13,10 +13,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(string name) { sceneName = name; }
 
         public string name => sceneName;
-        public int buildIndex => sceneName == null ? -1 : SceneManager.IndexOf(sceneName);
-        public bool isLoaded => sceneName != null && (sceneName == Engine.ActiveScene || sceneName == SceneManager.DontDestroyScene);
-        public bool IsValid() => sceneName != null;
-        public int rootCount => GetRootGameObjects().Length;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -39,7 +35,6 @@ namespace UnityEngine.SceneManagement
         /// <summary>Raised at the end of the frame in which a load was requested, once the new scene is active.</summary>
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
-        public static int sceneCount => 1;
         public static Scene GetActiveScene() => new Scene(Engine.ActiveScene);
 
         /// <summary>At the end of the current frame (or of the next Host.Frame): destroys every root object not kept by

@@ -21,8 +21,6 @@ namespace UnityEngine.UI
 
         public Sprite sprite { get; set; }
         public Type type { get; set; } = Type.Simple;
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
-        public bool preserveAspect { get; set; }
 
         /// <summary>0..1, clamped as in Unity.</summary>
         public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0f, 1f); }
@@ -50,8 +48,6 @@ namespace UnityEngine.UI
             get => image_ ?? (gameObject != null ? GetComponent<Image>() : null);
             set => image_ = value;
         }
-
-        public bool IsInteractable() => interactable && enabled;
     }
 
     public class Button : Selectable

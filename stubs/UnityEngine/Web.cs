@@ -160,11 +160,8 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
 
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST", kHttpVerbDELETE = "DELETE";
-
-        readonly Dictionary<string, string> headers = new Dictionary<string, string>();
         byte[] body;
         string contentType;
         volatile Http.Result done;
@@ -178,7 +175,6 @@ namespace UnityEngine.Networking
         }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET);
-        public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
 
         public static UnityWebRequest Post(string uri, WWWForm formData)
         {
@@ -188,32 +184,17 @@ namespace UnityEngine.Networking
             return r;
         }
 
-        /// <summary>Posts the string url-escaped, as form data (Unity 2017's behaviour).</summary>
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST);
-            r.body = Encoding.UTF8.GetBytes(Uri.EscapeDataString(postData ?? ""));
-            r.contentType = "application/x-www-form-urlencoded";
-            return r;
-        }
-
         public string url { get; set; }
         public string method { get; set; }
         public int timeout { get; set; }          // seconds; 0 = the client's own limit
         public DownloadHandler downloadHandler { get; set; }
-
-        public void SetRequestHeader(string name, string value)
-        {
-            if (string.Equals(name, "Content-Type", StringComparison.OrdinalIgnoreCase)) contentType = value;
-            else headers[name] = value;
-        }
 
         /// <summary>Starts the HTTP call on a background task (once); the operation is done when it completes.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (operation != null) return operation;
             operation = new UnityWebRequestAsyncOperation(this);
-            Http.Send(method, url, body, contentType, headers, timeout).ContinueWith(t =>
+            Http.Send(method, url, body, contentType, null, timeout).ContinueWith(t =>
             {
                 if (downloadHandler != null && t.Result.networkError == null) downloadHandler.bytes = t.Result.body;
                 done = t.Result;
@@ -224,10 +205,6 @@ namespace UnityEngine.Networking
         public bool isDone => done != null;
         public bool isNetworkError => done?.networkError != null;
         public bool isHttpError => done != null && done.networkError == null && done.status >= 400;
-        public long responseCode => done?.status ?? 0;
-
-        public Result result =>
-            done == null ? Result.InProgress : isNetworkError ? Result.ConnectionError : isHttpError ? Result.ProtocolError : Result.Success;
 
         public string error =>
             isNetworkError ? done.networkError : isHttpError ? Http.StatusLine(done) : null;
