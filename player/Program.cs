@@ -1,6 +1,6 @@
 // The start: does Unity's part for the game's first scene and no more. It sets the data folder, creates the Main
-// scene's start objects (MainManager and what the boot needs), runs frames, prints the log and each scene that
-// loads, and turns a typed line into the click it names. When the Lobby loads it builds that scene's start objects.
+// scene's start objects (MainManager, the HUD it keeps and what the boot needs), runs frames, prints the log and each
+// scene that loads, and turns a typed line into the click it names. When the Lobby loads it builds that scene's start objects.
 // Usage: dotnet run --project player [data folder]   (default: the "save" folder next to the program)
 // Input, one per line: accept | decline (the GDPR pop-up's buttons), quit. The program ends when stdin closes.
 using System;
@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-static class Program
+public static class Program
 {
     static GameObject btAccept, btDecline;
 
@@ -89,7 +89,7 @@ static class Program
 
     static T Get<T>(GameObject go) where T : Component => go.GetComponent<T>();
 
-    static void BuildMain()
+    public static void BuildMain()
     {
         var cam = Root(Obj("Main Camera", null, typeof(Camera)));
         cam.tag = "MainCamera";
@@ -118,10 +118,43 @@ static class Program
         var main = Get<MainManager>(manager);
         main.popLoadCanvas = Get<Canvas>(popLoad);
         main.popNoriCanvas = Get<Canvas>(popNori);
+        BuildHud(main);
         Root(manager);
     }
 
-    static void BuildLobby()
+    // The HUD that MainManager keeps for every scene. Its taps go to what is kept with it: the HUD's PopPlayManager
+    // (tipPop -1) and MainManager (maps, advice). The tests build the same HUD.
+    public static void BuildHud(MainManager main)
+    {
+        var hud = Obj("CanvasHUD", null, typeof(Canvas), typeof(PopPlayManager));
+        var pm = Get<PopPlayManager>(hud);
+        pm.tipPop = -1;
+        Button Btn(string name, int tap, params string[] children)
+        {
+            var b = Obj(name, hud, typeof(Image), typeof(Button));
+            foreach (var c in children) Obj(c, b, c.StartsWith("txt") ? typeof(Text) : typeof(Image));
+            if (tap >= 0) Get<Button>(b).onClick.AddListener(() => pm.triggerMenuBehavior(tap));
+            return Get<Button>(b);
+        }
+        main.hudCanvas = Get<Canvas>(hud);
+        main.btPlay = Btn("btPlay", 9);
+        main.btShop = Btn("btShop", 2, "badge", "badgeAnim");
+        main.btTeam = Btn("btTeam", 4, "badge", "badgeAnim");
+        main.btCoins = Btn("btCoins", 3, "txtCoins");
+        main.btHearts = Btn("btHearts", 5, "txtHearts", "txtTime", "heart");
+        main.btStars = Btn("btStars", 7, "txtStars");
+        main.btFb = Btn("btFb", 11);
+        main.btDaily = Btn("btDaily", 10, "badge").transform;
+        main.btMaps = Btn("btMaps", -1).transform;
+        main.btNoAds = Btn("btNoAds", 12).transform;
+        main.btGiftTeam = Btn("btGiftTeam", 13, "badge", "pers", "bg", "txtTime").transform;
+        main.advice = Btn("btAdvice", -1, "icon").transform;
+        Get<Button>(main.btMaps.gameObject).onClick.AddListener(main.OpenMaps);
+        Get<Button>(main.advice.gameObject).onClick.AddListener(main.OpenAdvice);
+        Root(hud);
+    }
+
+    public static void BuildLobby()
     {
         var cam = Obj("Main Camera", null, typeof(Camera), typeof(LobbyCameraControl));
         cam.tag = "MainCamera";
@@ -140,26 +173,6 @@ static class Program
         }
         Obj("lineNew", lobby, typeof(LineRenderer), typeof(DrawLine));
 
-        // the HUD
-        var hud = Obj("HUD", lobby, typeof(Canvas));
-        Button Btn(string name, params string[] children)
-        {
-            var b = Obj(name, hud, typeof(Image), typeof(Button));
-            foreach (var c in children) Obj(c, b, c.StartsWith("txt") ? typeof(Text) : typeof(Image));
-            return Get<Button>(b);
-        }
-        lm.btPlay = Btn("btPlay");
-        lm.btShop = Btn("btShop", "badge", "badgeAnim");
-        lm.btTeam = Btn("btTeam", "badge", "badgeAnim");
-        lm.btCoins = Btn("btCoins", "txtCoins");
-        lm.btHearts = Btn("btHearts", "txtHearts", "txtTime", "heart");
-        lm.btStars = Btn("btStars", "txtStars");
-        lm.btFb = Btn("btFb");
-        lm.btDaily = Btn("btDaily", "badge").transform;
-        lm.btMaps = Btn("btMaps").transform;
-        lm.btNoAds = Btn("btNoAds").transform;
-        lm.btGiftTeam = Btn("btGiftTeam", "badge", "pers", "bg", "txtTime").transform;
-        lm.advice = Btn("btAdvice", "icon").transform;
         lm.popUpAll = new Transform[31];
         lm.fireworks = new Transform[0];
 

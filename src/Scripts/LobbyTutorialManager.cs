@@ -103,7 +103,7 @@ public class LobbyTutorialManager : MonoBehaviour {
 		}
 
 		// after the tutorial, the first advice on the lobby's advice icon (LobbyManager): its text points there
-		// (TutorialTextManager) until the icon is tapped (LobbyManager.OpenAdvice)
+		// (TutorialTextManager) until the icon is tapped (MainManager.OpenAdvice)
 		if (VarManager.bolTutorialAdvice && !VarManager.bolTutorialTornada && !VarManager.bolTutorialPop && VarManager.adviceObj.GetComponent<Image>().enabled
 			&& !VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolFinal && !VarManager.animAvionBol) {
 			VarManager.bolTutorialPop = true;

@@ -21,16 +21,8 @@ namespace Game.Tests
             Get<Canvas>(gdprCanvas).enabled = false;
             PopGDPR gdpr = Get<PopGDPR>(Child(gdprCanvas, "PopGDPR", typeof(PopGDPR)));
 
-            GameObject manager = new GameObject("GameManager");
-            manager.SetActive(false);
-            manager.AddComponent<AudioSource>();
-            MainManager main = manager.AddComponent<MainManager>();
-            SoundOnOff sound = manager.AddComponent<SoundOnOff>();
-            manager.AddComponent<UpdateTimeGame>();
-            sound.but = Get<Button>(Child(manager, "btSound", typeof(Image), typeof(Button)));
-            main.popLoadCanvas = Get<Canvas>(Make("CanvasLoad", typeof(Canvas)));
-            main.popNoriCanvas = Get<Canvas>(Make("CanvasNori", typeof(Canvas)));
-            manager.SetActive(true);
+            MainManager main = GameManager(true, typeof(AudioSource), typeof(SoundOnOff), typeof(UpdateTimeGame));
+            Get<SoundOnOff>(main.gameObject).but = Get<Button>(Child(main.gameObject, "btSound", typeof(Image), typeof(Button)));
             Host.Run(0.1f);
             return gdpr;
         }
@@ -69,15 +61,10 @@ namespace Game.Tests
         [Fact]
         public void Clock_RefillsHearts_EndsUnlimitedLives_CountsGiftAndPlaytime()
         {
-            Button hearts = Get<Button>(Make("btHearts", typeof(Image), typeof(Button)));
-            Child(hearts.gameObject, "txtHearts", typeof(Text));
-            Child(hearts.gameObject, "txtTime", typeof(Text));
-            Transform gift = Make("btGiftTeam", typeof(Image)).transform;
-            for (int i = 0; i < 4; i++) Child(gift.gameObject, "c" + i, i == 3 ? typeof(Text) : typeof(Image));
-            VarManager.heartsButton = hearts;
-            VarManager.giftTeamButton = gift;
+            GameManager(false, typeof(UpdateTimeGame));
+            Button hearts = VarManager.heartsButton;
+            Transform gift = VarManager.giftTeamButton;
             VarManager.sceneIntName = "Lobby";
-            Make("GameManager", typeof(UpdateTimeGame));
 
             VarManager.hearts = 3;
             VarManager.heartsTime = true;
@@ -127,9 +114,10 @@ namespace Game.Tests
             AssertNoErrors();
         }
 
-        // The Lobby's start objects: LobbyManager, its HUD, `levels` level nodes and the pop-up prefabs the jobs open.
+        // The kept HUD, then the Lobby's start objects: LobbyManager, `levels` level nodes and the pop-up prefabs the jobs open.
         internal static LobbyManager BuildLobby(int levels, Action<LobbyManager> more = null)
         {
+            if (Host.Find("CanvasHUD") == null) GameManager(false);
             Host.SetScene("Lobby");
             LobbyManager.initLine = true;
             LobbyManager lm = Get<LobbyManager>(Make("LobbyManager", typeof(LobbyManager)));
@@ -140,30 +128,12 @@ namespace Game.Tests
                 lm.levels[i].transform.position = new Vector3(2 * i, 0, 0);
                 if (i > 0) Make("line" + i, typeof(LineRenderer), typeof(DrawLineFull));
             }
-            Button Btn(string name, params Type[] kids)
-            {
-                GameObject b = Make(name, typeof(Image), typeof(Button));
-                foreach (Type k in kids) Child(b, name + k.Name, k);
-                return Get<Button>(b);
-            }
-            lm.btPlay = Btn("btPlay"); lm.btFb = Btn("btFb");
-            lm.btShop = Btn("btShop", typeof(Image), typeof(Image));
-            lm.btTeam = Btn("btTeam", typeof(Image), typeof(Image));
-            lm.btCoins = Btn("btCoins", typeof(Text));
-            lm.btStars = Btn("btStars", typeof(Text));
-            lm.btHearts = Btn("btHearts", typeof(Text), typeof(Text), typeof(Image));
-            lm.btDaily = Btn("btDaily", typeof(Image)).transform;
-            lm.btMaps = Btn("btMaps").transform;
-            lm.btNoAds = Btn("btNoAds").transform;
-            lm.btGiftTeam = Btn("btGiftTeam").transform;
-            lm.advice = Btn("btAdvice", typeof(Image)).transform;
             lm.popUpAll = new Transform[31];
             lm.popUpAll[3] = Host.MakePrefab("PopHearts").transform;
             lm.popUpAll[11] = PopPlayPrefab();
             lm.popUpAll[6] = Host.MakePrefab("PopGiftLives").transform;
             lm.popUpAll[7] = Host.MakePrefab("PopGiftTornada").transform;
             lm.popDailyBonus = DailyPrefab();
-            VarManager.popLoad = Get<Canvas>(Make("CanvasLoad", typeof(Canvas)));
             VarManager.bolTutorial = false;
             VarManager.bolPop = VarManager.bolPopOther = VarManager.bolTutorialPop = false;
             more?.Invoke(lm);
@@ -256,9 +226,7 @@ namespace Game.Tests
             Assert.True(VarManager.bolDailyBonus);
             Assert.True(VarManager.dailyButton.GetChild(0).GetComponent<Image>().enabled);
 
-            PopPlayManager hud = Get<PopPlayManager>(Make("HUD", typeof(PopPlayManager)));
-            hud.tipPop = -1;
-            hud.triggerMenuBehavior(10);
+            Host.Click(VarManager.dailyButton);
             Host.Run(0.6f);
             Clone("PopDaily").GetComponentInChildren<DailyBonusManager>().triggerMenuBehaviorOther(1);
             Host.Run(0.6f);

@@ -83,6 +83,22 @@ namespace Game.Tests
             return go;
         }
 
+        // The Main scene's GameManager as the player makes it: MainManager (with `more` components) keeping the loading and
+        // cloud canvases and the HUD (VarManager's buttons) for every scene. boot false: the boot is over (no Start).
+        protected static MainManager GameManager(bool boot, params Type[] more)
+        {
+            GameObject manager = new GameObject("GameManager");
+            manager.SetActive(false);
+            foreach (Type t in more) manager.AddComponent(t);
+            MainManager main = manager.AddComponent<MainManager>();
+            main.enabled = boot;
+            main.popLoadCanvas = Make("CanvasLoad", typeof(Canvas)).GetComponent<Canvas>();
+            main.popNoriCanvas = Make("CanvasNori", typeof(Canvas)).GetComponent<Canvas>();
+            Program.BuildHud(main);
+            manager.SetActive(true);
+            return main;
+        }
+
         protected static void AssertNoErrors()
         {
             Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));

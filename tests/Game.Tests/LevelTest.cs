@@ -3,10 +3,11 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
+using Xunit;
 
 namespace Game.Tests
 {
-    // A cooking level of one station: the Lobby HUD kept across scenes, the station scene built again at each load:
+    // A cooking level of one station: the HUD kept by MainManager (or the player's boot), the station scene built again at each load:
     // ClientiManager with its generic prefabs (customers, patience timer, check, coins, combos, hurry-up, pop-ups),
     // the station's own objects (BuildStation), the audio objects.
     public abstract class LevelTest : GameTest
@@ -15,7 +16,9 @@ namespace Game.Tests
         protected Transform check;                              // the check prefab (CheckObjManager), also for the station's cookers
         protected static readonly Type[] img = { typeof(Image) };
 
-        protected LevelTest(int statie, int level)
+        readonly bool boot;
+
+        protected LevelTest(int statie, int level, bool boot = false)
         {
             UnityEngine.Random.InitState(7);
             StandardPurchasingModule.approveNextPurchase = false;
@@ -29,28 +32,38 @@ namespace Game.Tests
             BalanceGameBehaviour.Start();
             VarManager.levelElementeClienti = new[] { 3, 3, 3, 3 };
             VarManager.levelCoinsClienti = new[] { 2, 2, 2, 2 };   // waiter upgrade: +1 tip
-            Keep(Make("Main Camera", typeof(Camera))).tag = "MainCamera";
-            Keep(Make("Purchaser", typeof(Purchaser)));
-            foreach (string n in new[] { "Coins", "Hearts", "Stars", "Play", "Daily", "Maps", "NoAds", "Advice" })
+            this.boot = boot;
+            if (boot) Program.BuildMain();                      // the player's Main scene: its boot loads the Lobby
+            else
             {
-                GameObject b = Keep(Make(n, typeof(Image), typeof(Button)));
-                Child(b, n + "0", typeof(Text), typeof(Image)); Child(b, n + "1", typeof(Text), typeof(Image));
+                GameManager(false);                             // the boot is over: the kept HUD
+                Keep(Make("Main Camera", typeof(Camera))).tag = "MainCamera";
+                Keep(Make("Purchaser", typeof(Purchaser)));
             }
-            VarManager.coinsButton = Host.Find("Coins").GetComponent<Button>(); VarManager.heartsButton = Host.Find("Hearts").GetComponent<Button>();
-            VarManager.starsButton = Host.Find("Stars").GetComponent<Button>(); VarManager.playButton = Host.Find("Play").GetComponent<Button>();
-            VarManager.dailyButton = Host.Find("Daily").transform; VarManager.mapsButton = Host.Find("Maps").transform;
-            VarManager.noAdsButton = Host.Find("NoAds").transform; VarManager.adviceObj = Host.Find("Advice").transform;
-            VarManager.popLoad = Keep(Make("PopLoad", typeof(Canvas))).GetComponent<Canvas>();
             LobbyManager.popUp = new Transform[31];
             LobbyManager.popUp[13] = Prefab("popNoCoins").transform;
             LobbyManager.levelsAll = LobbyManager.levelsIn = Enumerable.Range(0, 10).Select(i => Keep(Make("level" + i, typeof(SpriteRenderer)))).ToArray();
             LobbyManager.lineRenderer = new System.Collections.Generic.List<LineRenderer>();
         }
 
-        // the level scene, now and at each (re)load; call it at the end of the subclass's constructor
+        // the level scene, now (boot: once the player's Lobby has loaded and Play was pressed) and at each (re)load;
+        // call it at the end of the subclass's constructor
         protected void StartScene(string scene)
         {
-            Host.BuildScene = name => { if (name == scene) { BuildScene(); VarManager.bolLevel = true; } };
+            Host.BuildScene = name =>
+            {
+                if (name == scene) { BuildScene(); VarManager.bolLevel = true; if (boot) Make("Main Camera", typeof(Camera)).tag = "MainCamera"; }
+                else if (name == "Lobby" && boot) Program.BuildLobby();
+            };
+            if (boot)
+            {
+                SaveLoadManager.Save();                         // the state above, in the save that the boot reads
+                Assert.True(Host.RunUntil(() => SceneName() == "Lobby", 1f));
+                Host.Frame();                                   // the Lobby's start
+                LoadLevel.PlayGame();                           // PopPlay's play
+                Host.Frame();
+                return;
+            }
             Host.SetScene(scene);
             BuildScene();
             VarManager.bolLevel = true;                         // the loading bar is done

@@ -20,7 +20,6 @@ namespace Game.Tests
         readonly Transform[] prefabs = pops.Select(p => Pop(p.name, p.script)).ToArray();
         readonly Transform winPrefab = Pop("PopWin", typeof(EndDayManager));
         LobbyManager lm;
-        PopPlayManager hud;
 
         // a part of a pop-up: image, text, button and animator, with 7 such children (parts read by index)
         static GameObject Node(GameObject parent, string name, int depth = 1)
@@ -68,8 +67,6 @@ namespace Game.Tests
                 LobbyTutorialManager t = Child(canvas, "tutorial", typeof(LobbyTutorialManager)).GetComponent<LobbyTutorialManager>();
                 t.txtTutorial = Child(canvas, "txt", typeof(Text)).GetComponent<Text>();
                 t.pers = Child(canvas, "chef", typeof(Image), typeof(AnimZoomTutorial)).transform;
-                hud = Make("HUD", typeof(PopPlayManager)).GetComponent<PopPlayManager>();
-                hud.tipPop = -1;
             });
         }
 
@@ -83,10 +80,10 @@ namespace Game.Tests
         }
 
         // a lobby button, tappable only while its Button is interactable
-        void Tap(Component button, int i)
+        static void Tap(Component button)
         {
             Assert.True(button.GetComponent<Button>().interactable, button.name);
-            hud.triggerMenuBehavior(i);
+            Host.Click(button);
             Host.Run(0.6f);
         }
 
@@ -129,7 +126,7 @@ namespace Game.Tests
             Assert.Equal(lm.levels[0].transform.position.x, VarManager.arrowObjInst.position.x);
             PlayAndWin(0);
             Step(7, "Chef, here you can upgrade your waiters skills!");
-            Tap(VarManager.teamButton, 4);
+            Tap(VarManager.teamButton);
             Step(8);
             Press("PopTeam", 3);
             Step(8, "Let's upgrade the tips received skill");
@@ -140,7 +137,7 @@ namespace Game.Tests
             Step(10);
             PlayAndWin(1);
             Step(13, "Here, you can upgrade your tools for all the food trucks you will own during the game.");
-            Tap(VarManager.shopButton, 2);
+            Tap(VarManager.shopButton);
             Step(14);
             Press("PopStore", 1);
             Step(14);
@@ -150,10 +147,10 @@ namespace Game.Tests
             Step(16);
             PlayAndWin(2);
             Step(19, "If you need more coins you can always get some from here!");
-            Tap(VarManager.coinsButton, 3);
+            Tap(VarManager.coinsButton);
             Press("PopShop", 0);
             Step(21, "Lives are lost when goals are not achieved. Here you can get more lives when you need them.");
-            Tap(VarManager.heartsButton, 5);
+            Tap(VarManager.heartsButton);
             Press("PopHearts", 0);
 
             Assert.False(VarManager.bolTutorial);
@@ -164,7 +161,7 @@ namespace Game.Tests
             Step(22, "Hey chef, you can always check our opinions and advices here!");
             Assert.Equal(VarManager.adviceObj.position.x, VarManager.arrowObjInst.position.x);
             Assert.Equal((true, 0), (VarManager.adviceBol, VarManager.adviceCurr));
-            lm.OpenAdvice();
+            Tap(VarManager.adviceObj);
             Host.Run(0.6f);
             Assert.Null(Clone("PopText"));
             Assert.True(VarManager.arrowObjInst == null);

@@ -36,7 +36,7 @@ namespace Game.Tests
         static Func<bool> At(Component c, float x, float y) => () => Vector3.Distance(c.transform.position, new Vector3(x, y, 0)) < 0.01f;
         static Func<bool> Scaled(Component c, float s) => () => Mathf.Abs(c.transform.localScale.x - s) < 0.01f;
 
-        // the Lobby's map when a won level's pop-up closes on it (one level node), the kept loading canvas, a camera
+        // the Lobby's map when a won level's pop-up closes on it (one level node), the kept loading canvas and HUD, a camera
         static void LobbyMap()
         {
             Host.SetScene("Lobby");
@@ -45,8 +45,7 @@ namespace Game.Tests
             LobbyManager.bolSetLevels = true;
             VarManager.bolPop = VarManager.bolPopOther = VarManager.animAvionBol = false;
             VarManager.hartaCurenta = 0;
-            VarManager.popLoad = New<Canvas>("CanvasLoad");
-            Obj.DontDestroyOnLoad(VarManager.popLoad);
+            GameManager(false);
             New<Camera>("Camera").tag = "MainCamera";
         }
 
@@ -90,9 +89,8 @@ namespace Game.Tests
 
             // the maps button, then island 2 is locked, island 0 is open
             VarManager.bolTutorial = false;
-            LobbyManager lm = New<LobbyManager>("LobbyManager");
-            lm.enabled = false;
-            lm.OpenMaps();
+            New<LobbyManager>("LobbyManager").enabled = false;  // the Lobby's start gives the kept HUD back
+            Host.Click(VarManager.mapsButton);
             Assert.True(Host.RunUntil(() => Scene == "Harta", 4f));
             insule = Harta(img);
             Assert.True(Host.RunUntil(() => HartaGameManager.bolClickInsule, 2f));
@@ -214,8 +212,8 @@ namespace Game.Tests
         [Fact]
         public void Animations_RewardAndComboEffects()
         {
-            VarManager.coinsButton = New<Button>("btCoins", 0, 0, typeof(Image));
-            Text coinsTxt = Add<Text>(VarManager.coinsButton, "txt");
+            GameManager(false);
+            Text coinsTxt = VarManager.coinsButton.GetComponentInChildren<Text>();
             VarManager.txtCoins1 = New<Text>("txtCoins1");
             VarManager.scor = 345; VarManager.bolFinalFail = false;
             EndDayManager.vectTween = new Vector3(2, 3, 0);

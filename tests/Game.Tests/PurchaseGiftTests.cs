@@ -20,27 +20,11 @@ namespace Game.Tests
             VarManager.bolTutorial = false;
             VarManager.pasTutorial = 0;
             Make("Purchaser", typeof(Purchaser));
-            Hud();
+            GameManager(false);                                 // the kept HUD
             VarManager.popGdpr = Make("PopGDPR", typeof(Canvas)).GetComponent<Canvas>();
             VarManager.popGdpr.enabled = false;
             LobbyManager.popUp = new Transform[31];
             Host.Frame();
-        }
-
-        // the lobby's HUD buttons (each: children 0-3 with Text and Image)
-        static void Hud()
-        {
-            Func<string, GameObject> b = name => {
-                GameObject go = Make(name, typeof(Image), typeof(Button));
-                for (int i = 0; i < 4; i++) Child(go, name + i, typeof(Text), typeof(Image));
-                return go;
-            };
-            VarManager.shopButton = b("Shop").GetComponent<Button>(); VarManager.teamButton = b("Team").GetComponent<Button>();
-            VarManager.coinsButton = b("Coins").GetComponent<Button>(); VarManager.heartsButton = b("Hearts").GetComponent<Button>();
-            VarManager.starsButton = b("Stars").GetComponent<Button>(); VarManager.playButton = b("Play").GetComponent<Button>();
-            VarManager.fbButton = b("Fb").GetComponent<Button>(); VarManager.dailyButton = b("Daily").transform;
-            VarManager.mapsButton = b("Maps").transform; VarManager.noAdsButton = b("NoAds").transform;
-            VarManager.giftTeamButton = b("GiftTeam").transform;
         }
 
         // a pop-up: a Canvas with the pop's script on its child
@@ -262,7 +246,6 @@ namespace Game.Tests
             Host.Frame();
             Assert.Equal("Lobby", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 
-            Hud();
             VarManager.sceneIntName = "Lobby";
             VarManager.dateTimeStart = DateTime.Now.AddMinutes(-31);
             Make("UpdateTime", typeof(UpdateTimeGame));

@@ -113,47 +113,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SettingsPauseSoundAndQuitLevel()
-        {
-            SoundOnOff sound = Make("Sound", typeof(AudioSource), typeof(SoundOnOff)).GetComponent<SoundOnOff>();
-            sound.but = Make("BtSound", typeof(Image), typeof(Button)).GetComponent<Button>();
-            sound.OnSprite = new Sprite("on");
-            sound.OffSprite = new Sprite("off");
-            GameObject hearts = Make("Hearts", typeof(Image), typeof(Button));
-            Text count = Child(hearts, "Count", typeof(Text)).GetComponent<Text>();
-            Child(hearts, "Timer", typeof(Text));
-            VarManager.heartsButton = hearts.GetComponent<Button>();
-            Host.SetScene("SceneBurger");
-            ClientiManager.listTweenTimer = new AbstractGoTween[3];   // a level is running
-            VarManager.statieCurenta = 0;
-            Host.Frame();
-
-            settings.triggerMenuBehavir(0);
-            Assert.True(settings._popSettings.enabled);
-            Assert.Equal(0f, Time.timeScale);
-            settings.triggerMenuBehavir(1);
-            Assert.False(settings._popSettings.enabled);
-            Assert.Equal(1f, Time.timeScale);
-
-            sound.PlayPauseMusic();
-            SaveLoadManager.Load();
-            Assert.False(VarManager.bolSound);
-            Assert.Same(sound.OffSprite, sound.but.image.sprite);
-            sound.PlayPauseMusic();
-            SaveLoadManager.Load();
-            Assert.True(VarManager.bolSound);
-
-            settings.triggerMenuBehavir(0);
-            settings.triggerMenuBehavir(2);
-            Host.Frame();
-            Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
-            Assert.Equal("4/5", count.text);
-            SaveLoadManager.Load();
-            Assert.Equal(4, VarManager.hearts);
-            AssertNoErrors();
-        }
-
-        [Fact]
         public void PrivacyShowsAccountDataAndDeletesIt()
         {
             VarManager.scor = 321;
@@ -210,6 +169,67 @@ namespace Game.Tests
             saveData.triggerMenuBehaviorOther(2);
             Assert.True(Until(() => OnServer("1001").scor == 555f));
             Assert.Equal(0, OnServer("1001").levelsValue[4]);
+            AssertNoErrors();
+        }
+    }
+
+    // Job 13 as the player builds it: boot → Lobby → the burger station → settings (pause, sound) → quit → Lobby.
+    public class SettingsQuitLevelTests : LevelTest
+    {
+        readonly SettingsBehaviour settings;
+
+        public SettingsQuitLevelTests() : base(0, 1, boot: true)
+        {
+            VarManager.giftBol = false;                         // the first start's gift was taken (the player's Lobby has no pop-ups)
+            // the settings pop-up, on the kept GameManager of the Main scene (it keeps its canvases itself)
+            settings = UnityEngine.Object.FindObjectOfType<MainManager>().gameObject.AddComponent<SettingsBehaviour>();
+            settings._popSettings = Make("PopSettings", typeof(Canvas)).GetComponent<Canvas>();
+            settings._popPrivacy = Make("PopPrivacy", typeof(Canvas)).GetComponent<Canvas>();
+            settings._popSave = Make("PopSave", typeof(Canvas)).GetComponent<Canvas>();
+            foreach (string n in new[] { "Cube", "BtExit", "BtLogin", "TxtLogin" }) Child(settings._popSettings.gameObject, n, typeof(Image));
+            settings.cube = settings._popSettings.transform.GetChild(0); settings.btExit = settings._popSettings.transform.GetChild(1);
+            settings.btLogin = settings._popSettings.transform.GetChild(2); settings.txtLogin = settings._popSettings.transform.GetChild(3);
+            StartScene("SceneBurger");
+        }
+
+        protected override void BuildStation()
+        {
+            cm.retete = new[] { Icon("burger", "chiflaHamburgerBottom", "hamburgerBun", "chiflaHamburgerTop"), Icon("cartofi"), Icon("suc") };
+            cm.cutiiIngrediente = new[] { BurgerStation("rosieBun", go => go.transform) };
+        }
+
+        [Fact]
+        public void SettingsPauseSoundAndQuitLevel()
+        {
+            Host.Run(5f);                                       // customers come and order
+            Assert.Equal("SceneBurger", SceneName());
+            Assert.Contains("full", ClientiManager.stareSlot);
+            Assert.False(VarManager.playButton.GetComponent<Image>().enabled);
+
+            settings.triggerMenuBehavir(0);
+            Assert.True(settings._popSettings.enabled);
+            Assert.Equal(0f, Time.timeScale);
+            settings.triggerMenuBehavir(1);
+            Assert.False(settings._popSettings.enabled);
+            Assert.Equal(1f, Time.timeScale);
+
+            SoundOnOff sound = settings.GetComponent<SoundOnOff>();
+            sound.PlayPauseMusic();
+            SaveLoadManager.Load();
+            Assert.False(VarManager.bolSound);
+            Assert.Same(sound.OffSprite, sound.but.image.sprite);
+            sound.PlayPauseMusic();
+            SaveLoadManager.Load();
+            Assert.True(VarManager.bolSound);
+
+            settings.triggerMenuBehavir(0);
+            settings.triggerMenuBehavir(2);
+            Host.Run(1f);
+            Assert.Equal("Lobby", SceneName());
+            Assert.Equal("4/5", VarManager.heartsButton.GetComponentInChildren<Text>().text);
+            SaveLoadManager.Load();
+            Assert.Equal(4, VarManager.hearts);
+            Assert.All(new Component[] { VarManager.playButton, VarManager.dailyButton, VarManager.mapsButton }, b => Assert.True(b.GetComponent<Image>().enabled));
             AssertNoErrors();
         }
     }

@@ -102,7 +102,7 @@ namespace Game.Tests
             float earn = VarManager.earnLevel;
             Host.Click(cm.btPower.gameObject);
             Assert.Equal(0, VarManager.power);
-            Assert.Equal(0.7f, Find("icon").GetComponent<Image>().color.a, 2);   // the button dims: no power left
+            Assert.Equal(0.7f, cm.btPower.Find("fill/icon").GetComponent<Image>().color.a, 2);   // the button dims: no power left
             Assert.True(Host.RunUntil(() => Host.Find("tornada(Clone)") == null, 4f));
             Assert.Equal(earn + served.Length * 15, VarManager.earnLevel);
             Assert.True(Host.RunUntil(() => served.All(s => ClientiManager.stareSlot[s] == "pleaca"), 3f));

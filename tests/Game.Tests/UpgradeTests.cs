@@ -22,10 +22,7 @@ namespace Game.Tests
             VarManager.bolPop = false;
             VarManager.bolPopOther = false;
             AdvicePopPlay.bolPopUpgrade = false;
-            VarManager.coinsButton = Child(Make("coins"), "btCoins", typeof(Image), typeof(Button)).GetComponent<Button>();
-            Child(VarManager.coinsButton.gameObject, "txt", typeof(Text));
-            VarManager.starsButton = Child(Make("stars"), "btStars", typeof(Image), typeof(Button)).GetComponent<Button>();
-            Child(VarManager.starsButton.gameObject, "txt", typeof(Text));
+            GameManager(false);                                 // the kept HUD
             LobbyManager.popUp = new Transform[31];
             LobbyManager.popUp[13] = Host.MakePrefab("PopNoCoins").transform;
             LobbyManager.popUp[14] = Host.MakePrefab("PopNoStars").transform;

@@ -5,14 +5,12 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
 
-// "Lobby" scene manager: the level map of the current island, the HUD buttons (VarManager), the pop-up prefabs
+// "Lobby" scene manager: the level map of the current island, the HUD (kept by MainManager), the pop-up prefabs
 // (also used from the station scenes), the tutorial arrows, the interstitials and the daily bonus.
 public class LobbyManager : MonoBehaviour {
 
 	public Transform[] popUpAll;		// pop-up prefabs, see the indices used by the pop-ups
 	public GameObject[] levels;			// the level nodes of the island (SpriteRenderer, LoadLevel), in order
-	public Button btPlay, btShop, btTeam, btCoins, btHearts, btStars, btFb;
-	public Transform btDaily, btMaps, btNoAds, btGiftTeam, advice;
 	public Transform arrow;				// tutorial arrow prefab (AnimCercTutorial)
 	public Transform[] fireworks;		// fireworks prefabs (AnimManager)
 	public Transform popDailyBonus;		// daily bonus pop-up prefab (DailyBonusManager)
@@ -34,6 +32,12 @@ public class LobbyManager : MonoBehaviour {
 	static Transform[] fireworksAll;
 	static int nrDeschiseAfisate;		// open levels drawn on the map; one more is drawn with DrawLine
 
+	// a new Lobby: the kept HUD answers again (the plane to the islands map left it off); the pop-ups opened here
+	// turn it off in their Start
+	void Awake () {
+		EnableDisableManager.enableButtons2();
+	}
+
 	void Start () {
 
 		string sceneIn = VarManager.sceneIntName;
@@ -50,18 +54,6 @@ public class LobbyManager : MonoBehaviour {
 		popUnlockStation = popUnlockStationAll;
 		VarManager.popDaily = popDailyBonus;
 
-		VarManager.playButton = btPlay;
-		VarManager.shopButton = btShop;
-		VarManager.teamButton = btTeam;
-		VarManager.coinsButton = btCoins;
-		VarManager.heartsButton = btHearts;
-		VarManager.starsButton = btStars;
-		VarManager.fbButton = btFb;
-		VarManager.dailyButton = btDaily;
-		VarManager.mapsButton = btMaps;
-		VarManager.noAdsButton = btNoAds;
-		VarManager.giftTeamButton = btGiftTeam;
-		VarManager.adviceObj = advice;
 		VarManager.bolAnimUpgrade = new bool[2];
 
 		// the path lines of this scene register in their Start (DrawLineFull), before or after this one
@@ -84,6 +76,9 @@ public class LobbyManager : MonoBehaviour {
 		} else {
 			VarManager.heartsButton.GetComponentInChildren<Text>().text = "" + VarManager.hearts + "/5";
 		}
+		VarManager.playButton.GetComponent<Image>().enabled = true;		// hidden in the stations (LoadLevel.PlayGame)
+		VarManager.dailyButton.GetComponent<Image>().enabled = true;
+		VarManager.mapsButton.GetComponent<Image>().enabled = true;
 		VarManager.noAdsButton.GetComponent<Image>().enabled = VarManager.adsActive;
 
 		VerifyPriceUpgrade();
@@ -330,34 +325,6 @@ public class LobbyManager : MonoBehaviour {
 		if (VarManager.adsActive && Advertisement.IsReady()) {
 			Advertisement.Show();
 			VarManager.dateStartInterstital = DateTime.Now;
-		}
-	}
-
-	// the maps button: the plane takes off to the islands map (Harta), where an open island can be picked
-	public void OpenMaps() {
-
-		if (!VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolTutorial && !VarManager.animAvionBol) {
-			Instantiate(popAvion, Vector3.zero, popAvion.rotation);
-		}
-	}
-
-	// the advice icon: PopPlay of the island's level to play, whose advice badge (AdvicePopPlay) opens the advised upgrade;
-	// the first tap ends the advice tutorial (its text and arrow, opened by LobbyTutorialManager)
-	public void OpenAdvice() {
-
-		if (VarManager.adviceObj.GetComponent<Image>().enabled && !VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolFinal
-			&& !VarManager.animAvionBol && (!VarManager.bolTutorialPop || VarManager.bolTutorialAdvice)) {
-			if (VarManager.bolTutorialAdvice) {
-				if (VarManager.bolTutorialPop) {
-					Destroy(VarManager.popTexteObj.gameObject);
-					HideArrowButTutorial();
-					VarManager.bolTutorialPop = false;
-				}
-				VarManager.bolTutorialAdvice = false;
-				SaveLoadManager.Save();
-			}
-			VarManager.level = levelCurent + levelsAll.Length * VarManager.hartaCurenta;
-			LoadLevel.LoadPopPlay();
 		}
 	}
 

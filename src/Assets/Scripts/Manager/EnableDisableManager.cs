@@ -57,7 +57,7 @@ public class EnableDisableManager : MonoBehaviour {
 		SetButton(VarManager.giftTeamButton, on);
 	}
 
-	// the buttons of a scene that is not loaded (the Lobby's while in a station) are null
+	// a HUD button that was not built is null
 	static void SetButton(Component but, bool on) {
 		if (but != null) {
 			Button b = but.GetComponent<Button>();
