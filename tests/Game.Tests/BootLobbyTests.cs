@@ -276,6 +276,9 @@ namespace Game.Tests
             DailyBonusManager.VerificaBonus();
             Assert.True(VarManager.bolDailyBonus);
             Assert.Equal(0, VarManager.nrBonus);
+            VarManager.nrBonus = 1;                         // shown and closed, not collected: the missed days restart it too
+            DailyBonusManager.VerificaBonus();
+            Assert.Equal(0, VarManager.nrBonus);
             AssertNoErrors();
         }
     }

@@ -23,10 +23,10 @@ public class DailyBonusManager : MonoBehaviour {
 	// at the Lobby's start: is there a new bonus today, and was a day missed?
 	public static void VerificaBonus() {
 		double zileTrecute = (DateTime.Now.Date - VarManager.dateBonus.Date).TotalDays;
+		if (zileTrecute >= 2) {
+			VarManager.nrBonus = 0;
+		}
 		if (zileTrecute >= 1 && !VarManager.bolDailyBonus) {
-			if (zileTrecute >= 2) {
-				VarManager.nrBonus = 0;
-			}
 			VarManager.bolDailyBonus = true;
 			SaveLoadManager.Save();
 		}
