@@ -103,7 +103,7 @@ public class EndDayFail : MonoBehaviour
         {
             btGet.GetComponent<Image>().enabled = true;
             btGet.GetChild(0).transform.GetComponent<Image>().enabled = true;
-            btGet.GetChild(1).GetComponentInChildren<Text>().text = "" + VarManager.priceExtraTime;
+            btGet.GetChild(1).GetComponentInChildren<Text>().text = "" + priceExtra;
         }
         else
         {

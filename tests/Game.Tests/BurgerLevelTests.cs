@@ -155,11 +155,13 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => ClientiManager.levelOn, 3f));
             Assert.InRange(ClientiManager.timpLevel, 28f, 30f);
             Assert.Equal(0, VarManager.scor);
+            VarManager.dateTimeExtra = DateTime.Now.AddMinutes(-10);   // 10 minutes on: the doubled price is halved again
             Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectOfType<EndDayFail>() != null, 31f));
             Assert.InRange(ClientiManager.timpLevel, -0.1f, 0f);
 
-            // not enough coins now: the no-coins pop-up
+            // not enough coins now: the no-coins pop-up; the button shows the price it charges
             Host.Run(1f);
+            Assert.Equal("" + Item.pretExtraTimp, UnityEngine.Object.FindObjectOfType<EndDayFail>().btGet.GetChild(1).GetComponentInChildren<Text>().text);
             UnityEngine.Object.FindObjectOfType<EndDayFail>().triggerMenuBehavior(2);
             Assert.NotNull(Host.Find("popNoCoins(Clone)"));
             Assert.True(ClientiManager.timpLevel <= 0);
