@@ -27,6 +27,7 @@ public class DrawLine : MonoBehaviour
         lineRenderer.sortingOrder = 1;
 
         dist = Vector3.Distance(origin.position, destination.position);
+        counter = 0;
 
         bolDraw = true;
     }
