@@ -912,11 +912,9 @@ public class ClientiManager : MonoBehaviour {
 			}
 		}
 		OpresteTimp ();
-		if (VarManager.statieCurenta == 0 || VarManager.statieCurenta == 2 || VarManager.statieCurenta == 3) {	// their dishes fly through AnimMancare
-			for (int i = 0; i < BurgerPlayVar._tweenObj.Length; i++) {
-				if (BurgerPlayVar._tweenObj [i] != null) {
-					BurgerPlayVar._tweenObj [i].destroy ();
-				}
+		for (int i = 0; i < BurgerPlayVar._tweenObj.Length; i++) {	// the dishes of every station fly through AnimMancare
+			if (BurgerPlayVar._tweenObj [i] != null) {
+				BurgerPlayVar._tweenObj [i].destroy ();
 			}
 		}
 	}
