@@ -1173,14 +1173,15 @@ public class ClientiManager : MonoBehaviour {
 		return true;
 	}
 
-	// a full glass: the juice goes to the first customer who ordered "suc", the glass is empty again
+	// a full glass: the juice goes to the first customer who ordered "suc", the glass is empty again (its serve tween
+	// after the plates' six: 3 + 3 at burger-donuts)
 	static void ServeSuc (string[] starePahare, List<Transform> listPahare, int pahar) {
 		int slot, j;
 		if (CautaComanda ((s, k) => numeComenzi [s] [k] == "suc", out slot, out j)) {
 			numeComenzi [slot] [j] = "null";
 			starePahare [pahar] = "empty";
 			Transform suc = Instantiate (listPahare [pahar], listPahare [pahar].position, listPahare [pahar].rotation);
-			AnimMancare (suc, slot, j, 4 + pahar, () => { });
+			AnimMancare (suc, slot, j, 6 + pahar, () => { });
 		}
 	}
 

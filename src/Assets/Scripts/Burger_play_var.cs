@@ -19,7 +19,7 @@ public class BurgerPlayVar : MonoBehaviour
     public static string[] stareCartofi = new string[4];
     public static string[] starePahare = new string[2];
     public static string[] stareFriptura = new string[2];
-    public static AbstractGoTween[] _tweenObj = new AbstractGoTween[6];
+    public static AbstractGoTween[] _tweenObj = new AbstractGoTween[8];
     public static float cookingTime = 8;
     public static float redCookTime = 4;
     public static float dozatorTime = 8;
@@ -45,7 +45,7 @@ public class BurgerPlayVar : MonoBehaviour
         objAllFarfurie = new List<Transform>[4];
         elemTigaie = new Transform[2];
         elemCartofi = new Transform[4];
-        _tweenObj = new AbstractGoTween[6];
+        _tweenObj = new AbstractGoTween[8];
         stareFarfurie = new string[4];
         stareTigaie = new string[2];
         stareCartofi = new string[4];
