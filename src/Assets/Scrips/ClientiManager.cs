@@ -65,6 +65,43 @@ public class ClientiManager : MonoBehaviour {
 	private const float pozYClient = 0.5f;
 	private const float pozYReteta = 2.3f;
 
+	// the station's state (its PlayVar) is made before any Start fills it: the station's controller (HotDogFoodControl,
+	// PizzaFoodControl, DonutsFoodControl) fills its lists in its own Start, and the Starts run in no set order
+	void Awake () {
+		switch (VarManager.statieCurenta) {
+		case 0:
+			if (BurgerPlayVar.intializareElem) {
+				BurgerPlayVar.Start ();
+			}
+			break;
+		case 1:
+			if (DonutsPlayVar.intializareElem) {
+				DonutsPlayVar.Start ();
+			}
+			break;
+		case 2:
+			if (SandwichPlayVar.intializareElem) {
+				SandwichPlayVar.Start ();
+			}
+			break;
+		case 3:
+			if (BurgerDonutsPlayVar.intializareElem) {
+				BurgerDonutsPlayVar.Start ();
+			}
+			break;
+		case 4:
+			if (HotDogPlayVar.intializareElem) {
+				HotDogPlayVar.Start ();
+			}
+			break;
+		case 5:
+			if (PizzaPlayVar.intializareElem) {
+				PizzaPlayVar.Start ();
+			}
+			break;
+		}
+	}
+
 	void Start () {
 		clientiPref = clienti;
 		timerPref = timerClient;
@@ -103,9 +140,6 @@ public class ClientiManager : MonoBehaviour {
 			if (VarManager.bolTutorial && VarManager.pasTutorial == 4) {
 				bolTutorial = true;
 			}
-			if (BurgerPlayVar.intializareElem) {
-				BurgerPlayVar.Start ();
-			}
 			for (int i = 0; i < tigai.Length; i++) {
 				BurgerPlayVar.listTigaie.Add (tigai [i]);
 			}
@@ -126,9 +160,6 @@ public class ClientiManager : MonoBehaviour {
 			if (VarManager.bolTutorialDonuts) {
 				bolTutorial = true;
 			}
-			if (DonutsPlayVar.intializareElem) {
-				DonutsPlayVar.Start ();
-			}
 			for (int i = 0; i < cutiiIngrediente.Length; i++) {
 				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientD [i] == 1);
 			}
@@ -136,9 +167,6 @@ public class ClientiManager : MonoBehaviour {
 		case 2:
 			if (VarManager.bolTutorialSandwich) {
 				bolTutorial = true;
-			}
-			if (SandwichPlayVar.intializareElem) {
-				SandwichPlayVar.Start ();
 			}
 			SandwichPlayVar.listTigaie.AddRange (tigai);
 			SandwichPlayVar.listFarfurie.AddRange (farfurii);
@@ -155,9 +183,6 @@ public class ClientiManager : MonoBehaviour {
 			if (VarManager.bolTutorialBD) {
 				bolTutorial = true;
 			}
-			if (BurgerDonutsPlayVar.intializareElem) {
-				BurgerDonutsPlayVar.Start ();
-			}
 			BurgerDonutsPlayVar.listTigaie.AddRange (tigai);
 			BurgerDonutsPlayVar.listFarfurie.AddRange (farfurii);
 			BurgerDonutsPlayVar.listPahare.AddRange (pahare);
@@ -171,9 +196,6 @@ public class ClientiManager : MonoBehaviour {
 			if (VarManager.bolTutorialHD) {
 				bolTutorial = true;
 			}
-			if (HotDogPlayVar.intializareElem) {
-				HotDogPlayVar.Start ();
-			}
 			for (int i = 0; i < cutiiIngrediente.Length; i++) {
 				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientHD [i] == 1);
 			}
@@ -181,9 +203,6 @@ public class ClientiManager : MonoBehaviour {
 		case 5:
 			if (VarManager.bolTutorialPizza) {
 				bolTutorial = true;
-			}
-			if (PizzaPlayVar.intializareElem) {
-				PizzaPlayVar.Start ();
 			}
 			for (int i = 0; i < cutiiIngrediente.Length; i++) {
 				cutiiIngrediente [i].gameObject.SetActive (VarManager.valueIngredientP [i] == 1);

@@ -5,7 +5,7 @@ using UnityEngine;
 // through ClickObjStatie → ClientiManager.ClickObj: the sausage onto a free pan, the bun onto a free plate, a cooked sausage
 // onto a plate with a bun (burnt: the garbage), a sauce or topping onto a plate, the fries into a free fryer (CookFoodHotDog
 // puts them on a fries plate, ServeHotDogCook serves them), a finished plate served, a frappe machine started.
-// (Its Start runs after ClientiManager's, which re-allocates HotDogPlayVar.)
+// (ClientiManager's Awake allocates HotDogPlayVar before this Start fills it.)
 public class HotDogFoodControl : MonoBehaviour {
 	public Transform[] ingrediente;		// ingredient prefabs (ClickObjHotDog), named as the box tapped for them
 	public Transform[] tigai, friteuze, farfurii, farfuriiCartofi, locFrappe;	// 2 pans, 2 fryers, 3 plates, 4 fries plates, 3 frappe places

@@ -8,7 +8,7 @@ using UnityEngine;
 // plate (burnt: the garbage), the fish onto a free pan, a cooked fish onto a free plate (burnt: the garbage), a garnish onto a
 // plate with a fish, a topping onto a raw pizza, a finished plate or pizza plate served, the juice dispenser started. A raw
 // pizza on a stand is tapped itself (ClickObjPizza: into a free oven, twice: the garbage); the stand gets a new one (SetPizzaObject).
-// (Its Start runs after ClientiManager's, which re-allocates PizzaPlayVar.)
+// (ClientiManager's Awake allocates PizzaPlayVar before this Start fills it.)
 public class PizzaFoodControl : MonoBehaviour {
 	public Transform pizza;				// raw pizza prefab (ClickObjPizza, CookFoodPizza, a Collider2D), named "pizza"
 	public Transform[] ingrediente;		// ingredient prefabs, named as the box tapped for them: "pesteCrud" (the fish) and the plate's garnishes

@@ -4,7 +4,7 @@ using UnityEngine;
 // Controller of the donuts station (SceneDonuts): its fryers, plates and frappe machine, and the taps that reach it
 // through ClickObjStatie → ClientiManager.ClickObj: the dough into a free fryer, a fried donut onto a free plate (burnt: the
 // garbage), a cream or a decoration onto a plate with a donut, a finished plate served, the frappe machine started.
-// (Its Start runs after ClientiManager's, which re-allocates DonutsPlayVar.)
+// (ClientiManager's Awake allocates DonutsPlayVar before this Start fills it.)
 public class DonutsFoodControl : MonoBehaviour {
 	public Transform[] ingrediente;		// ingredient prefabs (ClickObjDonuts), named as the box tapped for them; "gogoasa" is the dough
 	public Transform[] friteuze, farfurii, locFrappe;	// the 4 fryers, the 4 plates, the places of the 3 frappe glasses
