@@ -267,6 +267,7 @@ public class ClientiManager : MonoBehaviour {
 
 		VarManager.txtCoins2.text = "" + (int)VarManager.goalLevel;
 		ActualizeazaCoin ();
+		SoundOnOff.LoadSound ();	// the station's music
 	}
 
 	void Update () {
