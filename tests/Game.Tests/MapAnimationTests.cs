@@ -72,9 +72,14 @@ namespace Game.Tests
             Add<AnimNorAvion>(plane, "avion").tipAnim = 1;
             LobbyManager.popAvion = Prefab(plane);
             VarManager.valueMaps = new[] { 1, 0, 0 };
-            VarManager.animAvionBol = true;                 // EndDayManager: the island's last level won
+            LobbyManager.popUnlockStation = Host.MakePrefab("PopUnlock").transform;
+            LobbyManager.levelsAll = new GameObject[100];
+            VarManager.statieCurenta = 4;
+            VarManager.level = 101;                         // EndDayManager: level 100, the island's and the hot dog station's last, won
+            VarManager.animAvionBol = true;
             LobbyManager.SetLevels();                       // its pop-up's continue
             Assert.True(VarManager.animAvionPistaBol);
+            Assert.Null(GameObject.Find("PopUnlock(Clone)"));
             Assert.True(Host.RunUntil(() => Scene == "Harta", 4f));
             Assert.False(VarManager.animAvionBol);
 
@@ -84,6 +89,10 @@ namespace Game.Tests
             Assert.Equal(new[] { 2, 1, 0 }, VarManager.valueMaps);
             Assert.Equal(1, VarManager.hartaCurenta);
             Assert.True(VarManager.popLoad.enabled && LobbyManager.initLine);
+            LobbyManager.levelsIn = new[] { Sr("level100").gameObject };
+            LobbyManager.bolSetLevels = false;
+            LobbyManager.SetLevels();                       // the next island's map: the station's unlock
+            Assert.NotNull(GameObject.Find("PopUnlock(Clone)"));
             VarManager.valueMaps = null;
             SaveLoadManager.Load();
             Assert.Equal(new[] { 2, 1, 0 }, VarManager.valueMaps);

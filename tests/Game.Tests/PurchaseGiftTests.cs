@@ -277,6 +277,7 @@ namespace Game.Tests
             NotificationGame.CadouTornada();   // from the previous win
             int oldGift = NotificationManager.scheduled.Last().id;
             LobbyManager.levelsAll = LobbyManager.levelsIn = new GameObject[20];
+            VarManager.level = 20;             // the island's last and the burger station's last
             EndDayManager.animTextBol = false;
             EndDayManager win = Pop<EndDayManager>("PopEndDay");
             win.txtGoal = Pack(1).GetComponentInChildren<Text>(); win.txtEarn = win.txtGoal; win.txtStars = win.txtGoal; win.txtCoins = win.txtGoal; win.txtPret = win.txtGoal;
@@ -290,6 +291,7 @@ namespace Game.Tests
             Assert.Contains(oldGift, NotificationManager.cancelled);
             Assert.Equal(TimeSpan.FromHours(Item.oreTornada), NotificationManager.scheduled.Last().delay);
             Assert.Equal("$14.99", win.packBtn.GetChild(6).GetComponent<Text>().text);
+            Assert.Equal((21, true, true), (VarManager.level, VarManager.animAvionBol, VarManager.bolTutorialDonuts));   // the plane, then the unlock
 
             float coins = VarManager.scor;
             int stars = VarManager.stars;

@@ -718,6 +718,7 @@ public class EndDayManager : MonoBehaviour {
         }
         else
         {
+            VarManager.level++;     // the next island's first level, reached by the plane
             VarManager.animAvionBol = true;
             Debug.Log("Tb sa porneasca avion???");
         }

@@ -158,14 +158,15 @@ public class LobbyManager : MonoBehaviour {
 		}
 
 		// the map was built and the win pop-up closed on it (EndDayManager): the island's last level won → the plane
-		// flies to the islands map (Harta), a station's last level won → its next food truck is unlocked
+		// flies to the islands map (Harta), a station's last level won → its next food truck is unlocked; both (level 100):
+		// the unlock comes when the next island's map is built, the level having moved on to its first
 		if (bolSetLevels) {
 			VarManager.bolFinal = false;	// the win pop-up has closed: the level nodes answer taps again
 		}
 		if (bolSetLevels && VarManager.animAvionBol) {
 			VarManager.animAvionPistaBol = true;
 			Instantiate(popAvion, Vector3.zero, popAvion.rotation);
-		} else if (bolSetLevels && VarManager.statieCurenta < 5 && VarManager.level == (int)Item.numberLevelsNext[VarManager.statieCurenta + 1]) {
+		} else if ((bolSetLevels || VarManager.level == levelsAll.Length * VarManager.hartaCurenta + 1) && VarManager.statieCurenta < 5 && VarManager.level == (int)Item.numberLevelsNext[VarManager.statieCurenta + 1]) {
 			Instantiate(popUnlockStation, Vector3.zero, popUnlockStation.rotation);
 		}
 
