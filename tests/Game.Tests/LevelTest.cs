@@ -20,10 +20,13 @@ namespace Game.Tests
 
         protected LevelTest(int statie, int level, bool boot = false)
         {
-            // the Main scene's music (its GameManager's SoundOnOff, kept): its Start reads the save, so it runs before the level's state is set
-            SoundOnOff music = Keep(Make("Music", typeof(AudioSource), typeof(SoundOnOff))).GetComponent<SoundOnOff>();
-            music.but = Make("btSound", typeof(Image), typeof(Button)).GetComponent<Button>();
-            Host.Frame();
+            // the boot is over: the Main scene's music (its GameManager's SoundOnOff, kept); its Start reads the save, so it
+            // runs before the level's state is set
+            if (!boot)
+            {
+                Keep(Make("Music", typeof(AudioSource), typeof(SoundOnOff))).GetComponent<SoundOnOff>().but = Make("btSound", typeof(Image), typeof(Button)).GetComponent<Button>();
+                Host.Frame();
+            }
             UnityEngine.Random.InitState(7);
             StandardPurchasingModule.approveNextPurchase = false;
             VarManager.bolTutorial = false;
