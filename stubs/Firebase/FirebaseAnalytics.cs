@@ -4,25 +4,18 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-namespace Firebase
-{
-    // Imported by the game, nothing of it is used.
-    internal static class FirebasePlaceholder { }
-}
-
 namespace Firebase.Analytics
 {
     public class Parameter
     {
-        public string Name { get; }
-        public object Value { get; }
+        readonly string name;
+        readonly object value;
 
-        public Parameter(string parameterName, string parameterValue) { Name = parameterName; Value = parameterValue; }
-        public Parameter(string parameterName, long parameterValue) { Name = parameterName; Value = parameterValue; }
-        public Parameter(string parameterName, double parameterValue) { Name = parameterName; Value = parameterValue; }
+        public Parameter(string parameterName, string parameterValue) { name = parameterName; value = parameterValue; }
+        internal Parameter(string parameterName, double parameterValue) { name = parameterName; value = parameterValue; }
 
         public override string ToString() =>
-            Name + "=" + (Value is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : Value);
+            name + "=" + (value is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : value);
     }
 
     public static class FirebaseAnalytics
@@ -35,8 +28,6 @@ namespace Firebase.Analytics
 
         public static void LogEvent(string name) => Record(name);
         public static void LogEvent(string name, string parameterName, string parameterValue) =>
-            Record(name, new Parameter(parameterName, parameterValue));
-        public static void LogEvent(string name, string parameterName, long parameterValue) =>
             Record(name, new Parameter(parameterName, parameterValue));
         public static void LogEvent(string name, string parameterName, double parameterValue) =>
             Record(name, new Parameter(parameterName, parameterValue));

@@ -51,23 +51,22 @@ public static class Go
     internal static void Remove(AbstractGoTween tween) => tweens.Remove(tween);
 }
 
-public enum GoTweenState { Running, Paused, Complete, Destroyed }
+internal enum GoTweenState { Running, Complete, Destroyed }
 
 public enum GoLoopType { RestartFromBeginning, PingPong }
 
-public enum GoShakeType { Position, Scale, Eulers }
+public enum GoShakeType { Position, Eulers }
 
 /// Timing, looping and the complete handler; GoTween adds the target and what moves.
 public abstract class AbstractGoTween
 {
-    public GoTweenState state { get; private set; } = GoTweenState.Running;
-    public float duration { get; }
-    public float delay { get; }
-    public int iterations { get; }           // -1 = forever
-    public GoLoopType loopType { get; }
-    public GoEaseType easeType { get; }
+    private protected GoTweenState state = GoTweenState.Running;
+    protected readonly float duration;
+    readonly int iterations;           // -1 = forever
+    readonly GoLoopType loopType;
+    protected readonly GoEaseType easeType;
     /// Seconds played since the delay ran out.
-    public float elapsed { get; private set; }
+    float elapsed;
 
     Action<AbstractGoTween> onCompleteHandler;
     float delayLeft;
@@ -76,14 +75,13 @@ public abstract class AbstractGoTween
     protected AbstractGoTween(float duration, GoTweenConfig config)
     {
         this.duration = Math.Max(0f, duration);
-        delay = delayLeft = Math.Max(0f, config.delay);
+        delayLeft = Math.Max(0f, config.delay);
         iterations = config.iterations == 0 ? 1 : config.iterations;
         loopType = config.loopType;
         easeType = config.easeType;
-        onCompleteHandler = config.onCompleteHandler;
     }
 
-    internal bool isAlive => state == GoTweenState.Running || state == GoTweenState.Paused;
+    internal bool isAlive => state == GoTweenState.Running;
 
     /// Called once when the tween has reached its end (not on destroy()).
     public AbstractGoTween setOnCompleteHandler(Action<AbstractGoTween> onComplete)
@@ -91,8 +89,6 @@ public abstract class AbstractGoTween
         onCompleteHandler = onComplete;
         return this;
     }
-
-    public void play() { if (state == GoTweenState.Paused) state = GoTweenState.Running; }
 
     /// Stops and forgets the tween where it is; the complete handler is not called.
     public void destroy()
@@ -162,7 +158,7 @@ public abstract class AbstractGoTween
 /// A tween of one Transform's properties (position, scale, rotation, shake).
 public class GoTween : AbstractGoTween
 {
-    public Transform target { get; }
+    readonly Transform target;
     readonly List<GoTweenProperty> properties = new List<GoTweenProperty>();
 
     internal GoTween(Transform target, float duration, GoTweenConfig config) : base(duration, config)

@@ -11,7 +11,6 @@ public class GoTweenConfig
     internal float delay;
     internal int iterations = 1;
     internal GoLoopType loopType = GoLoopType.RestartFromBeginning;
-    internal Action<AbstractGoTween> onCompleteHandler;
 
     /// Moves to endValue: the world position, or localPosition when asLocal is true.
     public GoTweenConfig position(Vector3 endValue, bool asLocal = false)
@@ -44,7 +43,6 @@ public class GoTweenConfig
         GoChannel channel;
         switch (shakeType)
         {
-            case GoShakeType.Scale: channel = GoChannel.Scale; break;
             case GoShakeType.Eulers: channel = useLocalProperties ? GoChannel.LocalEulers : GoChannel.Eulers; break;
             default: channel = useLocalProperties ? GoChannel.LocalPosition : GoChannel.Position; break;
         }
@@ -65,23 +63,11 @@ public class GoTweenConfig
         return this;
     }
 
-    /// How many rounds to play; -1 = forever.
-    public GoTweenConfig setIterations(int iterations)
-    {
-        this.iterations = iterations;
-        return this;
-    }
-
+    /// How many rounds to play (-1 = forever), and how each round after the first starts.
     public GoTweenConfig setIterations(int iterations, GoLoopType loopType)
     {
         this.iterations = iterations;
         this.loopType = loopType;
-        return this;
-    }
-
-    public GoTweenConfig onComplete(Action<AbstractGoTween> onComplete)
-    {
-        onCompleteHandler = onComplete;
         return this;
     }
 }

@@ -9,31 +9,17 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface IUserProfile
-    {
-        string userName { get; }
-        string id { get; }
-    }
-
-    public interface ILocalUser : IUserProfile
+    public interface ILocalUser
     {
         bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 
-    public interface ISocialPlatform
-    {
-        ILocalUser localUser { get; }
-        void ReportProgress(string achievementID, double progress, Action<bool> callback);
-    }
-
     /// The one local user of this stand-in: signs in (at once, no network) when an account is set.
-    public sealed class LocalUserStandIn : ILocalUser
+    internal sealed class LocalUserStandIn : ILocalUser
     {
         internal string accountId, accountName;
         public bool authenticated { get; internal set; }
-        public string id => authenticated ? accountId : "";
-        public string userName => authenticated ? accountName : "";
 
         public void Authenticate(Action<bool> callback)
         {
@@ -54,9 +40,6 @@ namespace UnityEngine
         public static readonly List<(string id, double progress, bool success)> reported =
             new List<(string id, double progress, bool success)>();
 
-        /// The active platform (PlayGamesPlatform after PlayGamesPlatform.Activate()); null before.
-        public static ISocialPlatform Active { get; set; }
-
         public static ILocalUser localUser => user;
 
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
@@ -76,38 +59,28 @@ namespace UnityEngine
             user.authenticated = false;
         }
 
-        /// Stand-in only: no account, signed out, no reports, no active platform.
+        /// Stand-in only: no account, signed out, no reports.
         public static void ResetStandIn()
         {
             SetLocalUser(null, null);
             reported.Clear();
-            Active = null;
         }
     }
 }
 
 namespace GooglePlayGames
 {
-    /// Google Play Games as Social's platform: the same local user and the same achievement reports.
-    public sealed class PlayGamesPlatform : ISocialPlatform
+    /// Google Play Games as Social's platform: the same local user.
+    public sealed class PlayGamesPlatform
     {
         public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
 
         PlayGamesPlatform() { }
 
-        /// Makes Google Play Games the active Social platform.
-        public static PlayGamesPlatform Activate()
-        {
-            Social.Active = Instance;
-            return Instance;
-        }
+        /// Makes Google Play Games the Social platform: nothing to switch here, Social already has the one local user.
+        public static PlayGamesPlatform Activate() => Instance;
 
         public ILocalUser localUser => Social.localUser;
-
-        public void Authenticate(Action<bool> callback) => Social.localUser.Authenticate(callback);
-
-        public void ReportProgress(string achievementID, double progress, Action<bool> callback) =>
-            Social.ReportProgress(achievementID, progress, callback);
     }
 }
 

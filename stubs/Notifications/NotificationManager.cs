@@ -12,7 +12,6 @@ namespace Assets.SimpleAndroidNotifications
 		{
 			public int id;
 			public TimeSpan delay;
-			public string title, message;
 		}
 
 		// every notification sent, in order; ids of the cancelled ones
@@ -22,7 +21,7 @@ namespace Assets.SimpleAndroidNotifications
 
 		public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor)
 		{
-			Scheduled n = new Scheduled { id = nextId++, delay = delay, title = title, message = message };
+			Scheduled n = new Scheduled { id = nextId++, delay = delay };
 			scheduled.Add(n);
 			Debug.Log("Notification " + n.id + " in " + delay + ": " + title + " - " + message);
 			return n.id;

@@ -1,7 +1,7 @@
 // Stand-in for the game's save server (connect.savegame.example); plain, written from the three calls DataSave makes:
 // POST /unitysave.php (form instanceGame, instanceUser, data), GET /unityget.php?instanceGame=&instanceUser= (the data,
 // empty when none) and GET /unitydelete.php with the same ids. An HTTP listener on 127.0.0.1; each user's data is kept
-// in memory. Start it with `new SaveServer()` (a free port) or `new SaveServer(port)`; its Url is the game's server address.
+// in memory. Start it with `new SaveServer()` (on a free port); its Url is the game's server address.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,15 +19,12 @@ public class SaveServer : IDisposable
 	/// <summary>The address to give the game, e.g. http://127.0.0.1:5123 (no trailing slash).</summary>
 	public string Url { get; }
 
-	public SaveServer(int port = 0)
+	public SaveServer()
 	{
-		if (port == 0)
-		{
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			port = ((IPEndPoint)free.LocalEndpoint).Port;
-			free.Stop();
-		}
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
 		Url = "http://127.0.0.1:" + port;
 		listener.Prefixes.Add(Url + "/");
 		listener.Start();

@@ -4,13 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
-    }
-
-
     public static class Application
     {
         static string persistent;
@@ -27,9 +20,6 @@ namespace UnityEngine
             set => persistent = value;
         }
 
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static bool isPlaying => true;
-
         /// <summary>Every address passed to OpenURL (cleared by Host.Reset).</summary>
         public static readonly List<string> openedUrls = new List<string>();
 
@@ -38,7 +28,5 @@ namespace UnityEngine
             openedUrls.Add(url);
             Debug.Log("OpenURL: " + url);
         }
-
-        public static void Quit() => Host.Quit();
     }
 }

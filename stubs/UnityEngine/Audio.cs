@@ -1,6 +1,5 @@
 // Stand-in for Unity's audio (AudioClip, AudioSource): plain data; nothing is heard. A source "plays"
 // a clip for clip.length seconds of unscaled time (forever when looping or when the length is 0).
-using System;
 
 namespace UnityEngine
 {
@@ -8,10 +7,9 @@ namespace UnityEngine
     {
         public AudioClip() { }
         public AudioClip(float length) { this.length = length; }
-        public AudioClip(string name, float length) { this.name = name; this.length = length; }
 
-        /// <summary>Seconds; tests set it.</summary>
-        public float length { get; set; }
+        /// <summary>Seconds; tests give it to the constructor.</summary>
+        public float length { get; }
     }
 
     public class AudioSource : Behaviour
@@ -22,9 +20,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-
-        /// <summary>The clip last started by PlayOneShot (one-shots do not change isPlaying).</summary>
-        public AudioClip lastOneShot { get; private set; }
 
         float Elapsed => (paused ? pausedAt : Time.unscaledTime) - startedAt;
 
@@ -50,15 +45,12 @@ namespace UnityEngine
             paused = true; pausedAt = Time.unscaledTime;
         }
 
-        public void UnPause()
+        void UnPause()
         {
             if (!paused) return;
             startedAt += Time.unscaledTime - pausedAt; paused = false;
         }
 
         public void Stop() { playing = false; paused = false; }
-
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
     }
 }

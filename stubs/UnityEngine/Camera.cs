@@ -1,17 +1,12 @@
 // Stand-in for Unity's engine (UnityEngine): Camera (an orthographic view: screen pixels <-> world units),
 // written from the game's callers; nothing is drawn.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
-        public float depth { get; set; } = -1f;
-        /// <summary>The screen size in pixels (settable here; the host decides the device).</summary>
-        public int pixelWidth { get; set; } = 1280;
-        public int pixelHeight { get; set; } = 720;
+        const float orthographicSize = 5f;
+        /// <summary>The screen size in pixels.</summary>
+        const int pixelWidth = 1280, pixelHeight = 720;
 
         /// <summary>The first enabled camera tagged "MainCamera", else the first enabled camera.</summary>
         public static Camera main
@@ -27,15 +22,6 @@ namespace UnityEngine
                     first ??= c;
                 }
                 return first;
-            }
-        }
-        public static Camera[] allCameras
-        {
-            get
-            {
-                var l = new List<Camera>();
-                foreach (var o in Engine.ActiveObjectsOfType(typeof(Camera))) if (((Camera)o).enabled) l.Add((Camera)o);
-                return l.ToArray();
             }
         }
 

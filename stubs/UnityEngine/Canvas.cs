@@ -8,6 +8,5 @@ namespace UnityEngine
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingOrder { get; set; }
     }
 }

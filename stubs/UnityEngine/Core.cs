@@ -13,7 +13,7 @@ namespace UnityEngine
         internal bool destroyed;
         string _name = "";
 
-        public virtual string name { get => _name; set => _name = value ?? ""; }
+        public virtual string name { get => _name; internal set => _name = value ?? ""; }
 
         internal Object CloneShallow()
         {
@@ -37,20 +37,12 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original, null, false, default, default, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Instantiate(original, parent, false, default, default, true);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)Engine.Instantiate(original, parent, false, default, default, !worldPositionStays);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             (T)Engine.Instantiate(original, null, true, position, rotation, false);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            (T)Engine.Instantiate(original, parent, true, position, rotation, false);
-        public static Object Instantiate(Object original) => Engine.Instantiate(original, null, false, default, default, false);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Engine.Instantiate(original, null, true, position, rotation, false);
 
         /// <summary>Destroys at the end of the current frame (or after t scaled seconds).</summary>
         public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.RequestDestroy(obj, t); }
+        static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.RequestDestroy(obj, t); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -61,7 +53,7 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type)
+        static Object FindObjectOfType(Type type)
         {
             foreach (var o in Engine.ActiveObjectsOfType(type)) return o;
             return null;
@@ -83,9 +75,7 @@ namespace UnityEngine
         internal string sceneName;    // meaningful on roots
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -103,8 +93,7 @@ namespace UnityEngine
         public Transform transform => _transform;
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && (_transform._parent == null || _transform._parent._go.activeInHierarchy);
-        public SceneManagement.Scene scene => new SceneManagement.Scene(asset ? null : _transform.root.gameObject.sceneName);
+        internal bool activeInHierarchy => active && (_transform._parent == null || _transform._parent._go.activeInHierarchy);
 
         public void SetActive(bool value)
         {
@@ -114,14 +103,11 @@ namespace UnityEngine
             if (!asset && was != activeInHierarchy) Engine.ActivationChanged(this, !was);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
+                if (rc.m_Type0 != null && GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c._go = this;
             components.Add(c);
@@ -131,9 +117,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default; }
         public Component GetComponent(Type type) { foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
-        public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t); return l.ToArray(); }
+        internal T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t); return l.ToArray(); }
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive)
+        internal T GetComponentInChildren<T>(bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) return default;
             var own = GetComponent<T>();
@@ -157,12 +143,6 @@ namespace UnityEngine
             if (!includeInactive && !g.activeInHierarchy) return;
             into.AddRange(g.GetComponents<T>());
             foreach (var child in g._transform.children) Collect(child._go, includeInactive, into);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = _transform; t != null; t = t._parent)
-                if (t._go.activeInHierarchy) { var c = t._go.GetComponent<T>(); if (c != null) return c; }
-            return default;
         }
 
         /// <summary>The first active GameObject with that name (or a "root/child" path).</summary>
@@ -198,18 +178,14 @@ namespace UnityEngine
 
         public GameObject gameObject => _go;
         public Transform transform => _go?._transform;
-        public override string name { get => _go != null ? _go.name : base.name; set { if (_go != null) _go.name = value; else base.name = value; } }
+        public override string name { get => _go != null ? _go.name : base.name; internal set { if (_go != null) _go.name = value; else base.name = value; } }
         public string tag { get => _go.tag; set => _go.tag = value; }
-        public bool CompareTag(string t) => _go.tag == t;
+        internal bool CompareTag(string t) => _go.tag == t;
 
         public T GetComponent<T>() => _go.GetComponent<T>();
-        public Component GetComponent(Type type) => _go.GetComponent(type);
-        public T[] GetComponents<T>() => _go.GetComponents<T>();
         public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => _go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => _go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -220,7 +196,7 @@ namespace UnityEngine
             get => _enabled;
             set { if (_enabled == value) return; _enabled = value; Engine.EnabledChanged(this, value); }
         }
-        public bool isActiveAndEnabled => enabled && _go != null && _go.activeInHierarchy;
+        internal bool isActiveAndEnabled => enabled && _go != null && _go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -228,14 +204,6 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, routine, null);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, null, routine);
-
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

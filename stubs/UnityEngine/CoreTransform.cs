@@ -13,11 +13,11 @@ namespace UnityEngine
         Quaternion _localRotation = Quaternion.identity;
         Vector3 _localScale = Vector3.one;
 
-        protected internal Transform() { }
+        internal Transform() { }
 
-        public Transform parent { get => _parent; set => SetParent(value, true); }
+        public Transform parent => _parent;
         public void SetParent(Transform p) => SetParent(p, true);
-        public void SetParent(Transform p, bool worldPositionStays)
+        internal void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == this || (p != null && p.IsChildOf(this))) { Debug.LogError("SetParent: would make a cycle"); return; }
             Vector3 wp = position; Quaternion wr = rotation;
@@ -30,14 +30,8 @@ namespace UnityEngine
 
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public Transform root { get { var t = this; while (t._parent != null) t = t._parent; return t; } }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-        public void SetSiblingIndex(int i)
-        {
-            if (_parent == null) return;
-            _parent.children.Remove(this);
-            _parent.children.Insert(Mathf.Clamp(i, 0, _parent.children.Count), this);
-        }
+        internal Transform root { get { var t = this; while (t._parent != null) t = t._parent; return t; } }
+        internal bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
         /// <summary>A direct child by name, or a "a/b" path below this transform.</summary>
         public Transform Find(string path)
@@ -60,19 +54,15 @@ namespace UnityEngine
             get => _parent == null ? _localPosition : _parent.position + _localPosition;
             set => _localPosition = _parent == null ? value : value - _parent.position;
         }
-        public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
+        internal Quaternion localRotation { set => _localRotation = value; }
         public Quaternion rotation
         {
             get => _parent == null ? _localRotation : _parent.rotation * _localRotation;
-            set => _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+            internal set => _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
-        public Vector3 localEulerAngles { get => _localRotation.eulerAngles; set => _localRotation = Quaternion.Euler(value); }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        internal Vector3 localEulerAngles { get => _localRotation.eulerAngles; set => _localRotation = Quaternion.Euler(value); }
+        internal Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
-        public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
-
-        public void Translate(Vector3 translation) => _localPosition += translation;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }

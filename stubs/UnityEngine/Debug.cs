@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): Debug, writing to the console and to Host.Log / Host.Errors.
+// Stand-in for Unity's engine (UnityEngine): Debug, writing to the console and (errors) to Host.Errors.
 using System;
 using System.Globalization;
 
@@ -6,26 +6,17 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static void Log(object message) => Write(Text(message), 0);
-        public static void Log(object message, Object context) => Write(Text(message), 0);
-        public static void LogWarning(object message) => Write(Text(message), 1);
-        public static void LogWarning(object message, Object context) => Write(Text(message), 1);
-        public static void LogError(object message) => Write(Text(message), 2);
-        public static void LogError(object message, Object context) => Write(Text(message), 2);
-        public static void LogException(Exception exception) => Write(exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace, 2);
-        public static void LogException(Exception exception, Object context) => LogException(exception);
+        public static void Log(object message) => Write(Text(message), false);
+        internal static void LogError(object message) => Write(Text(message), true);
+        internal static void LogException(Exception exception) => Write(exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace, true);
 
         static string Text(object message) =>
             message == null ? "Null" : message is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : message.ToString();
 
-        static void Write(string text, int level)
+        static void Write(string text, bool error)
         {
-            string line = level == 0 ? text : (level == 1 ? "Warning: " : "Error: ") + text;
-            lock (Host.Log)
-            {
-                Host.Log.Add(line);
-                if (level == 2) Host.Errors.Add(text);
-            }
+            string line = error ? "Error: " + text : text;
+            if (error) lock (Host.Errors) Host.Errors.Add(text);
             if (!Host.Quiet) Console.Out.WriteLine(line);
         }
     }

@@ -1,21 +1,14 @@
-// Stand-in for Unity's UnityEngine.EventSystems: EventSystem.current always exists; whether the pointer
-// is over a UI object is a flag the host sets (EventSystem.pointerOverGameObject).
+// Stand-in for Unity's UnityEngine.EventSystems: EventSystem.current always exists; the pointer is never
+// over a UI object (there is no pointer here: see Input).
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : Behaviour
     {
         static EventSystem current_;
 
-        /// <summary>Host hook: what IsPointerOverGameObject answers (default false).</summary>
-        public static bool pointerOverGameObject;
+        /// <summary>The EventSystem in use, made at first use.</summary>
+        public static EventSystem current => current_ ??= new EventSystem();
 
-        /// <summary>The EventSystem in use; a default one is made when none was set.</summary>
-        public static EventSystem current
-        {
-            get => current_ ??= new EventSystem();
-            set => current_ = value;
-        }
-
-        public bool IsPointerOverGameObject() => pointerOverGameObject;
-        public bool IsPointerOverGameObject(int pointerId) => pointerOverGameObject;    }
+        public bool IsPointerOverGameObject() => false;
+    }
 }

@@ -11,28 +11,29 @@ namespace UnityEngine
     /// <summary>What a test or the player uses to drive the stand-in engine.</summary>
     public static class Host
     {
-        /// <summary>Every Debug line (warnings prefixed "Warning: ", errors "Error: ").</summary>
-        public static readonly List<string> Log = new List<string>();
         /// <summary>Every exception caught from a script (type: message + stack) and every LogError.</summary>
         public static readonly List<string> Errors = new List<string>();
         /// <summary>When true, Debug output is not echoed to the console.</summary>
         public static bool Quiet;
-        /// <summary>Set by Quit() / Application.Quit().</summary>
-        public static bool QuitRequested { get; private set; }
+        /// <summary>Set by Quit().</summary>
+        static bool quitRequested;
         /// <summary>Called when a scene becomes active (after the old scene's objects are gone, before sceneLoaded);
         /// objects created here belong to the new scene. A host setting: Reset keeps it.</summary>
         public static Action<string> BuildScene;
 
-        public static void Frame(float dt = 1f / 60f) => Engine.Frame(dt);
+        /// <summary>Every frame lasts this long (1/60 s).</summary>
+        const float dt = 1f / 60f;
 
-        /// <summary>Frames of dt until that much unscaled time has passed.</summary>
-        public static void Run(float seconds, float dt = 1f / 60f)
+        public static void Frame() => Engine.Frame(dt);
+
+        /// <summary>Frames until that much unscaled time has passed.</summary>
+        public static void Run(float seconds)
         {
             for (double done = 0; done < seconds - 1e-6; done += dt) Engine.Frame(dt);
         }
 
         /// <summary>Frames until cond() holds (checked before each frame); false if maxSeconds passed first.</summary>
-        public static bool RunUntil(Func<bool> cond, float maxSeconds, float dt = 1f / 60f)
+        public static bool RunUntil(Func<bool> cond, float maxSeconds)
         {
             for (double done = 0; ; done += dt)
             {
@@ -60,8 +61,8 @@ namespace UnityEngine
         /// <summary>Sends OnApplicationQuit to every behaviour (once until the next Reset).</summary>
         public static void Quit()
         {
-            if (QuitRequested) return;
-            QuitRequested = true;
+            if (quitRequested) return;
+            quitRequested = true;
             foreach (var mb in Engine.LiveBehaviours()) if (mb.awoken) Engine.Send(mb, "OnApplicationQuit");
         }
 
@@ -89,20 +90,18 @@ namespace UnityEngine
         /// <summary>Changes the active scene's name without destroying anything.</summary>
         public static void SetScene(string name) => Engine.ActiveScene = name;
 
-        /// <summary>Forgets everything: objects (no messages), scene ("Main"), time, logs, coroutines, invokes,
-        /// pending loads and destroys, opened URLs, Input, recorded analytics and ads, tweens, sceneLoaded handlers.
+        /// <summary>Forgets everything: objects (no messages), scene ("Main"), time, logs, coroutines,
+        /// pending loads and destroys, opened URLs, recorded ads, tweens, sceneLoaded handlers.
         /// Kept: prefabs, BuildScene, Application.persistentDataPath, Random's state.</summary>
         public static void Reset()
         {
             Engine.Reset();
             Time.Reset();
-            lock (Log) { Log.Clear(); Errors.Clear(); }
-            QuitRequested = false;
+            lock (Errors) Errors.Clear();
+            quitRequested = false;
             Application.openedUrls.Clear();
             Resources.Reset();
             SceneManager.ClearHandlers();
-            Input.Reset();
-            Analytics.Analytics.Reset();
             Advertisements.Advertisement.Reset();
             Go.Reset();
         }
@@ -116,7 +115,6 @@ namespace UnityEngine
         static readonly List<(Object obj, double at)> pendingDestroy = new List<(Object, double)>();
         internal static string ActiveScene = "Main";
         static string pendingScene;
-        static LoadSceneMode pendingMode;
         static bool inFrame;
 
         // ---- registry ----
@@ -388,22 +386,18 @@ namespace UnityEngine
         }
 
         // ---- scenes ----
-        internal static void RequestLoad(string name, LoadSceneMode mode) { pendingScene = name; pendingMode = mode; }
+        internal static void RequestLoad(string name) { pendingScene = name; }
 
         static void LoadPending()
         {
             var name = pendingScene;
-            var mode = pendingMode;
             pendingScene = null;
-            if (mode == LoadSceneMode.Single)
-            {
-                foreach (var g in Objects.ToArray())
-                    if (!g.destroyed && g._transform._parent == null && g.sceneName != SceneManager.DontDestroyScene) DestroyNow(g);
-                behaviours.RemoveAll(b => b.destroyed);
-                ActiveScene = name;
-            }
-            try { if (mode == LoadSceneMode.Single) Host.BuildScene?.Invoke(name); } catch (Exception e) { Report(e); }
-            try { SceneManager.RaiseLoaded(name, mode); } catch (Exception e) { Report(e); }
+            foreach (var g in Objects.ToArray())
+                if (!g.destroyed && g._transform._parent == null && g.sceneName != SceneManager.DontDestroyScene) DestroyNow(g);
+            behaviours.RemoveAll(b => b.destroyed);
+            ActiveScene = name;
+            try { Host.BuildScene?.Invoke(name); } catch (Exception e) { Report(e); }
+            try { SceneManager.RaiseLoaded(name); } catch (Exception e) { Report(e); }
         }
 
         // ---- the frame ----
@@ -414,7 +408,6 @@ namespace UnityEngine
             try
             {
                 Time.Advance(dt);
-                Input.NextFrame();
                 // (1) Start, for behaviours not yet started (including ones created by another Start).
                 for (int i = 0; i < behaviours.Count; i++)
                 {
@@ -427,9 +420,8 @@ namespace UnityEngine
                 var snapshot = behaviours.ToArray();
                 foreach (var mb in snapshot) if (mb.started && !mb.destroyed && !mb._go.asset && mb.isActiveAndEnabled) Send(mb, "Update");
                 foreach (var mb in snapshot) if (mb.started && !mb.destroyed && !mb._go.asset && mb.isActiveAndEnabled) Send(mb, "LateUpdate");
-                // (3) coroutines and invokes, (4) tweens, (5) destroys, (6) a pending scene load.
+                // (3) coroutines, (4) tweens, (5) destroys, (6) a pending scene load.
                 RunCoroutines();
-                RunInvokes();
                 try { Go.Tick(Time.deltaTime); } catch (Exception e) { Report(e); }
                 FlushDestroys();
                 if (pendingScene != null) LoadPending();
@@ -450,7 +442,6 @@ namespace UnityEngine
             pendingScene = null;
             ActiveScene = "Main";
             coroutines.Clear();
-            invokes.Clear();
             inFrame = false;
         }
     }

@@ -10,17 +10,15 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions compact = MakeOptions(false), pretty = MakeOptions(true);
+        static readonly JsonSerializerOptions compact = MakeOptions();
 
-        static JsonSerializerOptions MakeOptions(bool indented)
+        static JsonSerializerOptions MakeOptions()
         {
             var resolver = new DefaultJsonTypeInfoResolver();
             resolver.Modifiers.Add(KeepUnityFields);
             return new JsonSerializerOptions
             {
                 IncludeFields = true,
-                WriteIndented = indented,
-                IndentSize = 4,
                 NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
                 TypeInfoResolver = resolver,
             };
@@ -38,20 +36,16 @@ namespace UnityEngine
             f != null && f.IsPublic && !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
             && f.FieldType != typeof(DateTime) && f.FieldType != typeof(DateTime?);
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
-            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : compact);
+            return JsonSerializer.Serialize(obj, obj.GetType(), compact);
         }
 
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            if (string.IsNullOrEmpty(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
-            return JsonSerializer.Deserialize(json, type, compact);
+            if (string.IsNullOrEmpty(json)) return typeof(T).IsValueType ? (T)Activator.CreateInstance(typeof(T)) : default;
+            return (T)JsonSerializer.Deserialize(json, typeof(T), compact);
         }
 
         /// <summary>Sets each public field of <paramref name="target"/> named in the JSON; the others keep their values.</summary>

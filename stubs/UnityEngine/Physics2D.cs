@@ -9,10 +9,5 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = new Vector2(1f, 1f);
-    }
-
-    public class CircleCollider2D : Collider2D
-    {
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
     }
 
     /// <summary>A picture asset: a blank placeholder (tests create `new Sprite()` and compare references).</summary>
@@ -24,16 +23,12 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public bool flipX { get; set; }
         public Color color { get; set; } = Color.white;
-        public Vector2 size { get; set; } = new Vector2(1f, 1f);
     }
 
-    /// <summary>A line through points; the points and widths are kept.</summary>
+    /// <summary>A line through points; the points are kept.</summary>
     public class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[2];
-
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
 
         public void SetPosition(int index, Vector3 position)
         {
@@ -43,6 +38,6 @@ namespace UnityEngine
         }
 
         [Obsolete("Use startWidth and endWidth")]
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetWidth(float start, float end) { }
     }
 }

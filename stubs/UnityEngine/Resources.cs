@@ -10,11 +10,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
 
-        public byte[] bytes => (byte[])data.Clone();
         public string text
         {
             get { using var r = new StreamReader(new MemoryStream(data), Encoding.UTF8, true); return r.ReadToEnd(); }
@@ -41,12 +38,6 @@ namespace UnityEngine
             var exact = Path.Combine(root, path);
             if (File.Exists(exact)) return loaded[path] = new TextAsset(File.ReadAllBytes(exact), Path.GetFileNameWithoutExtension(path));
             return null;
-        }
-        public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            var o = Load(path);
-            return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
         }
 
         internal static void Reset() => loaded.Clear();

@@ -8,16 +8,14 @@ namespace UnityEngine
 
         /// <summary>The last frame's duration times timeScale (0 while timeScale is 0).</summary>
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time => (float)now;
-        public static float unscaledTime => (float)unscaledNow;
+        internal static float unscaledTime => (float)unscaledNow;
         public static float timeScale { get => scale; set => scale = value < 0f ? 0f : value; }
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             deltaTime = dt * scale;
             now += deltaTime;
             unscaledNow += dt;
@@ -26,7 +24,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             now = unscaledNow = 0;
-            deltaTime = unscaledDeltaTime = 0f;
+            deltaTime = 0f;
             scale = 1f;
             frameCount = 0;
         }

@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -17,12 +16,7 @@ namespace UnityEngine
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-
-        public Dictionary<string, string> headers =>
-            new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" };
-
-        public byte[] data
+        internal byte[] data
         {
             get
             {
@@ -53,25 +47,21 @@ namespace UnityEngine
             public string networkError;    // set when no answer came
         }
 
-        internal static Task<Result> Send(string method, string url, byte[] body, string contentType,
-                                          Dictionary<string, string> headers, int timeoutSeconds)
+        internal static Task<Result> Send(string method, string url, byte[] body, string contentType)
         {
             return Task.Run(async () =>
             {
                 var r = new Result();
                 try
                 {
-                    using var cts = timeoutSeconds > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeoutSeconds)) : new CancellationTokenSource();
                     using var req = new HttpRequestMessage(new HttpMethod(method), url);
                     if (body != null)
                     {
                         req.Content = new ByteArrayContent(body);
                         if (contentType != null) req.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
                     }
-                    if (headers != null)
-                        foreach (var h in headers) req.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                    using var resp = await client.SendAsync(req, cts.Token).ConfigureAwait(false);
-                    r.body = await resp.Content.ReadAsByteArrayAsync(cts.Token).ConfigureAwait(false);
+                    using var resp = await client.SendAsync(req).ConfigureAwait(false);
+                    r.body = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     r.reason = resp.ReasonPhrase ?? "";
                     r.status = (long)resp.StatusCode;
                 }
@@ -94,121 +84,80 @@ namespace UnityEngine
         internal static string StatusLine(Result r) => ("HTTP/1.1 " + r.status + " " + r.reason).TrimEnd();
     }
 
-    /// <summary>The legacy download object: the request starts in the constructor.</summary>
-    public class WWW : CustomYieldInstruction, IDisposable
+    /// <summary>The legacy download object: the GET request starts in the constructor.</summary>
+    public class WWW
     {
         readonly Task<Http.Result> task;
 
-        public WWW(string url) : this(url, (byte[])null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url) { task = Http.Send("GET", url, null, null); }
 
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-        {
-            this.url = url;
-            string type = null;
-            headers = headers == null ? null : new Dictionary<string, string>(headers);
-            if (headers != null && headers.TryGetValue("Content-Type", out type)) headers.Remove("Content-Type");
-            if (postData != null && type == null) type = "application/x-www-form-urlencoded";
-            task = Http.Send(postData == null ? "GET" : "POST", url, postData, type, headers, 0);
-        }
-
-        public string url { get; }
         public bool isDone => task.IsCompleted;
-        public override bool keepWaiting => !isDone;
 
-        Http.Result Done => isDone ? task.Result : null;
-
-        public byte[] bytes => Done?.body ?? Array.Empty<byte>();
-        public string text => Encoding.UTF8.GetString(bytes);
-
-        /// <summary>Null on success; the network error, or the HTTP status line for a status >= 400.</summary>
-        public string error
-        {
-            get
-            {
-                var r = Done;
-                if (r == null) return null;
-                if (r.networkError != null) return r.networkError;
-                return r.status >= 400 ? Http.StatusLine(r) : null;
-            }
-        }
-
-        public void Dispose() { }
+        public string text => Encoding.UTF8.GetString(isDone ? task.Result.body : Array.Empty<byte>());
     }
 }
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         internal byte[] bytes;
-        public byte[] data => bytes;
         public string text => bytes == null ? null : Encoding.UTF8.GetString(bytes);
-        public bool isDone => bytes != null;
-        public void Dispose() { }
     }
 
-    public class DownloadHandlerBuffer : DownloadHandler { }
+    internal class DownloadHandlerBuffer : DownloadHandler { }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
+        readonly UnityWebRequest webRequest;
         internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
-        public UnityWebRequest webRequest { get; }
-        public override bool isDone => webRequest.isDone;
+        internal override bool isDone => webRequest.isDone;
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
-
+        readonly string url, method;
         byte[] body;
         string contentType;
         volatile Http.Result done;
         UnityWebRequestAsyncOperation operation;
 
-        public UnityWebRequest(string url, string method = kHttpVerbGET)
+        UnityWebRequest(string url, string method)
         {
             this.url = url;
             this.method = method;
-            downloadHandler = new DownloadHandlerBuffer();
         }
 
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET);
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET");
 
         public static UnityWebRequest Post(string uri, WWWForm formData)
         {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST);
+            var r = new UnityWebRequest(uri, "POST");
             r.body = formData.data;
             r.contentType = "application/x-www-form-urlencoded";
             return r;
         }
 
-        public string url { get; set; }
-        public string method { get; set; }
-        public int timeout { get; set; }          // seconds; 0 = the client's own limit
-        public DownloadHandler downloadHandler { get; set; }
+        public DownloadHandler downloadHandler { get; } = new DownloadHandlerBuffer();
 
         /// <summary>Starts the HTTP call on a background task (once); the operation is done when it completes.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (operation != null) return operation;
             operation = new UnityWebRequestAsyncOperation(this);
-            Http.Send(method, url, body, contentType, null, timeout).ContinueWith(t =>
+            Http.Send(method, url, body, contentType).ContinueWith(t =>
             {
-                if (downloadHandler != null && t.Result.networkError == null) downloadHandler.bytes = t.Result.body;
+                if (t.Result.networkError == null) downloadHandler.bytes = t.Result.body;
                 done = t.Result;
             }, TaskContinuationOptions.ExecuteSynchronously);
             return operation;
         }
 
-        public bool isDone => done != null;
+        internal bool isDone => done != null;
         public bool isNetworkError => done?.networkError != null;
         public bool isHttpError => done != null && done.networkError == null && done.status >= 400;
 
         public string error =>
             isNetworkError ? done.networkError : isHttpError ? Http.StatusLine(done) : null;
-
-        public void Dispose() { }
     }
 }
