@@ -20,11 +20,12 @@ namespace Game.Tests
 
         protected LevelTest(int statie, int level, bool boot = false)
         {
-            // the boot is over: the Main scene's music (its GameManager's SoundOnOff, kept); its Start reads the save, so it
-            // runs before the level's state is set
+            // the boot is over: the Main scene's GameManager with the kept HUD and the music, whose Start reads the save, so
+            // it runs before the level's state is set
             if (!boot)
             {
-                Keep(Make("Music", typeof(AudioSource), typeof(SoundOnOff))).GetComponent<SoundOnOff>().but = Make("btSound", typeof(Image), typeof(Button)).GetComponent<Button>();
+                MainManager main = GameManager(false, typeof(AudioSource), typeof(SoundOnOff));
+                main.GetComponent<SoundOnOff>().but = Child(main.gameObject, "btSound", typeof(Image), typeof(Button)).GetComponent<Button>();
                 Host.Frame();
             }
             UnityEngine.Random.InitState(7);
@@ -43,7 +44,6 @@ namespace Game.Tests
             if (boot) Program.BuildMain();                      // the player's Main scene: its boot loads the Lobby
             else
             {
-                GameManager(false);                             // the boot is over: the kept HUD
                 Keep(Make("Main Camera", typeof(Camera))).tag = "MainCamera";
                 Keep(Make("Purchaser", typeof(Purchaser)));
             }
