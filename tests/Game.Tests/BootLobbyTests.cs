@@ -17,14 +17,9 @@ namespace Game.Tests
         // The Main scene's start objects, as the player makes them; returns the GDPR pop-up.
         static PopGDPR BootMain()
         {
-            GameObject gdprCanvas = Make("CanvasGDPR", typeof(Canvas));
-            Get<Canvas>(gdprCanvas).enabled = false;
-            PopGDPR gdpr = Get<PopGDPR>(Child(gdprCanvas, "PopGDPR", typeof(PopGDPR)));
-
-            MainManager main = GameManager(true, typeof(AudioSource), typeof(SoundOnOff), typeof(UpdateTimeGame));
-            Get<SoundOnOff>(main.gameObject).but = Get<Button>(Child(main.gameObject, "btSound", typeof(Image), typeof(Button)));
+            Program.BuildMain();
             Host.Run(0.1f);
-            return gdpr;
+            return UnityEngine.Object.FindObjectOfType<PopGDPR>();
         }
 
         [Theory]
@@ -61,7 +56,7 @@ namespace Game.Tests
         [Fact]
         public void Clock_RefillsHearts_EndsUnlimitedLives_CountsGiftAndPlaytime()
         {
-            GameManager(false, typeof(UpdateTimeGame));
+            GameManager(typeof(UpdateTimeGame));
             Button hearts = VarManager.heartsButton;
             Transform gift = VarManager.giftTeamButton;
             VarManager.sceneIntName = "Lobby";
@@ -117,7 +112,7 @@ namespace Game.Tests
         // The kept HUD, then the Lobby's start objects: LobbyManager, `levels` level nodes and the pop-up prefabs the jobs open.
         internal static LobbyManager BuildLobby(int levels, Action<LobbyManager> more = null)
         {
-            if (Host.Find("CanvasHUD") == null) GameManager(false);
+            if (Host.Find("CanvasHUD") == null) GameManager();
             Host.SetScene("Lobby");
             LobbyManager.initLine = true;
             LobbyManager lm = Get<LobbyManager>(Make("LobbyManager", typeof(LobbyManager)));

@@ -84,14 +84,14 @@ namespace Game.Tests
         }
 
         // The Main scene's GameManager as the player makes it: MainManager (with `more` components) keeping the loading and
-        // cloud canvases and the HUD (VarManager's buttons) for every scene. boot false: the boot is over (no Start).
-        protected static MainManager GameManager(bool boot, params Type[] more)
+        // cloud canvases and the HUD (VarManager's buttons) for every scene, the boot being over (no Start).
+        protected static MainManager GameManager(params Type[] more)
         {
             GameObject manager = new GameObject("GameManager");
             manager.SetActive(false);
             foreach (Type t in more) manager.AddComponent(t);
             MainManager main = manager.AddComponent<MainManager>();
-            main.enabled = boot;
+            main.enabled = false;
             main.popLoadCanvas = Make("CanvasLoad", typeof(Canvas)).GetComponent<Canvas>();
             main.popNoriCanvas = Make("CanvasNori", typeof(Canvas)).GetComponent<Canvas>();
             Program.BuildHud(main);

@@ -24,7 +24,7 @@ namespace Game.Tests
             // it runs before the level's state is set
             if (!boot)
             {
-                MainManager main = GameManager(false, typeof(AudioSource), typeof(SoundOnOff));
+                MainManager main = GameManager(typeof(AudioSource), typeof(SoundOnOff));
                 main.GetComponent<SoundOnOff>().but = Child(main.gameObject, "btSound", typeof(Image), typeof(Button)).GetComponent<Button>();
                 Host.Frame();
             }

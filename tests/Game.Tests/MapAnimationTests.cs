@@ -45,7 +45,7 @@ namespace Game.Tests
             LobbyManager.bolSetLevels = true;
             VarManager.bolPop = VarManager.bolPopOther = VarManager.animAvionBol = false;
             VarManager.hartaCurenta = 0;
-            GameManager(false);
+            GameManager();
             New<Camera>("Camera").tag = "MainCamera";
         }
 
@@ -221,7 +221,7 @@ namespace Game.Tests
         [Fact]
         public void Animations_RewardAndComboEffects()
         {
-            GameManager(false);
+            GameManager();
             Text coinsTxt = VarManager.coinsButton.GetComponentInChildren<Text>();
             VarManager.txtCoins1 = New<Text>("txtCoins1");
             VarManager.scor = 345; VarManager.bolFinalFail = false;

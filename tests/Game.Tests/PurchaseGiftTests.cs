@@ -20,7 +20,7 @@ namespace Game.Tests
             VarManager.bolTutorial = false;
             VarManager.pasTutorial = 0;
             Make("Purchaser", typeof(Purchaser));
-            GameManager(false);                                 // the kept HUD
+            GameManager();                                      // the kept HUD
             VarManager.popGdpr = Make("PopGDPR", typeof(Canvas)).GetComponent<Canvas>();
             VarManager.popGdpr.enabled = false;
             LobbyManager.popUp = new Transform[31];

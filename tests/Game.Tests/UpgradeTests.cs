@@ -22,7 +22,7 @@ namespace Game.Tests
             VarManager.bolPop = false;
             VarManager.bolPopOther = false;
             AdvicePopPlay.bolPopUpgrade = false;
-            GameManager(false);                                 // the kept HUD
+            GameManager();                                      // the kept HUD
             LobbyManager.popUp = new Transform[31];
             LobbyManager.popUp[13] = Host.MakePrefab("PopNoCoins").transform;
             LobbyManager.popUp[14] = Host.MakePrefab("PopNoStars").transform;

@@ -76,7 +76,8 @@ public class MainManager : MonoBehaviour {
 		SceneManager.LoadScene("Lobby");
 	}
 
-	// the HUD's maps button (kept, so its targets are here): the plane takes off to the islands map (Harta), where an open island can be picked
+	// the HUD's maps button (kept, so its targets are here): the plane takes off to the islands map (Harta), where an
+	// open island can be picked
 	public void OpenMaps() {
 
 		if (!VarManager.bolPop && !VarManager.bolPopOther && !VarManager.bolTutorial && !VarManager.animAvionBol) {
