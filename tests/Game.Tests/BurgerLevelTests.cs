@@ -98,6 +98,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LastLevelWon_SavedAndCredited_ThePlaneStarts()
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
+            Host.Frame();
+            VarManager.statieCurenta = 5; VarManager.hartaCurenta = 2;
+            VarManager.level = 300; VarManager.earnLevel = 500;  // island 3's last, at the pizza station
+            LobbyManager.levelsAll = LobbyManager.levelsIn = new GameObject[100];
+            float scor = VarManager.scor;
+            int stars = VarManager.stars;
+            UnityEngine.Object.Instantiate(cm.popEndDay);
+            Host.Frame();
+            AssertNoErrors();
+            Assert.True(VarManager.animAvionBol);
+            SaveLoadManager.Load();
+            Assert.Equal((2, scor + 500, stars + 1), (VarManager.levelsValue[299], VarManager.scor, VarManager.stars));
+        }
+
+        [Fact]
         public void ReplayWinOpensTheReplayPopUp_ItsDealPackAndContinue()
         {
             VarManager.levelsValue[0] = 2;                         // level 1 already won

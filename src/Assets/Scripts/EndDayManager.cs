@@ -544,7 +544,7 @@ public class EndDayManager : MonoBehaviour {
         VarManager.levelsValue[VarManager.level - 1] = 2;
 
         //DESBLOCAM CERINTE BUCATI
-        if (VarManager.levelsValue[VarManager.level] == 0)
+        if (VarManager.level < VarManager.levelsValue.Length && VarManager.levelsValue[VarManager.level] == 0)
         {
             VarManager.levelsValue[VarManager.level] = 1;
             switch (VarManager.statieCurenta)
