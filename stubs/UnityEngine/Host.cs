@@ -91,7 +91,7 @@ namespace UnityEngine
         public static void SetScene(string name) => Engine.ActiveScene = name;
 
         /// <summary>Forgets everything: objects (no messages), scene ("Main"), time, logs, coroutines,
-        /// pending loads and destroys, opened URLs, recorded ads, tweens, sceneLoaded handlers.
+        /// pending loads and destroys, opened URLs, recorded ads, tweens, sceneLoaded handlers, a held pointer.
         /// Kept: prefabs, BuildScene, Application.persistentDataPath, Random's state.</summary>
         public static void Reset()
         {
@@ -104,6 +104,7 @@ namespace UnityEngine
             SceneManager.ClearHandlers();
             Advertisements.Advertisement.Reset();
             Go.Reset();
+            Input.Release();
         }
     }
 

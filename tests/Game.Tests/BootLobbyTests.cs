@@ -198,6 +198,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Lobby_DragMovesTheCamera_NotPastItsEdge_NorUnderAPopUp()
+        {
+            VarManager.gdprAccept = true;
+            SaveLoadManager.Save();
+            Host.BuildScene = name => { if (name == "Lobby") Program.BuildLobby(); };
+            BootMain();                                         // the player's Main scene, then its Lobby
+            Assert.True(Host.RunUntil(() => LobbyManager.bolSetLevels, 2f));
+            VarManager.bolTutorial = VarManager.bolTutorialPop = VarManager.bolPop = VarManager.bolPopOther = false;
+            Host.Frame();
+            Camera cam = Camera.main;
+            float Drag(float from, float to)                    // held in one frame, moved in the next
+            {
+                Input.Press(new Vector3(from, 300, 0));
+                Host.Frame();
+                float origin = cam.ScreenToWorldPoint(new Vector3(from, 0, 0)).x, x = cam.transform.position.x;
+                Input.mousePosition = new Vector3(to, 300, 0);
+                float expected = x + (origin - cam.ScreenToWorldPoint(new Vector3(to, 0, 0)).x) * 0.5f;
+                Host.Frame();
+                Input.Release();
+                return expected;
+            }
+            float start = cam.transform.position.x;
+            float moved = Drag(640, 580);                       // to the left: the camera goes right
+            Assert.True(moved > start);
+            Assert.Equal(moved, cam.transform.position.x, 4);
+            Assert.Equal(cam.transform.position, VarManager.positionCamera);
+            Assert.True(Drag(1280, 0) > cam.GetComponent<LobbyCameraControl>().outerRight);
+            Assert.Equal(moved, cam.transform.position.x, 4);   // past outerRight: stays
+            VarManager.bolPop = true;
+            Drag(640, 580);
+            Assert.Equal(moved, cam.transform.position.x, 4);
+            AssertNoErrors();
+        }
+
+        [Fact]
         public void Lobby_NoHearts_OpensHeartsShopInstead()
         {
             VarManager.hearts = 0;
