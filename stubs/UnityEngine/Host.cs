@@ -91,7 +91,7 @@ namespace UnityEngine
         public static void SetScene(string name) => Engine.ActiveScene = name;
 
         /// <summary>Forgets everything: objects (no messages), scene ("Main"), time, logs, coroutines,
-        /// pending loads and destroys, opened URLs, recorded ads, tweens, sceneLoaded handlers, a held pointer.
+        /// pending loads and destroys, opened URLs, recorded ads, tweens, sceneLoaded handlers.
         /// Kept: prefabs, BuildScene, Application.persistentDataPath, Random's state.</summary>
         public static void Reset()
         {
@@ -104,7 +104,6 @@ namespace UnityEngine
             SceneManager.ClearHandlers();
             Advertisements.Advertisement.Reset();
             Go.Reset();
-            Input.Release();
         }
     }
 
