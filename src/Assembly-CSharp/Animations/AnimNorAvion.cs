@@ -8,6 +8,7 @@ public class AnimNorAvion : MonoBehaviour {
 	private AbstractGoTween _tween;
 	private Vector3 vectTween;
 	private Vector3 vectIn;
+	private bool bolBack = false;
 
 	void Start () {
 
@@ -81,7 +82,7 @@ public class AnimNorAvion : MonoBehaviour {
 
 		if (SceneManager.GetActiveScene ().name == "Harta") {
 
-			if (HartaGameManager.animNoriBack) {
+			if (HartaGameManager.animNoriBack && !bolBack) {
 
 				BackNoriHarta ();
 
@@ -93,11 +94,13 @@ public class AnimNorAvion : MonoBehaviour {
 
 	void BackNoriHarta() {
 
+		bolBack = true;
 		_tween = Go.to (transform, 1f, new GoTweenConfig ()
 			.position (vectIn)
 		);
 		_tween.setOnCompleteHandler ((c) => {
 
+			bolBack = false;
 			HartaGameManager.animNoriBack = false;
 
 			VarManager.bolLoad = true;
