@@ -113,16 +113,17 @@ public class HartaGameManager : MonoBehaviour
             if (VarManager.valueMaps[VarManager.hartaCurenta] == 1)
             {
                 VarManager.valueMaps[VarManager.hartaCurenta] = 2;
-                bolFinalHarta = true;
                 if (VarManager.hartaCurenta < 2)
                 {
                     if (VarManager.valueMaps[VarManager.hartaCurenta + 1] == 0)
                     {
+                        bolFinalHarta = true;
                         AnimAvionInsula(VarManager.hartaCurenta, VarManager.hartaCurenta + 1);
                     }
                 }
                 SaveLoadManager.Save();
             }
+            bolClickInsule = !bolFinalHarta;
         }
         else
         {
