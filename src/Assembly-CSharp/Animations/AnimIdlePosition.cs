@@ -57,6 +57,7 @@ public class AnimIdlePosition : MonoBehaviour {
 
 	private void AnimScale() {
 
+		posIn = new Vector3 (transform.position.x, transform.position.y, 0);
 		_tweenScale = Go.to (transform, 0.2f, new GoTweenConfig ()
 			.scale (1)
 			.setDelay(1)
