@@ -24,8 +24,9 @@ public class PopNextStation : MonoBehaviour {
 	}
 
 	void Update(){
-		System.DateTime dateTimeNext = new System.DateTime (2018, Item.lunaNext, Item.ziuaNext);
+		System.DateTime dateTimeNext = new System.DateTime (System.DateTime.Now.Year, Item.lunaNext, Item.ziuaNext);
 		dateTimeSpent = System.DateTime.Now;
+		if (dateTimeNext < dateTimeSpent) dateTimeNext = dateTimeNext.AddYears (1);
 		double hours = (dateTimeNext - dateTimeSpent).Hours;
 		double days = (dateTimeNext - dateTimeSpent).TotalDays;
 		double minutes = (dateTimeNext - dateTimeSpent).Minutes;
