@@ -84,10 +84,15 @@ namespace Game.Tests
 
             Sprite[] img = Enumerable.Range(0, 6).Select(i => new Sprite()).ToArray();
             Transform[] insule = Harta(img);
+            Add<AnimNorAvion>(VarManager.popNori, "norSus").tipAnim = 2;          // a kept cloud goes back once: one Lobby
+            int lobbies = 0;
+            SceneManager.sceneLoaded += (s, m) => lobbies += s.name == "Lobby" ? 1 : 0;
             Assert.True(Host.RunUntil(() => Scene == "Lobby", 8f));                 // clouds, flight, fireworks, clouds back
             Assert.Equal(new[] { 2, 1, 0 }, VarManager.valueMaps);
             Assert.Equal(1, VarManager.hartaCurenta);
             Assert.True(VarManager.popLoad.enabled && LobbyManager.initLine);
+            Host.Run(1.5f);
+            Assert.Equal(1, lobbies);
             LobbyManager.levelsIn = new[] { Sr("level100").gameObject };
             LobbyManager.bolSetLevels = false;
             LobbyManager.SetLevels();                       // the next island's map: the station's unlock
@@ -113,6 +118,20 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => Scene == "Lobby", 4f));
             Assert.Equal(0, VarManager.hartaCurenta);
             Assert.Equal(new[] { 2, 1, 0 }, VarManager.valueMaps);
+
+            // the plane again, from a done island (0) and from the last island's end (2): the islands answer taps
+            foreach (int h in new[] { 0, 2 })
+            {
+                VarManager.hartaCurenta = h; VarManager.valueMaps = new[] { 2, 1 + h / 2, h / 2 };
+                VarManager.animAvionPistaBol = true;
+                Host.SetScene("Harta");
+                insule = Harta(img);
+                Assert.True(Host.RunUntil(() => HartaGameManager.bolClickInsule, 2f));
+                Host.Click(insule[0].gameObject);
+                Assert.True(Host.RunUntil(() => Scene == "Lobby", 4f));
+                Assert.Equal(0, VarManager.hartaCurenta);
+            }
+            Assert.Equal(new[] { 2, 2, 2 }, VarManager.valueMaps);
             AssertNoErrors();
         }
 
@@ -153,14 +172,17 @@ namespace Game.Tests
             Assert.Null(Obj.FindObjectOfType<PopUnlockStation>());
             Assert.StartsWith("unlock_achievement", Firebase.Analytics.FirebaseAnalytics.events.Last());
 
-            // past the last station (level 121): the "next station" countdown, to the hard-coded year 2018 (slip C9)
+            // past the last station (level 121): the "next station" countdown, to the config's day and month still to come
             VarManager.level = 121;
             LoadLevel.LoadPopPlay();
             Host.Frame();
             PopNextStation ns = Obj.FindObjectOfType<PopNextStation>();
-            int days = (int)(new DateTime(2018, Item.lunaNext, Item.ziuaNext) - DateTime.Now).TotalDays;
+            DateTime due = new DateTime(DateTime.Now.Year, Item.lunaNext, Item.ziuaNext);
+            int days = (int)((due < DateTime.Now ? due.AddYears(1) : due) - DateTime.Now).TotalDays;
+            Assert.InRange(days, 0, 365);
             Assert.Equal("Sushi Bar", ns.txtNume.text);
-            Assert.StartsWith(days + " days, ", ns.txtData.text);
+            Assert.StartsWith(days + " day", ns.txtData.text);
+            Assert.DoesNotContain("-", ns.txtData.text);
             ns.triggerMenuBehaviorOther();
             Host.Run(0.6f);
             Assert.True(Obj.FindObjectOfType<PopNextStation>() == null && !VarManager.bolPopOther);
@@ -215,6 +237,11 @@ namespace Game.Tests
             SeeAll(5f, Scaled(New<AnimZoomIn>("zoom"), 1), Scaled(zoom2, 0.8f), Scaled(New<AnimZoomInPop3>("zoom3"), 1),
                 Scaled(New<AnimScale>("scale", 0, 0, typeof(Image)), 0.9f), At(pos, 3, 2.9f), At(pos, 3, 3.1f),
                 Scaled(New<AnimIdlePosition>("idle"), 1), () => eye.enabled, () => change.GetComponent<Image>().sprite == change.text[1]);
+            AnimIdlePosition idle = New<AnimIdlePosition>("idle2", 2, 3);         // its pop-up closes before it has grown
+            Host.Run(0.5f);
+            VarManager.bolAnimObjPop = false;
+            Host.Run(0.1f);
+            Assert.True(At(idle, 2, 3)());
             VarManager.bolAnimObj = VarManager.bolAnimObjPop = VarManager.bolAnimObjPopOther = false;
         }
 
