@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class AnimLevelUnlock : MonoBehaviour {
 
-	static Transform pop;
+	Transform pop;
 
-	static AbstractGoTween _tween;
-	static Vector3 posIn;
-	static Vector3 posOut;
+	AbstractGoTween _tween;
+	Vector3 posIn;
+	Vector3 posOut;
 
 	void Start () {
 
@@ -18,7 +18,7 @@ public class AnimLevelUnlock : MonoBehaviour {
 		AnimPosition1 ();
 	}
 
-	private static void AnimPosition1() {
+	private void AnimPosition1() {
 
 		_tween = Go.to (pop, 1f, new GoTweenConfig ()
 			.position (posOut)
@@ -33,7 +33,7 @@ public class AnimLevelUnlock : MonoBehaviour {
 
 	}
 
-	private static void AnimPosition2() {
+	private void AnimPosition2() {
 
 		_tween = Go.to (pop, 1f, new GoTweenConfig ()
 			.position (posIn)

@@ -92,6 +92,7 @@ public class LoadProcentManager : MonoBehaviour
         for (int i = 0; i < inimioare.Length; i++)
         {
             vectPoz[i] = new Vector3(inimioare[i].transform.position.x, (inimioare[i].transform.position.y) + 400, 0);
+            _tweenAnim[i].destroy();
             _tweenAnim[i] = Go.to((inimioare[i].transform), 2f * (i + 1), new GoTweenConfig().scale(0f, false).position(vectPoz[i], false));
         }
 
