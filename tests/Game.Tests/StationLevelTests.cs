@@ -163,6 +163,22 @@ namespace Game.Tests
             });
             Assert.True(cuHotDog >= 2, $"{cuHotDog} customers served a hot dog");
         }
+
+        [Fact]
+        public void HotDogFriesTappedAgainOnTheirWay_ServeOneOrder()
+        {
+            cm.retete = new[] { cm.retete[1] };                 // every customer orders fries
+            Host.Frame();
+            Statie.Tap("cartofiHD");
+            Func<int> fries = () => Enumerable.Range(0, 3).Where(s => ClientiManager.stareSlot[s] == "full").Sum(s => Count(ClientiManager.numeComenzi[s].ToArray(), "cartofi"));
+            Assert.True(Host.RunUntil(() => HotDogPlayVar.elemCartofi[0] != null && fries() >= 2, 30f));
+            int left = fries();
+            Host.Click(HotDogPlayVar.elemCartofi[0].gameObject);
+            Host.Frame();
+            Host.Click(HotDogPlayVar.elemCartofi[0].gameObject);  // tapped again on its way to the first order
+            Assert.Equal(left - 1, fries());
+            AssertNoErrors();
+        }
     }
 
     public class PizzaLevelTests : StationLevelTest

@@ -20,7 +20,7 @@ public class ServeAmericanCook : MonoBehaviour
     }
     private void OnMouseDown()
     {
-        if (ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
+        if (_tweenObj == null && ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
         {
             if(!VarManager.bolTutorial || VarManager.pasTutorial > 4 || ClientiManager.pasPrepFood == 10)
             {

@@ -26,7 +26,7 @@ public class ServeHotDogCook : MonoBehaviour {
     }
 
     void OnMouseDown(){
-		if (ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj) {
+		if (_tweenObj == null && ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj) {
             if (!VarManager.bolTutorialHD || (ClientiManager.pasPrepFood > 4 && ClientiManager.bolClickObj)) {
                 verifBol = true;
                 for (int i = 0; i < ClientiManager.ordineAparitie.Count; i++) {

@@ -17,7 +17,7 @@ public class ServeJuice : MonoBehaviour {
 
     void OnMouseDown()
     {
-        if (ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
+        if (_tweenObj == null && ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
         {
             if(!VarManager.bolTutorialPizza || (ClientiManager.pasPrepFood==6 && ClientiManager.bolClickObj))
             {

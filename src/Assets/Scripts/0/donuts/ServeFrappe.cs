@@ -32,7 +32,7 @@ public class ServeFrappe : MonoBehaviour
 
     void OnMouseDown()
     {
-        if (ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
+        if (_tweenObj == null && ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
         {
             if (VarManager.statieCurenta == 1)
             {
