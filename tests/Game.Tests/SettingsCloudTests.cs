@@ -209,6 +209,11 @@ namespace Game.Tests
             settings.triggerMenuBehavir(0);
             Assert.True(settings._popSettings.enabled);
             Assert.Equal(0f, Time.timeScale);
+            PlaySounds fx = ClientiManager._audioS.GetComponent<PlaySounds>();
+            fx.PlaySound(3, true);
+            fx.PlaySound(5);                                    // a one-shot after a looping sound is heard once
+            Host.Run(1.5f);
+            Assert.False(fx.GetComponent<AudioSource>().isPlaying);
             settings.triggerMenuBehavir(1);
             Assert.False(settings._popSettings.enabled);
             Assert.Equal(1f, Time.timeScale);

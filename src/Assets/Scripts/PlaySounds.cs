@@ -18,9 +18,7 @@ public class PlaySounds : MonoBehaviour {
         _audio.clip = _otherMusic[i];
         _audio.Play();
 
-        if(loopS){
-            _audio.loop = true;
-        }
+        _audio.loop = loopS;
 
         VarManager.lengthSound = _audio.clip.length; //afla lungime sunet actual
     }//public void PlaySound (int i) {}
