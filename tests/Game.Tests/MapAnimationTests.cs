@@ -174,6 +174,17 @@ namespace Game.Tests
         {
             Host.SetScene("Lobby");
             VarManager.levelsValue[0] = 1;
+            SpriteRenderer next = New<SpriteRenderer>("level1", 0.5f);     // a level opened half a unit on: it appears once the path line reached it
+            LobbyManager.levelsIn = LobbyManager.levelsAll = new[] { Sr("level0").gameObject, next.gameObject };
+            LobbyManager.lineRenderer = new System.Collections.Generic.List<LineRenderer>();
+            LobbyManager.SetLevels();
+            New<DrawLine>("lineNew", 0, 0, typeof(LineRenderer));
+            Host.Frame();
+            VarManager.levelsValue[1] = 1;
+            LobbyManager.SetLevels();
+            Host.Run(0.5f);
+            Assert.False(next.enabled);
+            Assert.True(Host.RunUntil(() => next.enabled, 1f));
             LobbyManager.ordineJoystick = 1;
             SpriteRenderer[] joy = Enumerable.Range(1, 4).Select(i => Sr("joy" + i, false)).ToArray();
             for (int i = 0; i < 4; i++) joy[i].gameObject.AddComponent<AnimLobbyJoystick>().nrOrdine = i + 1;    // lit one after another

@@ -37,9 +37,9 @@ public class DrawLine : MonoBehaviour
     {
         if (bolDraw)
         {
-            if (counter < dist)
+            if (counter < 1)
             {
-                counter += .1f / lineDrawSpeed;
+                counter += .1f / lineDrawSpeed * 30f * Time.deltaTime;    // .1f / lineDrawSpeed a frame at 30 frames a second
 
                 float x = Mathf.Lerp(0, dist, counter);
 
