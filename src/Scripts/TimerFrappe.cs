@@ -112,7 +112,7 @@ public class TimerFrappe : MonoBehaviour
                             DonutsPlayVar.stareFrappe[i] = "full";
                             if (VarManager.bolSound)
                             {
-                                ClientiManager._audioFriteuza.GetComponent<PlaySounds>().StopSound();
+                                _audioS.GetComponent<PlaySounds>().StopSound();
                             }
                             VarManager.locFrappe = i;
                             Vector2 locGata = new Vector2(DonutsPlayVar.listLocFrappe[i].position.x - 0.03f, DonutsPlayVar.listLocFrappe[i].position.y + 0.48f);
@@ -136,7 +136,7 @@ public class TimerFrappe : MonoBehaviour
                             HotDogPlayVar.stareFrappe[i] = "full";
                             if (VarManager.bolSound)
                             {
-                                ClientiManager._audioFriteuza.GetComponent<PlaySounds>().StopSound();
+                                _audioS.GetComponent<PlaySounds>().StopSound();
                             }
                             VarManager.locFrappe = i;
                             Vector2 locGata = new Vector2(HotDogPlayVar.listLocFrappe[i].position.x - 0.04f, HotDogPlayVar.listLocFrappe[i].position.y + 0.36f);
@@ -160,7 +160,7 @@ public class TimerFrappe : MonoBehaviour
                             PizzaPlayVar.starePahare[i] = "full";
                             if (VarManager.bolSound)
                             {
-                                ClientiManager._audioFriteuza.GetComponent<PlaySounds>().StopSound();
+                                _audioS.GetComponent<PlaySounds>().StopSound();
                             }
                             VarManager.locFrappe = i;
                             Vector2 locGata = new Vector2(PizzaPlayVar.listPahare[i].position.x - 0.01f, PizzaPlayVar.listPahare[i].position.y + 0.22f);

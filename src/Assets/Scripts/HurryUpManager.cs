@@ -28,9 +28,9 @@ public class HurryUpManager : MonoBehaviour {
             timpFade -= Time.deltaTime;
 
             if (directie == 1) {
-                tmpColor.a += 0.13f;
+                tmpColor.a += 1.3f * Time.deltaTime;
             } else {
-                tmpColor.a -= 0.13f;
+                tmpColor.a -= 1.3f * Time.deltaTime;
             }
             transform.GetComponent<SpriteRenderer>().color = tmpColor;
 

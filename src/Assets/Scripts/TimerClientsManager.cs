@@ -124,14 +124,14 @@ public class TimerClientsManager : MonoBehaviour
 
                     fillImg.fillAmount = time2 / timeAmt;
 
-                        if(time < 5.0f && time > 4.8 && startTween == true)
+                        if(time < 5.0f && startTween == true)
                         {
                             startTween = false;
                             transform.parent.transform.GetChild(0).GetComponent<Image>().color = new Color(1, 0, 0, 1);
                             transform.parent.transform.GetChild(1).GetComponent<Image>().color = new Color(1, 0, 0, 1);
                             AnimTimer();
                         }
-                        else if(time < 0.5 && time > 0.3 && destroyTween == false)
+                        else if(time < 0.5 && destroyTween == false)
                         {
                             destroyTween = true;
                             

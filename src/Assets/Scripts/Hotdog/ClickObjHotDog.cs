@@ -28,9 +28,10 @@ public class ClickObjHotDog : MonoBehaviour
         else if (this.name == "cartofiHD(Clone)")
         {
             HotDogPlayVar.elemFriteuza[VarManager.intFriteuza] = this.transform;
+            int friteuza = VarManager.intFriteuza;
             _tweenScale.setOnCompleteHandler(c =>
             {
-                HotDogPlayVar.stareFriteuza[VarManager.intFriteuza] = "full";
+                HotDogPlayVar.stareFriteuza[friteuza] = "full";
             });
             
         }
