@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.Analytics;
 using Firebase.Analytics;
 
-public class UpgradeBurgerStation : MonoBehaviour
+public class StartPopUpgradeOther : MonoBehaviour
 {
     public Transform[] elementePop;
     public Transform[] iconPop;

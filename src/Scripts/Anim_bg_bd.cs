@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class AnimBDBg : MonoBehaviour
+public class Anim_bg_bd : MonoBehaviour
 {
     public Transform animCrab;
     public Transform animPescarus;

@@ -99,13 +99,13 @@ namespace Game.Tests
         // `topping`, each box placed by `place`; returns the topping's box
         protected Transform BurgerStation(string topping, Func<GameObject, Transform> place)
         {
-            GameObject gata = Prefab("cartofiGata", typeof(SpriteRenderer), typeof(ServeAmericanCook));
-            gata.GetComponent<ServeAmericanCook>().checkIcon = check;
-            Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(ClickObjBurger) }.Concat(t).ToArray()).transform;
-            Transform patty = ing("hamburgerBun", new[] { typeof(CookFoodBurger), typeof(ClickObjStatie) }), fries = ing("cartofi_nefacuti", new[] { typeof(CookFoodBurger) });
-            patty.GetComponent<CookFoodBurger>().timerCook = Timer("timerCook", typeof(TimerCook));
-            fries.GetComponent<CookFoodBurger>().timerCartofi = Timer("timerCartofi", typeof(TimerCartofi));
-            fries.GetComponent<CookFoodBurger>().objGata = gata.transform;
+            GameObject gata = Prefab("cartofiGata", typeof(SpriteRenderer), typeof(Make_Food));
+            gata.GetComponent<Make_Food>().checkIcon = check;
+            Func<string, Type[], Transform> ing = (n, t) => Prefab(n, new[] { typeof(SpriteRenderer), typeof(Click_obj) }.Concat(t).ToArray()).transform;
+            Transform patty = ing("hamburgerBun", new[] { typeof(Cook_food), typeof(ClickObjStatie) }), fries = ing("cartofi_nefacuti", new[] { typeof(Cook_food) });
+            patty.GetComponent<Cook_food>().timerCook = Timer("timerCook", typeof(TimerCook));
+            fries.GetComponent<Cook_food>().timerCartofi = Timer("timerCartofi", typeof(TimerCartofi));
+            fries.GetComponent<Cook_food>().objGata = gata.transform;
             cm.ingrediente = new[] { ing("chiflaHamburgerBottom", new Type[0]), ing("chiflaHamburgerTop", new Type[0]), ing(topping, new Type[0]), patty, fries };
             Func<string, int, Transform[]> objs = (n, k) => Enumerable.Range(0, k).Select(i => place(Make(n + i, typeof(SpriteRenderer), typeof(ClickObjStatie)))).ToArray();
             cm.tigai = objs("tigaie", 2); cm.farfurii = objs("farfurie", 4); cm.pahare = objs("pahar", 2); cm.farfuriiCartofi = objs("farfurieCartofi", 4);
@@ -150,7 +150,7 @@ namespace Game.Tests
             cm.popEndDayFail = pop.transform;
             cm.popEndDay = WinPop();
             cm.popPower = Prefab("popPower").transform; cm.popHearts = Prefab("popHearts").transform;
-            cm.animDozator = Prefab("animDozator", typeof(AnimDozator)).transform;
+            cm.animDozator = Prefab("animDozator", typeof(Anim_dozator)).transform;
             cm.tigai = cm.farfurii = cm.pahare = cm.farfuriiCartofi = cm.cutiiIngrediente = new Transform[0];
             BuildStation();
             cm.txtCoins = Make("txtCoins", typeof(Text)).GetComponent<Text>(); cm.txtGoal = Make("txtGoal", typeof(Text)).GetComponent<Text>();

@@ -16,7 +16,7 @@ namespace Game.Tests
         static readonly Transform arrow = Host.MakePrefab(Make("Arrow", typeof(AnimCercTutorial))).transform;
         static readonly (int at, string name, Type script)[] pops = { (0, "PopStore", typeof(PopStore)), (1, "PopShop", typeof(PopShopCoinsStars)),
             (2, "PopTeam", typeof(PopOtherTip)), (3, "PopHearts", typeof(PopShopHearts)), (4, "PopWaiter", typeof(PopWaiterTeam)),
-            (5, "PopUpgrade", typeof(UpgradeBurgerStation)), (9, "PopText", typeof(TutorialTextManager)) };
+            (5, "PopUpgrade", typeof(StartPopUpgradeOther)), (9, "PopText", typeof(TutorialTextManager)) };
         readonly Transform[] prefabs = pops.Select(p => Pop(p.name, p.script)).ToArray();
         readonly Transform winPrefab = Pop("PopWin", typeof(EndDayManager));
         LobbyManager lm;

@@ -195,7 +195,7 @@ namespace Game.Tests
         [Fact]
         public void Animations_StationBackgrounds()
         {
-            AnimBurgerBg b = New<AnimBurgerBg>("bgBurger");
+            Anim_bg_burger b = New<Anim_bg_burger>("bgBurger");
             b.animCatel = Sr("catelB").transform; b.animFluture = Sr("flutureB").transform;
             AnimDonutsBg d = New<AnimDonutsBg>("bgDonuts");
             d.animCatel = Sr("catelD").transform; d.animPescarus = Sr("pescarusD").transform;
@@ -204,7 +204,7 @@ namespace Game.Tests
             AnimSandwichBg s = New<AnimSandwichBg>("bgSandwich");
             Animator peste = New<Animator>("peste", 0, 0, typeof(SpriteRenderer));
             s.animPeste = peste.transform; s.animFluture = Sr("flutureS").transform; s.animPescarus = Sr("pescarusS").transform;
-            AnimBDBg bd = New<AnimBDBg>("bgBD");
+            Anim_bg_bd bd = New<Anim_bg_bd>("bgBD");
             bd.animCrab = Make("crab").transform; bd.animPescarus = Sr("pescarusBD").transform;
             Animator crab = Add<Animator>(bd.animCrab, "anim");
             SeeAll(26f, At(b.animCatel, -10, 1.5f), At(b.animFluture, 3.75f, 1.65f), At(d.animCatel, -10, 1.3f),

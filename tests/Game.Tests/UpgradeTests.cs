@@ -10,7 +10,7 @@ namespace Game.Tests
     // Jobs 7 (station upgrades with coins), 8 (waiter upgrades with stars), 19 (upgrade advice).
     public class UpgradeTests : GameTest, IDisposable
     {
-        static readonly Type[] stationPop = { typeof(UpgradeBurgerStation), typeof(UpgradeDonutsStation), typeof(UpgradeSandwichStation),
+        static readonly Type[] stationPop = { typeof(StartPopUpgradeOther), typeof(UpgradeDonutsStation), typeof(UpgradeSandwichStation),
             typeof(UpgradeBurgerDonutsStation), typeof(UpgradeHotdogStation), typeof(UpgradePizzaStation) };
         static readonly int[] popIndex = { 5, 10, 18, 19, 21, 24 };
         static readonly int[] panSlot = { 0, 5, 10, 18, 26, 32 };
@@ -243,7 +243,7 @@ namespace Game.Tests
             Assert.Equal(0, VarManager.adviceCurr);
 
             // PopPlay's advice badge opens the burger tools at the advised item: buying the second pan
-            LobbyManager.popUp[5] = PopPrefab("PopUpgrade", typeof(UpgradeBurgerStation), UpgradePart);
+            LobbyManager.popUp[5] = PopPrefab("PopUpgrade", typeof(StartPopUpgradeOther), UpgradePart);
             VarManager.bolPop = true;
             VarManager.bolPopOther = false;
             VarManager.scor = 1000;

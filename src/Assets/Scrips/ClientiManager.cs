@@ -10,7 +10,7 @@ public class ClientiManager : MonoBehaviour {
 	public Transform[] clienti;			// client prefabs clients_1Idle, clients_2Idle, clients_3Idle (Clienti)
 	public Transform timerClient;		// patience-timer prefab (Canvas, a child with TimerClientsManager)
 	public Transform[] retete;			// order-icon prefabs (Retete), named as the dish; a main dish has one child per ingredient
-	public Transform[] ingrediente;		// ingredient prefabs (ClickObjBurger), named as the box tapped for them
+	public Transform[] ingrediente;		// ingredient prefabs (Click_obj), named as the box tapped for them
 	public Transform[] cutiiIngrediente;	// the ingredient boxes unlocked by VarManager.valueIngredientB, in that order
 	public Transform checkIcon;			// dish served (CheckObjManager)
 	public Transform animCoin;			// payment (AnimManager "animCoin")
@@ -19,7 +19,7 @@ public class ClientiManager : MonoBehaviour {
 	public Transform hurryUp;			// hurry-up warning (HurryUpManager)
 	public Transform popEndDay, popEndDayFinal, popEndDayFail;	// win (first time, replay) and fail pop-ups (Canvas, a child with the script)
 	public Transform popPower, popHearts;	// power and lives pop-ups opened by EndDayFail
-	public Transform animDozator;		// juice dispenser (AnimDozator)
+	public Transform animDozator;		// juice dispenser (Anim_dozator)
 	public Transform[] tigai, farfurii, pahare, farfuriiCartofi;	// the station's pans, plates, glasses and fries plates
 	public Transform friteuza;			// fryer
 	public Transform[] cuptoare, friteuze, farfuriiDonuts;	// sandwich ovens; burger-donuts fryers and donut plates
@@ -401,7 +401,7 @@ public class ClientiManager : MonoBehaviour {
 		new[] { "+hamburgerBun", "+chiflaHamburgerBottom", "+cartofi_nefacuti", "pahar", "pahar", "", "tigaie", "+maionezaBun", "farfurie0", "", "cartofi" },
 		new[] { "+hamburgerBun", "+chiflaHamburgerBottom", "+chiflaHamburgerBottom", "+cartofi_nefacuti", "tigaie", "farfurie1", "farfurie1", "+maionezaBun", "farfurie0", "", "cartofi" } };
 	static readonly int[][] texteBurger = { new[] { 7, 8 }, new[] { 5 } };	// steps reached by a tap here that open their text first
-	static readonly string[] scriptBurger = { "hamburgerBun", "chiflaHamburgerBottom", "cartofi_nefacuti", "castravetiBun", "rosieBun" };	// advanced by ClickObjBurger
+	static readonly string[] scriptBurger = { "hamburgerBun", "chiflaHamburgerBottom", "cartofi_nefacuti", "castravetiBun", "rosieBun" };	// advanced by Click_obj
 	// donuts (friteuzaN: the fried donut in fryer N, arsa1: the burnt one in fryer 1, +toppingN: the box of the N-th
 	// decoration of the first dish other than the dough and the white cream, dozator: the frappe machine, frappe: one ready)
 	static readonly string[][] pasiDonuts = {
@@ -1025,7 +1025,7 @@ public class ClientiManager : MonoBehaviour {
 		}
 	}
 
-	// an ingredient goes onto a free pan, the fryer or a plate (its ClickObjBurger registers it there)
+	// an ingredient goes onto a free pan, the fryer or a plate (its Click_obj registers it there)
 	static void PuneIngredient (Transform ingredient) {
 		Vector3 vectSus = new Vector3 (0, 1, 0);
 		switch (ingredient.name) {

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class AnimBurgerBg : MonoBehaviour
+public class Anim_bg_burger : MonoBehaviour
 {
     public Transform animCatel;
     public Transform animFluture;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AnimDozator : MonoBehaviour
+public class Anim_dozator : MonoBehaviour
 {
     float timpAnim = 4;
 

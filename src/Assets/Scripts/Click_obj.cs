@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ClickObjBurger : MonoBehaviour
+public class Click_obj : MonoBehaviour
 {
     AbstractGoTween _tweenScale;
     Vector3 vectorPos;

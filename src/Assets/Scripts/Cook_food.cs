@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class CookFoodBurger : MonoBehaviour
+public class Cook_food : MonoBehaviour
 {
     public float cookingTime;
     public float timeRed;

@@ -217,8 +217,8 @@ public class LobbyManager : MonoBehaviour {
 
 		switch (statie) {
 			case 0:
-				UpgradeBurgerStation.VerifyPriceUpgrade();
-				return UpgradeBurgerStation.pretElemAll;
+				StartPopUpgradeOther.VerifyPriceUpgrade();
+				return StartPopUpgradeOther.pretElemAll;
 			case 1:
 				UpgradeDonutsStation.VerifyPriceUpgrade();
 				return UpgradeDonutsStation.pretElemAll;

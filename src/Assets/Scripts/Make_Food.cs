@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class ServeAmericanCook : MonoBehaviour
+public class Make_Food : MonoBehaviour
 {
     AbstractGoTween _tweenObj;
     public Transform checkIcon;

@@ -209,10 +209,10 @@ public class PopPlayManager : MonoBehaviour
 		switch(VarManager.statieCurenta)
 		{
 			case 0:
-				UpgradeBurgerStation.VerifyPriceUpgrade();
-				for(int i = 0;i < UpgradeBurgerStation.pretElemAll.Length;i++)
+				StartPopUpgradeOther.VerifyPriceUpgrade();
+				for(int i = 0;i < StartPopUpgradeOther.pretElemAll.Length;i++)
 				{
-					if(UpgradeBurgerStation.pretElemAll[i] <= VarManager.scor)
+					if(StartPopUpgradeOther.pretElemAll[i] <= VarManager.scor)
 					{
 						bolUpg = true;
 					}
