@@ -196,6 +196,17 @@ namespace Game.Tests
         {
             Host.SetScene("Lobby");
             VarManager.levelsValue[0] = 1;
+            SpriteRenderer next = New<SpriteRenderer>("level1", 0.5f);     // a level opened half a unit on: it appears once the path line reached it
+            LobbyManager.levelsIn = LobbyManager.levelsAll = new[] { Sr("level0").gameObject, next.gameObject };
+            LobbyManager.lineRenderer = new System.Collections.Generic.List<LineRenderer>();
+            LobbyManager.SetLevels();
+            New<DrawLine>("lineNew", 0, 0, typeof(LineRenderer));
+            Host.Frame();
+            VarManager.levelsValue[1] = 1;
+            LobbyManager.SetLevels();
+            Host.Run(0.5f);
+            Assert.False(next.enabled);
+            Assert.True(Host.RunUntil(() => next.enabled, 1f));
             LobbyManager.ordineJoystick = 1;
             SpriteRenderer[] joy = Enumerable.Range(1, 4).Select(i => Sr("joy" + i, false)).ToArray();
             for (int i = 0; i < 4; i++) joy[i].gameObject.AddComponent<AnimLobbyJoystick>().nrOrdine = i + 1;    // lit one after another
@@ -206,7 +217,7 @@ namespace Game.Tests
         [Fact]
         public void Animations_StationBackgrounds()
         {
-            AnimBurgerBg b = New<AnimBurgerBg>("bgBurger");
+            Anim_bg_burger b = New<Anim_bg_burger>("bgBurger");
             b.animCatel = Sr("catelB").transform; b.animFluture = Sr("flutureB").transform;
             AnimDonutsBg d = New<AnimDonutsBg>("bgDonuts");
             d.animCatel = Sr("catelD").transform; d.animPescarus = Sr("pescarusD").transform;
@@ -215,7 +226,7 @@ namespace Game.Tests
             AnimSandwichBg s = New<AnimSandwichBg>("bgSandwich");
             Animator peste = New<Animator>("peste", 0, 0, typeof(SpriteRenderer));
             s.animPeste = peste.transform; s.animFluture = Sr("flutureS").transform; s.animPescarus = Sr("pescarusS").transform;
-            AnimBDBg bd = New<AnimBDBg>("bgBD");
+            Anim_bg_bd bd = New<Anim_bg_bd>("bgBD");
             bd.animCrab = Make("crab").transform; bd.animPescarus = Sr("pescarusBD").transform;
             Animator crab = Add<Animator>(bd.animCrab, "anim");
             SeeAll(26f, At(b.animCatel, -10, 1.5f), At(b.animFluture, 3.75f, 1.65f), At(d.animCatel, -10, 1.3f),

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class ServeAmericanCook : MonoBehaviour
+public class Make_Food : MonoBehaviour
 {
     AbstractGoTween _tweenObj;
     public Transform checkIcon;
@@ -20,7 +20,7 @@ public class ServeAmericanCook : MonoBehaviour
     }
     private void OnMouseDown()
     {
-        if (ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
+        if (_tweenObj == null && ClientiManager.levelOn && VarManager.bolLevel && ClientiManager.bolClickObj)
         {
             if(!VarManager.bolTutorial || VarManager.pasTutorial > 4 || ClientiManager.pasPrepFood == 10)
             {
