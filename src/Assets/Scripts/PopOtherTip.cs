@@ -20,7 +20,7 @@ public class PopOtherTip : MonoBehaviour {
 
 	public Transform arrow;
 	private static Transform arrowPrefab;
-	private static bool bolOtherOpen;
+	private bool bolOtherOpen;
 	private bool bolArrow;
 	private float timpBeforeArrow;
 	private bool bolClick; // pentru a se bloca butoanele dupa ce s-a apasat pe unul, pana la finalizarea lui
@@ -210,9 +210,9 @@ public class PopOtherTip : MonoBehaviour {
 			case 0:
 				if (!VarManager.bolTutorial) {
 					AnimScalePos.animBol = false;
-					_tweenScale = Go.to (pop, 0.5f, new GoTweenConfig ().scale (0.1f).setEaseType (GoEaseType.BackIn));
+					_tweenScale = Go.to (transform, 0.5f, new GoTweenConfig ().scale (0.1f).setEaseType (GoEaseType.BackIn));
 					_tweenScale.setOnCompleteHandler ((c) => {
-						pop.position = new Vector3 (VarManager.positionCamera.x - 20f, pop.position.y, 0f);
+						transform.position = new Vector3 (VarManager.positionCamera.x - 20f, transform.position.y, 0f);
 						if (!bolOtherOpen) {
 							VarManager.bolPopOther = false;
 						}
