@@ -69,7 +69,7 @@ public class LoadLevel : MonoBehaviour {
 
     public static void LoadPopPlay()
         {
-            for (int i = 0; i < Item.numberLevelsNext.Count; i++)
+            for (int i = 0; i < Item.numberLevelsNext.Count - 1; i++)
             {
                 if (VarManager.level >= Item.numberLevelsNext[i] && VarManager.level < Item.numberLevelsNext[i + 1])
                 {

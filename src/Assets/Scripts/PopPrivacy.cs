@@ -109,14 +109,14 @@ public class PopPrivacy : MonoBehaviour
 		}
 		level++;
 
-		for(int i = 0; i < Item.numberLevelsNext.Count ;i++)
+		for(int i = 0; i < Item.numberLevelsNext.Count - 1 ;i++)
 		{
 			if(level >= Item.numberLevelsNext[i] && level < Item.numberLevelsNext[i + 1])
 			{
 				VarManager.statieCurenta = i;
 			}
 		}
-		for(int i = 0; i < Item.numberLevelsNext.Count ;i++)
+		for(int i = 0; i < Item.numberLevelsNext.Count - 1 ;i++)
 		{
 			if(levelServer >= Item.numberLevelsNext[i] && levelServer < Item.numberLevelsNext[i + 1])
 			{

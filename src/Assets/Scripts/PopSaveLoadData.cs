@@ -72,7 +72,7 @@ public class PopSaveLoadData : MonoBehaviour {
 
 		level++;
 
-		for (int i = 0; i < Item.numberLevelsNext.Count; i++) {
+		for (int i = 0; i < Item.numberLevelsNext.Count - 1; i++) {
 
 			if (level >= Item.numberLevelsNext [i] && level < Item.numberLevelsNext [i + 1]) {
 			
@@ -96,7 +96,7 @@ public class PopSaveLoadData : MonoBehaviour {
 		
 		}
 
-		for (int i = 0; i < Item.numberLevelsNext.Count; i++) {
+		for (int i = 0; i < Item.numberLevelsNext.Count - 1; i++) {
 
 			if (levelServer >= Item.numberLevelsNext [i] && levelServer < Item.numberLevelsNext [i + 1]) {
 
@@ -107,7 +107,7 @@ public class PopSaveLoadData : MonoBehaviour {
 		}
 
 
-		numeStatii = new string[] { "BURGER", "DONUTS", "SANDWICH", "BURGER&DONUTS", "HOTDOG", "PIZZA" };
+		numeStatii = new string[] { "BURGER", "DONUTS", "SANDWICH", "BURGER&DONUTS", "HOTDOG", "PIZZA", Item.numeNext };
 
 
 		textNamePop [0].GetComponentInChildren<Text>().text = numeStatii[statieServer] + ", LEVEL " + levelServer;

@@ -40,7 +40,7 @@ public class PopStore : MonoBehaviour {
 			level = VarManager.level + 1;
 		}
 
-		for (int i = 0; i < Item.numberLevelsNext.Count; i++) {
+		for (int i = 0; i < Item.numberLevelsNext.Count - 1; i++) {
 			if (level >= Item.numberLevelsNext [i] && level <Item.numberLevelsNext[i+1]) {
 				VarManager.statieCurenta = i;
 			}
