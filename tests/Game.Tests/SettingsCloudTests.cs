@@ -135,6 +135,22 @@ namespace Game.Tests
             AssertNoErrors();
         }
 
+        [Theory]
+        [InlineData(119)]                                       // the pizza station's last level won: the next station's first
+        [InlineData(299)]                                       // the last level won
+        public void ServerSaveWithTheLastLevelWonIsOffered(int won)
+        {
+            VarManager.scor = 1234;
+            VarManager.levelsValue[won] = 2;
+            Connect("1002");
+            Assert.True(Until(() => OnServer("1002") != null));
+            NewDevice("device2");
+            Connect("1002");
+            Assert.True(Until(() => saveData.textCoinsPop[0].text == "1234"));
+            Assert.EndsWith("LEVEL " + (won + 2), saveData.textNamePop[0].text);
+            AssertNoErrors();
+        }
+
         [Fact]
         public void ConnectUploadsThenAnotherDeviceChoosesServerOrDeviceSave()
         {

@@ -211,6 +211,16 @@ namespace Game.Tests
             Assert.Equal(1, VarManager.stars);
             Assert.Equal(2, VarManager.levelCoinsClienti[1]);
             Assert.NotNull(GameObject.Find("PopNoStars(Clone)"));
+
+            // a second list opened over this one: the top closes, then this one, and the lobby answers again
+            VarManager.bolAnimUpgrade = new bool[2];            // the Lobby's badges (LobbyManager.Start)
+            GameObject top = Open(2);
+            Press(top, 0);
+            Host.Run(0.6f);
+            Press(team, 0);
+            Host.Run(0.6f);
+            Assert.Null(GameObject.Find("PopTeam(Clone)"));
+            Assert.False(VarManager.bolPopOther);
             AssertNoErrors();
         }
         [Fact]
@@ -257,6 +267,22 @@ namespace Game.Tests
             Assert.Equal(1, VarManager.levelTigai[1]);
             Assert.False(VarManager.adviceBol);
             Assert.False(marker.enabled);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void StoreAfterTheLastLevelOpensAtThePlayersStation()
+        {
+            LobbyManager.popUp[0] = PopPrefab("PopStore", typeof(PopStore), (field, type) => field == "textSPop" || field == "textLevelPop"
+                ? Parts<Text>(3, i => Ui(field + i, typeof(Text))) : field == "statii" ? new Sprite[6] : UpgradePart(field, type));
+            LobbyManager.popUp[24] = PopPrefab("PopUpgrade", typeof(UpgradePizzaStation), UpgradePart);
+            VarManager.levelsValue[100] = 2;
+            VarManager.statieCurenta = 5;
+            VarManager.level = 301;                             // the last level (300) won
+            GameObject store = Open(0);
+            Assert.Equal("PIZZA", TextOf(store, "textNamePop0"));
+            Press(store, 1);
+            Assert.NotNull(GameObject.Find("PopUpgrade(Clone)"));
             AssertNoErrors();
         }
     }
