@@ -49,6 +49,7 @@ public class PopPrivacy : MonoBehaviour
 
 	void LoadDatePop()
 	{
+		bolTutorial = false;
 
 
 			switch(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name)

@@ -688,7 +688,7 @@ public class UpgradeSandwichStation : MonoBehaviour
                     elementeAll[i - nrStart].GetComponent<Image>().enabled = true;
                     textName[i - nrStart].GetComponent<Text>().enabled = true;
                     textValue[i - nrStart].GetComponent<Text>().enabled = true;
-                    textValue[i - nrStart].GetComponentInChildren<Image>().enabled = true;
+                    textValue[i - nrStart].GetComponentInChildren<Image>().enabled = textValue[i - nrStart].GetComponent<Text>().text != string.Empty;
                     butPack[i - nrStart].GetComponent<Image>().enabled = true;
                     butPack[i - nrStart].transform.GetChild(1).GetComponent<Image>().enabled = true;
                     butPack[i - nrStart].transform.GetChild(2).GetComponent<Text>().enabled = true;
