@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using SmtpServer;
+using SmtpServer.Authentication;
 using SmtpServer.Protocol;
 using SmtpServer.Storage;
 using UnityEngine;
@@ -18,7 +19,8 @@ using Xunit;
 namespace Game.Tests
 {
     // Job 16: the rate pop-up after enough level ends, the store page, and the feedback mail (to a local SMTP stand-in:
-    // the SmtpServer package with STARTTLS on a localhost certificate that this test run trusts).
+    // the SmtpServer package with STARTTLS on a localhost certificate that this test run trusts; it takes the mail only after
+    // a login with the password that the host's setting FEEDBACK_MAIL_PASSWORD holds).
     public class RateMailTests : GameTest, IDisposable
     {
         class Inbox : MessageStore
@@ -60,9 +62,11 @@ namespace Game.Tests
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             ISmtpServerOptions options = new SmtpServerOptionsBuilder().ServerName("localhost")
-                .Endpoint(e => e.Endpoint(new IPEndPoint(IPAddress.Loopback, port)).Certificate(certificate)).Build();
+                .Endpoint(e => e.Endpoint(new IPEndPoint(IPAddress.Loopback, port)).Certificate(certificate).AuthenticationRequired()).Build();
             SmtpServer.ComponentModel.ServiceProvider services = new SmtpServer.ComponentModel.ServiceProvider();
             services.Add(inbox);
+            services.Add(new DelegatingUserAuthenticator((user, password) => user == "feedback@mail.example" && password == "password of the host"));
+            Environment.SetEnvironmentVariable("FEEDBACK_MAIL_PASSWORD", "password of the host");
             _ = new SmtpServer.SmtpServer(options, services).StartAsync(stop.Token);
             PopRateManager.mailHost = "localhost";
             PopRateManager.mailPort = port;
@@ -92,6 +96,7 @@ namespace Game.Tests
             }
             PopRateManager.mailHost = "smtp.gmail.com";
             PopRateManager.mailPort = 587;
+            Environment.SetEnvironmentVariable("FEEDBACK_MAIL_PASSWORD", null);
             base.Dispose();
         }
 
@@ -140,9 +145,20 @@ namespace Game.Tests
             rate.textSubmit.text = "Too few levels on the island";
             rate.triggerMenuBehaviorOther(4);
             Assert.False(VarManager.bolRate);
+            for (int i = 0; i < 500 && inbox.messages.Count == 0; i++) Thread.Sleep(20);   // sent in the background
             string mail = Assert.Single(inbox.messages);
             Assert.Contains("Subject: Feedback Cooking Urban Food", mail);
             Assert.Equal("Too few levels on the island", mail.Substring(mail.IndexOf("\r\n\r\n")).Trim());
+
+            // no network: the feedback button still closes the pop-up (the failed send is only logged)
+            Host.Run(0.6f);
+            VarManager.bolRate = true;
+            rate = LevelEnds(3);
+            rate.triggerMenuBehaviorOther(2);
+            PopRateManager.mailPort = 1;
+            rate.triggerMenuBehaviorOther(4);
+            Host.Run(0.6f);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<PopRateManager>());
             AssertNoErrors();
         }
     }

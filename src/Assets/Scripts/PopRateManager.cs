@@ -229,7 +229,7 @@ public class PopRateManager : MonoBehaviour {
 		smtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;
 		smtpServer.Host = mailHost;
 		smtpServer.Port = mailPort;
-		smtpServer.Credentials = new System.Net.NetworkCredential ("feedback@mail.example", "YOUR_SMTP_PASSWORD") as ICredentialsByHost;
+		smtpServer.Credentials = new System.Net.NetworkCredential ("feedback@mail.example", System.Environment.GetEnvironmentVariable ("FEEDBACK_MAIL_PASSWORD")) as ICredentialsByHost; //parola: o setare a gazdei, nu in cod
 		smtpServer.EnableSsl = true;
 
 
@@ -238,8 +238,12 @@ public class PopRateManager : MonoBehaviour {
 			return sslPolicyErrors == SslPolicyErrors.None;
 		};
 		
-		smtpServer.Send (mail);
-		Debug.Log ("success");
+		//trimitere in fundal: pop-ul nu asteapta serverul, o eroare se scrie in log
+		smtpServer.SendMailAsync (mail).ContinueWith (t => {
+			Debug.Log (t.IsFaulted ? "feedback not sent: " + t.Exception.GetBaseException ().Message : "success");
+			mail.Dispose ();
+			smtpServer.Dispose ();
+		});
 
 	}
 
