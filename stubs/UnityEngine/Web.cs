@@ -94,6 +94,8 @@ namespace UnityEngine
         public bool isDone => task.IsCompleted;
 
         public string text => Encoding.UTF8.GetString(isDone ? task.Result.body : Array.Empty<byte>());
+
+        public string error => !isDone ? null : task.Result.networkError ?? (task.Result.status >= 400 ? Http.StatusLine(task.Result) : null);
     }
 }
 

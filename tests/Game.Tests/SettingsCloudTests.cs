@@ -150,6 +150,11 @@ namespace Game.Tests
             // another device, same account: the server's save is offered and chosen
             NewDevice("device2");
             Assert.Equal(200f, VarManager.scor);
+            // the save server can't be reached: the account stays unconnected and nothing goes up over its save
+            LoadCoonectFB.urlServer = "http://127.0.0.1:1";
+            Connect("1001");
+            Assert.False(VarManager.connectFB);
+            LoadCoonectFB.urlServer = server.Url;
             Connect("1001");
             Assert.True(Until(() => saveData.textCoinsPop[0].text == "1234"));
             Assert.True(settings._popSave.enabled);

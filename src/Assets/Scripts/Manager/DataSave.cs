@@ -147,25 +147,32 @@ public class DataSave : MonoBehaviour
         }
     }
 
-    //Download data from the server and wait until done (use for synchronous download)
-    public void GetAndWait(object obj)
+    //Download data from the server and wait until done (use for synchronous download); false when no answer came
+    public bool GetAndWait(object obj)
     {
         if (CanConnect())
         {
             var downloadData = DownloadDataAndWait();
+            if (!downloadData.isDone || !string.IsNullOrEmpty(downloadData.error))
+            {
+                return false;
+            }
             if (!string.IsNullOrEmpty(downloadData.text))
             {
                 JsonUtility.FromJsonOverwrite(downloadData.text, obj);
             }
+            return true;
         }
+        return false;
     }
 
     public WWW DownloadDataAndWait()
     {
         WWW www = new WWW(url + "/unityget.php?instanceGame=" + instanceGame + "&instanceUser=" + instanceUser);
-        while (!www.isDone)
+        int wait = 0;
+        while (!www.isDone && wait++ < 200) //cel mult 10 secunde
         {
-            WaitForSeconds w = new WaitForSeconds(0.05f);
+            System.Threading.Thread.Sleep(50);
         }
         return www;
     }

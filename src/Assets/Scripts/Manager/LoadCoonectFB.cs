@@ -31,7 +31,11 @@ public class LoadCoonectFB : MonoBehaviour
     {
         ConnectServer();
         var data = new PlayerDataConnectFB();
-        dataSever.GetAndWait(data);
+        if (!dataSever.GetAndWait(data))
+        {
+            //serverul nu a raspuns: contul nu se conecteaza si nimic nu urca peste salvarea de pe server
+            return;
+        }
         Debug.Log("data.userNameConnect:     " + data.userNameConnect);
 
         if (data.userNameConnect == null)
