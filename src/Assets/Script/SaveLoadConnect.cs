@@ -14,7 +14,7 @@ public class SaveLoadConnect : MonoBehaviour
     public static void Save()
     {
         BinaryFormatter b = new BinaryFormatter();
-        FileStream f = File.Create(Application.persistentDataPath + "/dataConnect1.dat");
+        using FileStream f = File.Create(Application.persistentDataPath + "/dataConnect1.dat");
         PlayerDataConnect p = new PlayerDataConnect();
         //salvare date
         p.connectFB = VarManager.connectFB;
@@ -29,7 +29,7 @@ public class SaveLoadConnect : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/dataConnect1.dat"))
         {
             BinaryFormatter b = new BinaryFormatter();
-            FileStream f = File.Open(Application.persistentDataPath + "/dataConnect1.dat", FileMode.Open);
+            using FileStream f = File.Open(Application.persistentDataPath + "/dataConnect1.dat", FileMode.Open);
             PlayerDataConnect p = (PlayerDataConnect)b.Deserialize(f);
             f.Close();
             //incarcare date

@@ -8,7 +8,7 @@ public class SaveLoadManager : MonoBehaviour
     public static void Save()
     {
         BinaryFormatter b = new BinaryFormatter();
-        FileStream f = File.Create(Application.persistentDataPath + "/dataCookingUrbanFoodAlpha.dat");
+        using FileStream f = File.Create(Application.persistentDataPath + "/dataCookingUrbanFoodAlpha.dat");
         PlayerState p = new PlayerState();
         //salvare date
         p.pasTutorial = VarManager.pasTutorial;
@@ -210,7 +210,7 @@ public class SaveLoadManager : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/dataCookingUrbanFoodAlpha.dat"))
         {
             BinaryFormatter b = new BinaryFormatter();
-            FileStream f = File.Open(Application.persistentDataPath + "/dataCookingUrbanFoodAlpha.dat", FileMode.Open);
+            using FileStream f = File.Open(Application.persistentDataPath + "/dataCookingUrbanFoodAlpha.dat", FileMode.Open);
             PlayerState p = (PlayerState)b.Deserialize(f);
             f.Close();
 

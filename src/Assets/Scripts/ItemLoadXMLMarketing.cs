@@ -104,6 +104,7 @@ public class ItemLoadXMLMarketing : MonoBehaviour
                     ind++;
                 }
             }
+            reader.Close();
         }
         else
         {

@@ -71,6 +71,7 @@ public class ItemLoadXMLStep : MonoBehaviour
                     ind++;
                 }
             }
+            reader.Close();
         }
         else
         {

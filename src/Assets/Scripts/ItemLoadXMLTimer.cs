@@ -57,6 +57,7 @@ public class ItemLoadXMLTimer : MonoBehaviour
                     ind++;
                 }
             }
+            reader.Close();
         }
         else
         {

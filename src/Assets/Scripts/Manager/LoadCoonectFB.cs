@@ -14,7 +14,10 @@ public class LoadCoonectFB : MonoBehaviour
 
     public static void ConnectServer()
     {
-        dataSever = VarManager.goDataSave.AddComponent<DataSave>();
+        if (dataSever == null)
+        {
+            dataSever = VarManager.goDataSave.AddComponent<DataSave>();
+        }
         dataSever.Connect(urlServer, "GAME_ID_PLACEHOLDER", VarManager.userName);
     }
 
