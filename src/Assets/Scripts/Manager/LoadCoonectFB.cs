@@ -14,7 +14,10 @@ public class LoadCoonectFB : MonoBehaviour
 
     public static void ConnectServer()
     {
-        dataSever = VarManager.goDataSave.AddComponent<DataSave>();
+        if (dataSever == null)
+        {
+            dataSever = VarManager.goDataSave.AddComponent<DataSave>();
+        }
         dataSever.Connect(urlServer, "GAME_ID_PLACEHOLDER", VarManager.userName);
     }
 
@@ -31,7 +34,11 @@ public class LoadCoonectFB : MonoBehaviour
     {
         ConnectServer();
         var data = new PlayerDataConnectFB();
-        dataSever.GetAndWait(data);
+        if (!dataSever.GetAndWait(data))
+        {
+            //serverul nu a raspuns: contul nu se conecteaza si nimic nu urca peste salvarea de pe server
+            return;
+        }
         Debug.Log("data.userNameConnect:     " + data.userNameConnect);
 
         if (data.userNameConnect == null)
