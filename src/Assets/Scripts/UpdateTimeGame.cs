@@ -144,7 +144,7 @@ public class UpdateTimeGame : MonoBehaviour {
                         }
                         if (VarManager.hearts < 5)
                         {
-                            VarManager.dateTimeStart = System.DateTime.Now;
+                            VarManager.dateTimeStart = VarManager.dateTimeStart.AddMinutes(q * minHearts);
                         }
                         else                             //opreste notificarea cand am 5 vieti
                         {

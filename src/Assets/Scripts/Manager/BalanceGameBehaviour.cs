@@ -78,10 +78,10 @@ public class BalanceGameBehaviour : MonoBehaviour
         VarManager.waitWaiterLevel = Mathf.Ceil(waitWaiter);
         VarManager.extraTipsLevel = Mathf.Ceil(extraTips);
 
-        Math.Round(VarManager.timeLevel, 2);
-        Math.Round(VarManager.timeBetweenWaitersLevel, 2);
-        Math.Round(VarManager.earnWaiterLevel, 2);
-        Math.Round(VarManager.extraTipsLevel, 2);
+        VarManager.timeLevel = (float)Math.Round(VarManager.timeLevel, 2);
+        VarManager.timeBetweenWaitersLevel = (float)Math.Round(VarManager.timeBetweenWaitersLevel, 2);
+        VarManager.earnWaiterLevel = (float)Math.Round(VarManager.earnWaiterLevel, 2);
+        VarManager.extraTipsLevel = (float)Math.Round(VarManager.extraTipsLevel, 2);
 
     }
 }

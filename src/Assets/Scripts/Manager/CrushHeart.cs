@@ -62,6 +62,6 @@ public class CrushHeart : MonoBehaviour
             vectorRot = new Vector3(0, 0, 90);
             vectorPoz = new Vector3(transform.position.x + 2f, transform.position.y -10f, 0);
         }
-        _tweenScale = Go.to(transform, 1.5f,  new GoTweenConfig().position(vectorPoz, false).setDelay(2f));
+        _tweenScale = Go.to(transform, 1.5f,  new GoTweenConfig().position(vectorPoz, false).rotation(vectorRot, false).setDelay(2f));
     }
 }
