@@ -51,6 +51,7 @@ public class EndDayFail : MonoBehaviour
     private static bool bolShowVideo;
     private static Vector3 vectBt;
     private static bool clickDouble;
+    private bool clickClose;
     private DateTime dateNow;
     private int priceExtra;
 
@@ -159,8 +160,8 @@ public class EndDayFail : MonoBehaviour
                 timeAnim -= Time.deltaTime;
                 if (timeAnim < 0)
                 {
-                    nrAnim++;
                     animEffectFct();
+                    nrAnim++;
                 }
             }
         }
@@ -232,7 +233,7 @@ public class EndDayFail : MonoBehaviour
                         .position(vectAnim)           
                         );
                     _nrTween++;
-                    if (nrAnim == 2)
+                    if (_nrTween == 3)
                     {
                         ScaleUpElemUI();
                     }
@@ -283,6 +284,7 @@ public class EndDayFail : MonoBehaviour
         VarManager.bolFinal = false;
         VarManager.bolFinalFail = true;
         scorCreste = 0;
+        nrAnim = 0;
         txt1Fail.text = "" + (int)VarManager.goalLevel;
         txt2Fail.text = "0";
         txt3Fail.text = "0";
@@ -313,8 +315,9 @@ public class EndDayFail : MonoBehaviour
         switch (i)
         {
             case 0:
-                if (transform.GetComponent<Image>().enabled && clickDouble == false)
+                if (transform.GetComponent<Image>().enabled && clickDouble == false && !clickClose)
                 {
+                    clickClose = true;
                     VarManager.bolLevel = false;
                     VarManager.coinsButton.GetComponent<Image>().enabled = false;
                     VarManager.coinsButton.GetComponentInChildren<Text>().enabled = false;
@@ -352,7 +355,7 @@ public class EndDayFail : MonoBehaviour
                 }
                 break;
             case 1:
-                if (transform.GetComponent<Image>().enabled && clickDouble == false)
+                if (transform.GetComponent<Image>().enabled && clickDouble == false && !clickClose)
                 {
 
                     VarManager.coinsButton.GetComponent<Image>().enabled = false;
@@ -363,6 +366,7 @@ public class EndDayFail : MonoBehaviour
 
                     if (VarManager.hearts > 0)
                     {
+                        clickClose = true;
                         VarManager.bolLevel = false;
                         _tweenScale = Go.to(popFail, 0.5f, new GoTweenConfig()
                             .scale(0.1f)
@@ -391,7 +395,7 @@ public class EndDayFail : MonoBehaviour
                 }
                 break;
             case 2:
-                if (transform.GetComponent<Image>().enabled && clickDouble == false&&!VarManager.bolTutorial)
+                if (transform.GetComponent<Image>().enabled && clickDouble == false&&!clickClose&&!VarManager.bolTutorial)
                 {
                     VarManager.coinsButton.GetComponent<Image>().enabled = true;
                     VarManager.coinsButton.GetComponentInChildren<Text>().enabled = true;

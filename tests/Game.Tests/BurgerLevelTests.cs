@@ -126,6 +126,7 @@ namespace Game.Tests
             Kids(ui.GetChild(1).gameObject, "c0", "c1", "c2"); Kids(ui.GetChild(2).gameObject, "p0", "p1", "p2", "p3", "p4", "p5", "p6");
             f.txtCoins = ui.GetChild(0).GetComponent<Text>(); f.coinsObj = ui.GetChild(1); f.packBtn = ui.GetChild(2); f.locCoin = ui;
             f.pack = new Sprite[0]; f.coinsPrefab = Prefab("coinWin").transform; f.popMinigame = Prefab("PopMinigame").transform;
+            Child(f.gameObject, "zoom", typeof(AnimZoomIn)).GetComponent<AnimZoomIn>().delayScale = 3;   // starts the count, then the coins
             cm.popEndDayFinal = Host.MakePrefab(final).transform;
             Host.Frame();
             VarManager.earnLevel = 70;                             // earned in the level
@@ -138,6 +139,7 @@ namespace Game.Tests
             Assert.Null(UnityEngine.Object.FindObjectOfType<EndDayManager>());
             Assert.Equal((scor + 70, stars, 1), (VarManager.scor, VarManager.stars, VarManager.level));
             Assert.Equal("$14.99", pop.packBtn.GetChild(6).GetComponent<Text>().text);
+            Assert.True(CoinsFly(pop.coinsObj), "a coin not flown");
 
             pop.triggerMenuBehavior(2);                            // deal pack: answered unpaid
             Host.Frame();
@@ -150,6 +152,9 @@ namespace Game.Tests
             pop.triggerMenuBehavior(1);                            // continue
             Host.Run(1f);
             Assert.Null(UnityEngine.Object.FindObjectOfType<EndDayLevelFinal>());
+            UnityEngine.Object.Instantiate(cm.popEndDayFinal);    // the next replay won: its coins fly as well
+            Host.Frame();
+            Assert.True(CoinsFly(UnityEngine.Object.FindObjectOfType<EndDayLevelFinal>().coinsObj), "a coin not flown");
             AssertNoErrors();
         }
 
@@ -184,7 +189,9 @@ namespace Game.Tests
             Assert.NotNull(Host.Find("popNoCoins(Clone)"));
             Assert.True(ClientiManager.timpLevel <= 0);
 
-            // retry: a heart, the level again
+            // retry: a heart, the level again (a second tap while it closes costs none)
+            UnityEngine.Object.FindObjectOfType<EndDayFail>().triggerMenuBehavior(1);
+            Host.Frame();
             UnityEngine.Object.FindObjectOfType<EndDayFail>().triggerMenuBehavior(1);
             Host.Run(1f);
             Assert.Equal(4, VarManager.hearts);
@@ -193,13 +200,43 @@ namespace Game.Tests
             Assert.True(ClientiManager.levelOn);
             Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectOfType<EndDayFail>() != null, 30f));
 
-            // exit: a heart, the Lobby
+            // exit: a heart, the Lobby (a second tap while it closes costs none)
             Host.Run(1f);
+            UnityEngine.Object.FindObjectOfType<EndDayFail>().triggerMenuBehavior(0);
+            Host.Frame();
             UnityEngine.Object.FindObjectOfType<EndDayFail>().triggerMenuBehavior(0);
             Host.Run(1f);
             Assert.Equal(3, VarManager.hearts);
             Assert.Equal("Lobby", SceneName());
             AssertNoErrors();
+        }
+
+        [Fact]
+        public void FailWithEarnings_TheirCoinsFlyOnEachFailPopUp()
+        {
+            VarManager.timeLevel = 3;
+            Child(cm.popEndDayFail.GetChild(0).gameObject, "zoom", typeof(AnimZoomIn)).GetComponent<AnimZoomIn>().delayScale = 5;   // starts the count, then the coins
+            Host.Frame();
+            VarManager.earnLevel = 20;                             // short of the goal (60)
+            Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectOfType<EndDayFail>() != null, 5f));
+            Assert.True(CoinsFly(UnityEngine.Object.FindObjectOfType<EndDayFail>().coinsObj), "a coin not flown");
+            Assert.Equal("20", UnityEngine.Object.FindObjectOfType<EndDayFail>().txtEarnFail.text);
+
+            VarManager.scor = Item.pretExtraTimp;                  // 30 seconds more, then the level fails again
+            UnityEngine.Object.FindObjectOfType<EndDayFail>().triggerMenuBehavior(2);
+            Assert.True(Host.RunUntil(() => ClientiManager.levelOn, 3f));
+            Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectOfType<EndDayFail>() != null, 31f));
+            Assert.True(CoinsFly(UnityEngine.Object.FindObjectOfType<EndDayFail>().coinsObj), "a coin not flown");
+            AssertNoErrors();
+        }
+
+        // the earnings' coins, hidden until each flies to the coin counter: true once all three have flown and are hidden again
+        static bool CoinsFly(Transform coins)
+        {
+            var shown = new System.Collections.Generic.HashSet<int>();
+            foreach (Transform c in coins) c.GetComponent<SpriteRenderer>().enabled = false;
+            return Host.RunUntil(() => { for (int i = 0; i < 3; i++) if (coins.GetChild(i).GetComponent<SpriteRenderer>().enabled) shown.Add(i); return shown.Count == 3; }, 5f)
+                && Host.RunUntil(() => !coins.Cast<Transform>().Any(c => c.GetComponent<SpriteRenderer>().enabled), 1f);
         }
     }
 }

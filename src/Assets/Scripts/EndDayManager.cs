@@ -431,7 +431,7 @@ public class EndDayManager : MonoBehaviour {
                         .scale(100, false)
                         .position(new Vector3(vectAnim.x, vectAnim.y, vectAnim.z), false));
                     _nrTween++;
-                    if (nrAnim == 4)
+                    if (_nrTween == 3)
                     {
                         bolScale = true;
                     }

@@ -111,8 +111,8 @@ public class EndDayLevelFinal : MonoBehaviour {
 		for (int i = 0; i < pack.Length; i++)
 			packSprite[i] = pack [i];
 
-		Math.Round(VarManager.goalLevel, 2);
-		Math.Round(VarManager.earnLevel, 2);
+		VarManager.goalLevel = (float)Math.Round(VarManager.goalLevel, 2);
+		VarManager.earnLevel = (float)Math.Round(VarManager.earnLevel, 2);
 		//deal x luni
 		startPack=VarManager.inAppNumber+((Item.nrSpot)-1);
 
@@ -146,8 +146,8 @@ public class EndDayLevelFinal : MonoBehaviour {
 		} else if (animEffectBol) {
 			timeAnim -= Time.deltaTime;
 			if (timeAnim < 0) {
-				nrAnim++;
 				animEffectFct ();
+				nrAnim++;
 			}
 		}
 
@@ -181,7 +181,7 @@ public class EndDayLevelFinal : MonoBehaviour {
 				coinsObjGame.GetChild (_nrTween).transform.GetComponent<SpriteRenderer> ().enabled = false;
 				_tweenCoins [_nrTween] = Go.to (coinsObjGame.GetChild (_nrTween).transform, 0.01f, new GoTweenConfig ().scale (100).position (vectAnim));
 				_nrTween++;
-				if (nrAnim == 2) {
+				if (_nrTween == 3) {
 					ScaleUpElemUI ();
 				}
 			});
