@@ -1,10 +1,5 @@
-// Stand-in for namespaces the game imports but uses nothing of: Stores (an unknown package), Prime31.ZestKit,
-// Prime31.Utils and UnityEngine.Rendering. Each holds a small internal placeholder so the namespace exists.
-
-namespace Stores
-{
-    internal static class StoresPlaceholder { }
-}
+// Stand-in for namespaces the game imports but uses nothing of: Prime31.ZestKit, Prime31.Utils and
+// UnityEngine.Rendering. Each holds a small internal placeholder so the namespace exists.
 
 namespace Prime31.ZestKit
 {
