@@ -8,7 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 
 
-using Ex = System.Exception;
 public class PopRateManager : MonoBehaviour {
 
 	public Image[] panelAll;

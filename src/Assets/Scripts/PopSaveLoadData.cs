@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 
-using Ex = System.Exception;
 public class PopSaveLoadData : MonoBehaviour {
 
 	public Text[] textNamePop;
