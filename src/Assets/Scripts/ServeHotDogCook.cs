@@ -20,7 +20,7 @@ public class ServeHotDogCook : MonoBehaviour {
 			HotDogPlayVar.elemCartofi[VarManager.intCartofi] = transform;
         }
         slotCartofi = VarManager.intCartofi;
-        gunoi = (GameObject)GameObject.FindGameObjectWithTag("Gunoi");
+        gunoi = GameObject.FindGameObjectWithTag("Gunoi");
         clickedBol = false;
         clicked = 0;
     }
