@@ -18,7 +18,7 @@ public class LoadProcentManager : MonoBehaviour
 
     private AbstractGoTween[] _tweenAnim;
 
-    private bool initialized = true;
+    private bool bolFirst = true;
 
     void Start()
     {
@@ -36,9 +36,9 @@ public class LoadProcentManager : MonoBehaviour
     {
         if (VarManager.bolLoad)
         {
-            if (initialized)
+            if (bolFirst)
             {
-                initialized = false;
+                bolFirst = false;
 
                 procent = 0;
                 txtProcent.text = "Loading: " + procent + " %";
@@ -65,7 +65,7 @@ public class LoadProcentManager : MonoBehaviour
                 VarManager.bolLoad = false;
                 VarManager.popLoad.enabled = false;
                 VarManager.sceneIntName = SceneManager.GetActiveScene().name;
-                initialized = true;
+                bolFirst = true;
                 if (SceneManager.GetActiveScene().name != "Lobby")
                 {
                     VarManager.bolLevel = true;
