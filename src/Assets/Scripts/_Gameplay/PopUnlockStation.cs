@@ -34,11 +34,6 @@ public class PopUnlockStation : MonoBehaviour {
 	private bool animFireBol = true;
 	private string[] numeRestaurant;
 
-    public 
-PopUnlockStation()
-    {
-    }
-
 	void Start () {
 		nrAnim = 0;
 		pop = transform;
