@@ -144,7 +144,7 @@ public class PopUnlockStation : MonoBehaviour {
 		popCanvas.enabled = true;
 		VarManager.bolPopOther = true;
 		disableButtons ();
-		this._tweenScale = Go.to (this.pop, 0.5f, ((GoTweenConfig)new GoTweenConfig ().scale (1f, false)).setEaseType (GoEaseType.BackOut));
+		this._tweenScale = Go.to (this.pop, 0.5f, new GoTweenConfig ().scale (1f, false).setEaseType (GoEaseType.BackOut));
 		this._tweenScale.setOnCompleteHandler ((c) => {
 			VarManager.bolAnimScale = true;
 			animText = true;

@@ -60,7 +60,7 @@ public class PopVideoLimit : MonoBehaviour {
 	}
 
 	private void ClosePop(){
-		this._tweenScale = Go.to (this.pop, 0.5f, ((GoTweenConfig)new GoTweenConfig().scale (0.1f, false)).setEaseType (GoEaseType.BackIn));
+		this._tweenScale = Go.to (this.pop, 0.5f, new GoTweenConfig().scale (0.1f, false).setEaseType (GoEaseType.BackIn));
 		this._tweenScale.setOnCompleteHandler ((c) => {			
 			ClosePopButton();
 		});

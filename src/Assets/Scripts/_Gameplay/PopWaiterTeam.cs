@@ -159,7 +159,7 @@ public class PopWaiterTeam: MonoBehaviour {
 						Destroy (VarManager.arrowObjInst.gameObject);
 						VarManager.bolTutorialPop = false;
 					}
-					_tweenScale = Go.to (pop, 0.5f, ((GoTweenConfig)new GoTweenConfig ().scale (0.1f, false)).setEaseType (GoEaseType.BackIn));
+					_tweenScale = Go.to (pop, 0.5f, new GoTweenConfig ().scale (0.1f, false).setEaseType (GoEaseType.BackIn));
 					_tweenScale.setOnCompleteHandler ((c) => {
 						VarManager.bolAnimObjPopOther = false;
 						Destroy (popCanvas.transform.gameObject);
