@@ -198,7 +198,7 @@ public class PopWaiterTeam: MonoBehaviour {
 							FirebaseAnalytics.LogEvent (
 								"pop_teamupgrades_stars_used",
 								tipOspatar[clientUpgrade],
-								(double)cost[0]
+								cost[0]
 							);
 						}catch{
 
@@ -241,7 +241,7 @@ public class PopWaiterTeam: MonoBehaviour {
 								FirebaseAnalytics.LogEvent (
 									"pop_teamupgrades_stars_used",
 									tipOspatar[clientUpgrade],
-									(double)cost[1]
+									cost[1]
 								);
 							}catch{
 
@@ -268,7 +268,7 @@ public class PopWaiterTeam: MonoBehaviour {
 							FirebaseAnalytics.LogEvent (
 								"pop_teamupgrades_stars_used",
 								tipOspatar[clientUpgrade],
-								(double)cost[2]
+								cost[2]
 							);
 						}catch{
 
