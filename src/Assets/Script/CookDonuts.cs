@@ -25,8 +25,8 @@ public class CookDonuts : MonoBehaviour {
 
 		timeRed = Item.timerRosu [VarManager.intTigaie+2]+0.5f*(VarManager.levelTimpGatitRedD[VarManager.intTigaie]-1);
 
-		Vector3 asdf = new Vector3 (DonutsPlayVar.listFriteuza[VarManager.intTigaie].position.x-0.15f, DonutsPlayVar.listFriteuza[VarManager.intTigaie].position.y+0.55f, 0f);
-		Instantiate (timerCook, asdf, timerCook.rotation);
+		Vector3 pozTimer = new Vector3 (DonutsPlayVar.listFriteuza[VarManager.intTigaie].position.x-0.15f, DonutsPlayVar.listFriteuza[VarManager.intTigaie].position.y+0.55f, 0f);
+		Instantiate (timerCook, pozTimer, timerCook.rotation);
 
 		diferentaTime = cookingTime / 5f;
 
