@@ -3,7 +3,7 @@ using UnityEngine;
 public class LoadCoonectFB : MonoBehaviour
 {
     private static DataSave dataSever;
-    public static string urlServer = "https://connect.savegame.example"; //server URL (a setting: tests and the player point it at the stand-in)
+    public static string urlServer = "https://connect.savegame.example"; //server URL (a setting: the save server that keeps the cloud saves)
 
     [System.Serializable]
     class PlayerDataConnectFB
