@@ -159,7 +159,7 @@ public class PopWaiterTeam: MonoBehaviour {
 						Destroy (VarManager.arrowObjInst.gameObject);
 						VarManager.bolTutorialPop = false;
 					}
-					_tweenScale = Go.to (pop, 0.5f, ((GoTweenConfig)new GoTweenConfig ().scale (0.1f, false)).setEaseType (GoEaseType.BackIn));
+					_tweenScale = Go.to (pop, 0.5f, new GoTweenConfig ().scale (0.1f, false).setEaseType (GoEaseType.BackIn));
 					_tweenScale.setOnCompleteHandler ((c) => {
 						VarManager.bolAnimObjPopOther = false;
 						Destroy (popCanvas.transform.gameObject);
@@ -198,7 +198,7 @@ public class PopWaiterTeam: MonoBehaviour {
 							FirebaseAnalytics.LogEvent (
 								"pop_teamupgrades_stars_used",
 								tipOspatar[clientUpgrade],
-								(double)cost[0]
+								cost[0]
 							);
 						}catch{
 
@@ -241,7 +241,7 @@ public class PopWaiterTeam: MonoBehaviour {
 								FirebaseAnalytics.LogEvent (
 									"pop_teamupgrades_stars_used",
 									tipOspatar[clientUpgrade],
-									(double)cost[1]
+									cost[1]
 								);
 							}catch{
 
@@ -268,7 +268,7 @@ public class PopWaiterTeam: MonoBehaviour {
 							FirebaseAnalytics.LogEvent (
 								"pop_teamupgrades_stars_used",
 								tipOspatar[clientUpgrade],
-								(double)cost[2]
+								cost[2]
 							);
 						}catch{
 
