@@ -806,8 +806,8 @@ public class EndDayManager : MonoBehaviour {
                             VarManager.clasaVideo = "Endday";
                             if (VarManager.gdprAccept)
                             {
-                                bool bbb = VerifyVideoDay.VerificaVideo();
-                                if (bbb)
+                                bool hasVideo = VerifyVideoDay.VerificaVideo();
+                                if (hasVideo)
                                 {
                                     ShowOptions options = new ShowOptions();
                                     options.resultCallback = FinishVideoRewarded;
