@@ -902,8 +902,8 @@ public class EndDayManager : MonoBehaviour {
 			VarManager.scor += coinsPack[startPack];
     		VarManager.stars += starsPack[startPack];
 
-            string strr = "pack" + coinsPack[startPack];
-            Analytics.Transaction(strr, costTransaction[startPack], "USD");
+            string packName = "pack" + coinsPack[startPack];
+            Analytics.Transaction(packName, costTransaction[startPack], "USD");
 
             if (startPack > 0)
             {
