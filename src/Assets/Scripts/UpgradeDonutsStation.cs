@@ -890,8 +890,8 @@ public class UpgradeDonutsStation : MonoBehaviour
 
     static void openPopNoCoins()
     {
-        Vector3 vectRotation = new Vector3(0f, 0f, 0f);
-        Instantiate(LobbyManager.popUp[13], vectRotation, LobbyManager.popUp[13].rotation);
+        Vector3 vectPoz = new Vector3(0f, 0f, 0f);
+        Instantiate(LobbyManager.popUp[13], vectPoz, LobbyManager.popUp[13].rotation);
     }
 
     // Update is called once per frame

@@ -403,8 +403,8 @@ public abstract class UpgradeStationPop : MonoBehaviour
 
     static void openPopNoCoins()
     {
-        Vector3 vectRotation = new Vector3(0f, 0f, 0f);
-        Instantiate(LobbyManager.popUp[13], vectRotation, LobbyManager.popUp[13].rotation);
+        Vector3 vectPoz = new Vector3(0f, 0f, 0f);
+        Instantiate(LobbyManager.popUp[13], vectPoz, LobbyManager.popUp[13].rotation);
     }
 
     void Update()
