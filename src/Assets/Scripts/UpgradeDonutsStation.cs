@@ -871,7 +871,7 @@ public class UpgradeDonutsStation : MonoBehaviour
                 timpAnim = 1f;
                 try
                 {
-                    Firebase.Analytics.FirebaseAnalytics.LogEvent("pop_toolsupgrades_coins_used", "donuts", (double)pretElem[i]);
+                    Firebase.Analytics.FirebaseAnalytics.LogEvent("pop_toolsupgrades_coins_used", "donuts", pretElem[i]);
                 }
                 catch
                 {

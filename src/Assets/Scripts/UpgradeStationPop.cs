@@ -384,7 +384,7 @@ public abstract class UpgradeStationPop : MonoBehaviour
                 timpAnim = 1f;
                 try
                 {
-                    Firebase.Analytics.FirebaseAnalytics.LogEvent("pop_toolsupgrades_coins_used", numeStatie, (double)pretElem[i]);
+                    Firebase.Analytics.FirebaseAnalytics.LogEvent("pop_toolsupgrades_coins_used", numeStatie, pretElem[i]);
                 }
                 catch
                 {
