@@ -21,7 +21,7 @@ public class UpgradeBurgerDonutsStation : UpgradeStationPop
 
     public static void VerifyPriceUpgrade()
     {
-        preturi = new Preturi(18, Item.priceItemsBurgerDonuts);
+        preturi = new Preturi(tipElemAll.Length, Item.priceItemsBurgerDonuts);
         pretElemAll = preturi.pretElemAll;
 
         preturi.Timp(0, 0, VarManager.levelTimpGatitBD[0], 18);

@@ -21,7 +21,7 @@ public class UpgradePizzaStation : UpgradeStationPop
 
     public static void VerifyPriceUpgrade()
     {
-        preturi = new Preturi(18, Item.priceItemsPizza);
+        preturi = new Preturi(tipElemAll.Length, Item.priceItemsPizza);
         pretElemAll = preturi.pretElemAll;
 
         if (VarManager.valueIngredientP[7] == 1)
