@@ -806,8 +806,8 @@ public class EndDayManager : MonoBehaviour {
                             VarManager.clasaVideo = "Endday";
                             if (VarManager.gdprAccept)
                             {
-                                bool bbb = VerifyVideoDay.VerificaVideo();
-                                if (bbb)
+                                bool hasVideo = VerifyVideoDay.VerificaVideo();
+                                if (hasVideo)
                                 {
                                     ShowOptions options = new ShowOptions();
                                     options.resultCallback = FinishVideoRewarded;
@@ -902,8 +902,8 @@ public class EndDayManager : MonoBehaviour {
 			VarManager.scor += coinsPack[startPack];
     		VarManager.stars += starsPack[startPack];
 
-            string strr = "pack" + coinsPack[startPack];
-            Analytics.Transaction(strr, costTransaction[startPack], "USD");
+            string packName = "pack" + coinsPack[startPack];
+            Analytics.Transaction(packName, costTransaction[startPack], "USD");
 
             if (startPack > 0)
             {
