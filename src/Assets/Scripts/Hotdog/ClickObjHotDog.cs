@@ -8,7 +8,6 @@ public class ClickObjHotDog : MonoBehaviour
 
     AbstractGoTween _tweenScale;
     Vector3 vectorPos;
-    static Action<AbstractGoTween> acf;
 
     // Start is called before the first frame update
     void Start()
