@@ -58,7 +58,7 @@ public class PopNextStation : MonoBehaviour {
 
 		Analytics.CustomEvent ("game_over_pop");
 		try {
-			Firebase.Analytics.FirebaseAnalytics.LogEvent ("game_over", "coins_number", (double)VarManager.scor);
+			Firebase.Analytics.FirebaseAnalytics.LogEvent ("game_over", "coins_number", VarManager.scor);
 		} catch {
 			
 		}
