@@ -228,7 +228,7 @@ public class PopRateManager : MonoBehaviour {
 		smtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;
 		smtpServer.Host = mailHost;
 		smtpServer.Port = mailPort;
-		smtpServer.Credentials = new System.Net.NetworkCredential ("feedback@mail.example", System.Environment.GetEnvironmentVariable ("FEEDBACK_MAIL_PASSWORD")) as ICredentialsByHost; //parola: o setare a gazdei, nu in cod
+		smtpServer.Credentials = new System.Net.NetworkCredential ("feedback@mail.example", System.Environment.GetEnvironmentVariable ("FEEDBACK_MAIL_PASSWORD")); //parola: o setare a gazdei, nu in cod
 		smtpServer.EnableSsl = true;
 
 
