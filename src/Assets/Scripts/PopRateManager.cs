@@ -20,7 +20,7 @@ public class PopRateManager : MonoBehaviour {
 
 	private int tipPanel;
 
-	public static string mailHost = "smtp.gmail.com"; //serverul de mail (o setare: testele il muta pe masina locala)
+	public static string mailHost = "smtp.gmail.com"; //serverul de mail (o setare, ca si portul de mai jos)
 	public static int mailPort = 587;
 
 	void Start () {
