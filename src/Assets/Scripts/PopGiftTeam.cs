@@ -68,19 +68,19 @@ public class PopGiftTeam : MonoBehaviour {
 
         dateTimeSpent = System.DateTime.Now;
         if(VarManager.bolGiftTeam && !VarManager.giftTeamVideo){
-            double hoursLeft = (dateTimeSpent - VarManager.dataStartGift).TotalHours;
-            double minutesLeft = (dateTimeSpent - VarManager.dataStartGift).TotalMinutes;
-            double secLeft = (dateTimeSpent - VarManager.dataStartGift).Seconds;
+            double hoursPassed = (dateTimeSpent - VarManager.dataStartGift).TotalHours;
+            double minutesPassed = (dateTimeSpent - VarManager.dataStartGift).TotalMinutes;
+            double secPassed = (dateTimeSpent - VarManager.dataStartGift).Seconds;
 
-            if(minutesLeft >= Item.minGiftTeam){
+            if(minutesPassed >= Item.minGiftTeam){
                 VarManager.giftTeamVideo = true;
             }
             else{
 
-                int minuteLeftFinal = Item.minGiftTeam - (int)minutesLeft;
+                int minuteLeftFinal = Item.minGiftTeam - (int)minutesPassed;
                 minuteRamase = 0;
                 oreRamase = minuteLeftFinal/60;
-                secRamase = 59 - (int)secLeft;
+                secRamase = 59 - (int)secPassed;
                 if(minuteLeftFinal == (oreRamase*60)){
                     oreRamase -= 1;
                     minuteRamase = 59;
