@@ -891,7 +891,7 @@ public class StartPopUpgradeOther : MonoBehaviour
                 }
                 try
                 {
-                    FirebaseAnalytics.LogEvent("pop_toolsupgrades_coins_used", "burger", (double)pretElem[i]);
+                    FirebaseAnalytics.LogEvent("pop_toolsupgrades_coins_used", "burger", pretElem[i]);
                 }
                 catch
                 {
