@@ -1,5 +1,5 @@
 // Stand-in for GoKit (prime31): the tween configuration and the animated Transform properties,
-// written from the game's callers (the bool parameter is named `asLocal`, as the callers write it).
+// written from the game's callers. A relative tween (isRelative: true) is not modelled: the game never asks for one.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,27 +12,27 @@ public class GoTweenConfig
     internal int iterations = 1;
     internal GoLoopType loopType = GoLoopType.RestartFromBeginning;
 
-    /// Moves to endValue: the world position, or localPosition when asLocal is true.
-    public GoTweenConfig position(Vector3 endValue, bool asLocal = false)
+    /// Moves the world position to endValue.
+    public GoTweenConfig position(Vector3 endValue, bool isRelative = false)
     {
-        properties.Add(new GoVectorProperty(asLocal ? GoChannel.LocalPosition : GoChannel.Position, endValue));
+        properties.Add(new GoVectorProperty(GoChannel.Position, endValue));
         return this;
     }
 
-    /// Scales localScale to (endValue, endValue, endValue). Scale is always local; asLocal changes nothing.
-    public GoTweenConfig scale(float endValue, bool asLocal = false) => scale(new Vector3(endValue, endValue, endValue), asLocal);
+    /// Scales localScale to (endValue, endValue, endValue). Scale is always local.
+    public GoTweenConfig scale(float endValue, bool isRelative = false) => scale(new Vector3(endValue, endValue, endValue), isRelative);
 
-    public GoTweenConfig scale(Vector3 endValue, bool asLocal = false)
+    public GoTweenConfig scale(Vector3 endValue, bool isRelative = false)
     {
         properties.Add(new GoVectorProperty(GoChannel.Scale, endValue));
         return this;
     }
 
-    /// Turns to the euler angles endValue (world eulerAngles, or localEulerAngles when asLocal is true),
+    /// Turns to the world euler angles endValue,
     /// interpolating the angles themselves (so 0 → 360 is a full turn).
-    public GoTweenConfig rotation(Vector3 endValue, bool asLocal = false)
+    public GoTweenConfig rotation(Vector3 endValue, bool isRelative = false)
     {
-        properties.Add(new GoVectorProperty(asLocal ? GoChannel.LocalEulers : GoChannel.Eulers, endValue));
+        properties.Add(new GoVectorProperty(GoChannel.Eulers, endValue));
         return this;
     }
 

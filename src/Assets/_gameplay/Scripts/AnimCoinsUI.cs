@@ -11,14 +11,14 @@ public class AnimCoinsUI : MonoBehaviour {
         {
             transform.localScale = new Vector3(0.2f, 0.2f, 0);
             _tween = Go.to(transform,0.5f, new GoTweenConfig()
-                .position(EndDayFail.vectTweenCoins, asLocal: false)
-                .scale(0.7f, asLocal: false));
+                .position(EndDayFail.vectTweenCoins, isRelative: false)
+                .scale(0.7f, isRelative: false));
         }
         else
         {
             _tween = Go.to(transform, 0.5f, new GoTweenConfig()
-             .position(EndDayManager.vectTween, asLocal: false)
-             .scale(0.3f, asLocal: false));
+             .position(EndDayManager.vectTween, isRelative: false)
+             .scale(0.3f, isRelative: false));
         }
 
         

@@ -15,7 +15,7 @@ public class AnimExtraCoins : MonoBehaviour {
         vectorPos = new Vector3(_thisObj.position.x, _thisObj.position.y + 1f, 0f);
         _thisObj.localScale = new Vector3(0.1f, 0.1f, 0);
         _tweenScale = Go.to(_thisObj, 0.7f, new GoTweenConfig()
-            .scale(1f, asLocal: false)
+            .scale(1f, isRelative: false)
             .setEaseType(GoEaseType.ElasticOut));
         _tweenScale.setOnCompleteHandler((c) => AnimCombo1());
     }
@@ -28,8 +28,8 @@ public class AnimExtraCoins : MonoBehaviour {
     void AnimCombo1()
     {
         _tweenScale = Go.to(_thisObj, 0.2f, new GoTweenConfig()
-             .position(vectorPos, asLocal: false)
-             .scale(0.1f, asLocal: false));
+             .position(vectorPos, isRelative: false)
+             .scale(0.1f, isRelative: false));
         _tweenScale.setOnCompleteHandler((c) => Destroy(transform.parent.GetComponent<Canvas>().gameObject));
     }
 }
